@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class AnimationSuperBlending : MonoBehaviour {
+	/// <summary>
+	/// The shared instance is reached through this static field.
+	/// </summary>
+	public static AnimationSuperBlending manager;
+	[HideInInspector]
+	public bool screenHasBeenTouchedAtLeastOnce;
+	/// <summary>
+	/// This field and camera below share names with inherited Component properties and hide them
+	/// inside this class.
+	/// </summary>
+	Animation animation;
+	public GameObject fingerWave;
+	List<ANIMBLEND> listAnimBlends;
+	List<ANIMBLEND> previousListAnimBlends;
+	public Camera camera;
+	public Camera cameraGUI;
+	public string clipToPlay;
+	public string clipIdle;
+	public float speedBlendIdle;
+	float coefBlendIdle;
+	public bool debug;
+	public Material materialCubeDebug;
+
+	public class ANIMBLEND {
+		public string clipToPlay;
+		public int logPosLinear;
+		public float normalizedTime;
+		public float blendFactor;
+
+		public ANIMBLEND() {
+		}
+
+		/// <summary>
+		/// Copy constructor for duplicating a blend entry.
+		/// </summary>
+		public ANIMBLEND(ANIMBLEND animBlend) {
+		}
+	}
+
+	void Awake() {
+	}
+
+	void Start() {
+	}
+
+	public void Stop() {
+	}
+
+	public void Init(Animation animation) {
+	}
+
+	void ComputeAnimBlends(Vector3 worldFingerPos) {
+	}
+
+	void Update() {
+	}
+}

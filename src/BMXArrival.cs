@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BMXArrival : MonoBehaviour {
+	// Use this for initialization
+	void Start () {   
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnTriggerEnter(Collider col) {
+		// The layer is compared by number, so moving the BMXBiker layer breaks arrival.
+		if(col.gameObject.layer == 15) // BMXBiker layer
+		{
+			print ("Player has arrived");
+			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
+			// Disabling the follow script leaves the camera where it was at arrival.
+			camScript.enabled = false;
+			EventRunFenrira.manager.PlayerIsThere();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BMXBikerColliderRelay : MonoBehaviour {
+	void OnTriggerEnter(Collider col) {
+		// Every trigger entered is logged; print is Debug.Log.
+		print("OnTriggerEnter (BMX) col.name="+col.name);
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class BMXEvent : AthleticEvent {
+	
+	public BMXRider rider;
+	public BMXEnvironmentManager environment;
+	public BMXDinosaureManager dinosaureManager;
+	public ObjectRecyclerManagement objectsRecyclerManager;
+	float bonus;
+	
+	/// <summary>
+	/// Each call adds 0.1, so three calls give 0.3. Float addition makes that only approximately
+	/// 0.3.
+	/// </summary>
+	void IncreaseBonus()
+	{
+		bonus+=0.1f; // 10% premier plateau, 20% 2e plateau, 30%
+		// This needs EventRunFenrira.manager.bonusGO to carry an ExplosionObjects.
+		EventRunFenrira.manager.bonusGO.GetComponent<ExplosionObjects>().Explode();
+	}
+	
+	internal override void InitEvent(bool startChrono)
+	{
+		base.InitEvent(startChrono);
+		// The bonus is cleared after the base setup runs.
+		bonus=0;
+	}
+	
+	public override void MediaManagerIsReady()
+	{
+
+	}
+	
+	internal override void InstantiateBooster()
+	{
+		
+	}
+	
+	internal override void ActionIsOver()
+	{
+	}
+
+	public override void Update () 
+	{
+	}
+}

@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+/// Draws a trail behind the finger, either as a continuous mesh strip or as separate dot effects.
+/// </summary>
+public class FingerTrail : MonoBehaviour {
+	public int shortenTrailEveryN;
+
+	public TYPE type;
+	public string dotsPrefabName;
+	public float dotsDuration;
+	public float dotsSize;
+	
+	public static FingerTrail manager;
+	public Camera cameraGUI;
+	public float minDistBetween2Points;
+	public int nSegments;
+	public float startWidth;
+	public MeshFilter filter;
+	private int[] meshTriangles;
+	public Material lowMaterial;
+	public Material highMaterial;
+	
+	private int nLastFingerPos;
+	private int nPtsOnSpline;
+
+	public enum TYPE {
+		continuous,
+		dots
+	};
+
+	void Awake () {
+		manager = this;
+		// Two triangles per segment between consecutive vertex pairs. With nSegments 10 that gives
+		// 9 quads and 54 indices, and nSegments must be at least 1.
+		meshTriangles = new int[(nSegments - 1) * 6];
+		int nMeshTriangles = 0;
+		for (int i = 0; i < nSegments - 1; i++) {
+			meshTriangles[nMeshTriangles++] = i * 2;
+			meshTriangles[nMeshTriangles++] = i * 2 + 1;
+			meshTriangles[nMeshTriangles++] = i * 2 + 2;
+			meshTriangles[nMeshTriangles++] = i * 2 + 2;
+			meshTriangles[nMeshTriangles++] = i * 2 + 1;
+			meshTriangles[nMeshTriangles++] = i * 2 + 3;
+		}
+	}
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+
+	public void AddPoint(Vector3 pt, Vector3 normal) {
+		// if we add a new point, we must spline the last one added
+		if (type == TYPE.dots) { 
+			{
+				GFXManager.manager.AddAnimElAt(dotsPrefabName, true, GFXManager.RAYER.gfx3D, pt, 0.3f, null, true);
+			}
+		}
+		else {
+			// Ring index into the last nSegments finger positions, wrapping to 0 after nSegments -
+			// 1.
+			nLastFingerPos = (nLastFingerPos + 1) % nSegments;
+			if (type == TYPE.continuous) {
+				// nPtsOnSpline is capped at nSegments. For the continuous type the mesh is built
+				// only when it first reaches 2, the first time two points exist.
+				if (nPtsOnSpline < nSegments)
+					nPtsOnSpline++;
+				if (nPtsOnSpline == 2)
+					CreateFingerTrail(normal);
+			} else
+				CreateFingerTrail(normal);
+		}
+	}
+
+	private void CreateFingerTrail(Vector3 normal) {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Gymnastics event, started once media is ready.
+/// </summary>
+public class GroundGymEvent : AthleticEvent {
+	internal override void InitEvent(bool startChrono) {
+	}
+	
+	public override void MediaManagerIsReady() {
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Gymnast : MonoBehaviour {
+	public GameObject ribbon;
+	public Material ribbonMaterial;
+	private VectorLine line;
+	
+	public float lengthRibbonLink;
+	public int maxRibbonLinks;
+	public int nSegmentsDisplayRibbon;
+	
+	// Use this for initialization
+	void Start () {
+		// Adds a GymnastLoopCountery to each direct child.
+		foreach(Transform tr in transform) {
+			tr.gameObject.AddComponent<GymnastLoopCountery>();
+		}
+	}
+	
+	void Update () {
+		if (GroundGymEvent.manager == null) return;
+	}
+	
+	void FixedUpdate() {
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Tuning values for the javelin event, read through the static manager.
+/// </summary>
+public class JavelinVariables : EventVariables {
+  public static JavelinVariables manager = null;
+  public string VARIABLES;
+  
+  public float booster1Coef1;
+  public float booster1Coef2;
+  public float booster2Coef1;
+  public float booster2Coef2;
+  
+  
+  public float throwerStartVelocity;
+  public float throwerRunVelocity;
+  
+  
+  public float minFingerSpeedTothrow;
+  public float minFingerDistTothrow;
+  public float coefFingerSpeedToJavelinSpeed;
+  public float coefFingerDistToJavelinSpeed;
+  
+  /// <summary>
+  /// The range used for angleThrow, clamped both for keyboard input and for gauge input.
+  /// </summary>
+  public float minJavelinAngle;
+  public float maxJavelinAngle;
+  
+  
+  public float minJavelinSpeed;
+  public float maxJavelinSpeed;
+  
+  public float chickenSpeedRun;
+  public float chickenSpeedEnd;
+  
+  void Awake () {
+    manager = this;
+  }  
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger whose flag records that the jumper entered it.
+/// </summary>
+public class PoleVaultSuccessCollider : MonoBehaviour
+{
+	public static PoleVaultSuccessCollider manager;
+	public bool jumperEnteredCollider;
+	
+	void Awake()
+	{
+	}
+	
+	void OnTriggerEnter(Collider col)
+	{
+	}
+}

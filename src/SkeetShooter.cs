@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class SkeetShooter : MonoBehaviour {
+	public int nStartAmmos;
+	private int nAmmos;
+	
+	public Texture2D ammoTexture;
+	
+	public GameObject viseurGOPrefab;
+	public Camera cameraGUI;
+	
+	
+	
+	void OnGUI () {
+		for(int i = 0; i < nAmmos; i++) {
+			// Cartridge icons are drawn right to left, each stepping by its width over 480 plus a
+			// small gap.
+			GUI.DrawTexture(MiscHelper.PixelRect(0.1f + 0.805f - i * (ammoTexture.width / 480.0f + 0.004f), 0.152f, ammoTexture.width, ammoTexture.height), 
+							ammoTexture);
+		}	
+	}
+	
+    void Start()
+	{
+		// Ammo is refilled from nStartAmmos on every Start.
+		nAmmos = nStartAmmos;
+	}
+    
+    void Update()
+	{
+	}
+}

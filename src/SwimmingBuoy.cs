@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Attaching it only marks a buoy; the class is empty.
+/// </summary>
+public class SwimmingBuoy : MonoBehaviour {
+}
