@@ -42,6 +42,18 @@ public class AnimationSuperBlending : MonoBehaviour {
 	}
 
 	void Awake() {
+		manager = this;
+		animation = GetComponent<Animation>();
+	}
+
+	/// <summary>
+	/// Plays state over the current clips at the given weight, on the bone named boneName and its children only.
+	/// </summary>
+	public void Add(AnimationState state, float weight, string boneName) {
+		state.AddMixingTransform(animation.transform.FindInChildren(boneName));
+		state.layer = 1;
+		state.weight = weight;
+		state.enabled = true;
 	}
 
 	void Start() {

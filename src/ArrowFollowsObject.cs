@@ -20,11 +20,21 @@ public class ArrowFollowsObject : MonoBehaviour {
 	MeshRenderer renderer;
 
 	void Appear() {
+		display = true;
+		renderer.enabled = true;
 	}
 
 	void Start() {
+		renderer = GetComponent<MeshRenderer>();
+		renderer.enabled = false;
+		Invoke("Appear", appearAfterDuration);
 	}
 
+	/// <summary>
+	/// Once shown, a top arrow stays over the target at its own height.
+	/// </summary>
 	void Update() {
+		if (display && type == TYPE.top)
+			transform.position = new Vector3(target.position.x, transform.position.y, target.position.z);
 	}
 }

@@ -8,6 +8,14 @@ public class AthleticEventsSetup : MonoBehaviour {
 	public TextAsset xmlAthleticEventsSetup;
 
 	public static AthleticEventsSetup manager;
+	/// <summary>
+	/// Values put into the media request's placeholders %StackNumber, %EventNumber, %SubEventNumber and
+	/// %LevelIndex.
+	/// </summary>
+	public static int STACK_NUMBER;
+	public static int EVENT_NUMBER;
+	public static int SUB_EVENT_NUMBER;
+	public static int LEVEL_INDEX;
 
 	public class ResultSession
 	{
@@ -22,6 +30,8 @@ public class AthleticEventsSetup : MonoBehaviour {
 		public int nGoldVictories;
 		public int level;
 		public AthleticEventsSetup.EventSetup singleEventSetup;
+		public int medal;
+		public bool success { get { return victoryReached; } set { victoryReached = value; } }
 	}
 	
 	public class Result
@@ -37,6 +47,21 @@ public class AthleticEventsSetup : MonoBehaviour {
 		public float bonus;
 		public int bonusPts;
 		public int credits;
+		/// <summary>
+		/// 1 bronze, 2 silver, 3 gold.
+		/// </summary>
+		public int medal;
+		public bool success { get { return objectiveReached; } set { objectiveReached = value; } }
+
+		public void Set(float performance, bool success) {
+			this.performance = performance;
+			objectiveReached = success;
+		}
+
+		public void Set(string performance, bool success) {
+			float.TryParse(performance, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out this.performance);
+			objectiveReached = success;
+		}
 	}
 
 	public enum RECORD
@@ -81,6 +106,15 @@ public class AthleticEventsSetup : MonoBehaviour {
 		public AssetBundle mediaAssetBundle;
 		[HideInInspector]
 		public bool mediaAssetBundleIsAvailable;
+		[HideInInspector]
+		public int level;
+		/// <summary>
+		/// The best performance so far, and the highest level whose objective was reached.
+		/// </summary>
+		[HideInInspector]
+		public float persoRecord;
+		[HideInInspector]
+		public int levelReached;
 
 		public bool mediaIsInResources;
 		public ScreenOrientation screenOrientation;
@@ -98,6 +132,7 @@ public class AthleticEventsSetup : MonoBehaviour {
 
 	void Awake()
 	{
+		manager = this;
 		// A missing TextAsset becomes an empty string, which ImportSetup rejects with only a
 		// warning.
 		ImportSetup(xmlAthleticEventsSetup != null ? xmlAthleticEventsSetup.text : "");

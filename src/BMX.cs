@@ -83,6 +83,8 @@ public class BMX : MonoBehaviour {
 			// The main camera must be a child of an object carrying BMXCameraFollow.
 			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
 			camScript.BMXIsGrounded();
+			onGround = true;
+			lastOnGround = Time.timeSinceLevelLoad;
 						EventRunFenrira.manager.PlayerIsGroundedByAir();
 		} // END IF
 	}
@@ -93,5 +95,10 @@ public class BMX : MonoBehaviour {
 	
 	void OnCollisionExit (Collision collision)
 	{
+		if( collision.transform.parent.name == "Landscape(Clone)" )
+		{
+			onGround = false;
+			Camera.main.transform.parent.GetComponent<BMXCameraFollow>().BMXIsFlying();
+		} // END IF
 	}
 }

@@ -23,6 +23,16 @@ public class BMXCameraFollow : MonoBehaviour {
 			transform.position = new Vector3(10f, 5.2f, 0f);
 	}
 	
+	void LateUpdate () {
+		// The camera eases toward the reference offset from the target, z offset included.
+		if(target != null)
+		{
+			transform.position = Vector3.Lerp(transform.position, target.position + new Vector3(refOffsetPosX, refOffsetPosY, cameraZOffset), lerpOffsetSpeed*Time.deltaTime);
+			if(lookAtTarget)
+				transform.LookAt(target);
+		}
+	}
+	
 	public void AnimateZ(float duration)
 	{
 		StartCoroutine(AnimateZCoroutine(duration));

@@ -12,7 +12,7 @@ public class BMXEvent : AthleticEvent {
 	/// Each call adds 0.1, so three calls give 0.3. Float addition makes that only approximately
 	/// 0.3.
 	/// </summary>
-	void IncreaseBonus()
+	internal void IncreaseBonus()
 	{
 		bonus+=0.1f; // 10% premier plateau, 20% 2e plateau, 30%
 		// This needs EventRunFenrira.manager.bonusGO to carry an ExplosionObjects.
@@ -24,11 +24,14 @@ public class BMXEvent : AthleticEvent {
 		base.InitEvent(startChrono);
 		// The bonus is cleared after the base setup runs.
 		bonus=0;
+		objectsRecyclerManager.Init();
+		environment.Init();
+		dinosaureManager.Init();
 	}
 	
 	public override void MediaManagerIsReady()
 	{
-
+		InitEvent(true);
 	}
 	
 	internal override void InstantiateBooster()
@@ -38,9 +41,15 @@ public class BMXEvent : AthleticEvent {
 	
 	internal override void ActionIsOver()
 	{
+		// The run's time, less the bonus, is the performance.
+		result.Set(clock.time*(1-bonus), false);
+		PlayerHasFinishedEvent(true);
 	}
 
 	public override void Update () 
 	{
+		if (!isStopped && beginEvent) {
+			clock.IncTime(Time.deltaTime);
+		}
 	}
 }

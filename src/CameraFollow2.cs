@@ -15,10 +15,10 @@ public class CameraFollow2 : MonoBehaviour
         //follow object
         if (objectToFollow != null && objectToFollow.transform != null && objectToFollow.transform.position != null)
         {
-            // Only x tracks the target; y and z come from the camera's own position, with extraZ
-            // added to z. followSpeed is the lerp fraction per frame, so 1 snaps and 0 never
+            // Only x tracks the target; y comes from the camera's own position, z is the target's
+            // with extraZ added. followSpeed is the lerp fraction per frame, so 1 snaps and 0 never
             // moves.
-            transform.position = Vector3.Lerp(transform.position, new Vector3(objectToFollow.transform.position.x, transform.position.y, transform.position.z) + extraZ, followSpeed);//apply position to are camera with the lerp function
+            transform.position = Vector3.Lerp(transform.position, new Vector3(objectToFollow.transform.position.x, transform.position.y, objectToFollow.transform.position.z) + extraZ, followSpeed);//apply position to are camera with the lerp function
         }
     }
 }

@@ -96,7 +96,7 @@ public class EventSessionScreen : MonoBehaviour {
 				GameObject goToAnimate = transf.parent.gameObject;
 				FacebookExternalIcon fbEI = transf.GetComponent<FacebookExternalIcon>();
 				if (transf.name != "ScreenTitle") {
-					goToAnimate.SetActive(false);
+					goToAnimate.SetActive(true);
 					
 					if (resultSession.success) {
 						// Medal elements are matched by name, as in "result_medal" + medal. medal

@@ -15,6 +15,12 @@ public class ExplotionAtMouseclick : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-	
+		// A click blows every captured rigidbody away from the clicked point.
+		if(Input.GetMouseButtonDown(0))
+		{
+			Vector3 clickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			foreach(Rigidbody body in rigidbodies)
+				body.AddExplosionForce(force, clickPos, radius);
+		}
 	}
 }

@@ -20,7 +20,7 @@ public partial class FootballBall : MonoBehaviour {
 	/// <summary>
 	/// ampX is ignored. The reset is only delayed by duration.
 	/// </summary>
-	private void ResetBall(float duration, float ampX) {
+	internal void ResetBall(float duration, float ampX) {
 		Invoke("ResetBallInvoke", duration);
 	}
 	

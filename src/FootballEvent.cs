@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Football juggling event: the racket keeps the ball up until the match timer runs out.
@@ -9,8 +10,15 @@ public class FootballEvent : AthleticEvent {
 	public FootballRacket racket;
 	public FootballBall ball;
 	private int nPix;
+	public static new FootballEvent manager { get { return AthleticEvent.manager as FootballEvent; } }
+	public PerspectiveTrauchManager perspectiveTrauchManager;
+	public float matchDuration;
+	[HideInInspector] public bool ballIsFlying;
+	public List<FootballLimits> listLimits;
+	[HideInInspector] public List<GameObject> listTrailsLimitsGO = new List<GameObject>();
 
 	internal override void InitEvent(bool startChrono) {
+		base.InitEvent(startChrono);
 		shouldListenAndroidBackButton = true;
         shouldPauseInPhoneCall = true;
 		
@@ -34,7 +42,7 @@ public class FootballEvent : AthleticEvent {
         // The timer callback checks this first, because the event may already be destroyed when
         // time runs out.
         vp_Timer.In(FootballEvent.manager.matchDuration, delegate() {
-			if (this != null)
+			if (this != null && !eventFinished)
 				TimeIsOut();
         });
 
@@ -50,6 +58,9 @@ public class FootballEvent : AthleticEvent {
 		if (!FootballEvent.manager.ballIsFlying) {
 			if (racket.score > racket.maxScore)
 				racket.maxScore = racket.score;
+			// The match is won once the best streak reaches the objective.
+			if (racket.maxScore >= objective && !eventFinished && !timeOut)
+				ActionIsOver();
 
 			FootballEvent.manager.perspectiveTrauchManager.Manage (ball.transform.position, racket.score);
 		}
@@ -61,6 +72,7 @@ public class FootballEvent : AthleticEvent {
 		InitEvent(true);
 		player.Init();
 		racket.Init();
+		ball.Init();
 	}
 
 	internal override void InstantiateBooster() {
@@ -82,8 +94,9 @@ public class FootballEvent : AthleticEvent {
 	/// failure animation.
 	/// </summary>
 	internal override void TimeIsOut() {
+		timeOut = true;
 		// display final score
-		result.Set(racket.score, false);
+		result.Set(racket.maxScore, false);
 		
 		// display admob banner / interstitial
 		AdManager.manager.RequestBanner();
@@ -109,9 +122,16 @@ public class FootballEvent : AthleticEvent {
 		while (MusicManagerSimple.manager.IsPlaying()) {
 			yield return null;
 		}
+		EventIsOverTimeOut();
 	}
 	
+	/// <summary>
+	/// The objective is reached: it records the best streak as won and plays the victory pose.
+	/// </summary>
 	internal override void ActionIsOver() {
+		eventFinished = true;
+		result.Set(racket.maxScore, true);
+		this.player.EndVictory();
 		StartCoroutine(this.ActionIsOverCoroutine());
 	}
 	
@@ -121,6 +141,7 @@ public class FootballEvent : AthleticEvent {
 		while (MusicManagerSimple.manager.IsPlaying()) {
 			yield return null;
 		}
+		EventIsOverFinished(racket.maxScore, true, racket.maxScore > persoRecord);
 	}
 
 	public override void Update() {

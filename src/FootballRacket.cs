@@ -107,7 +107,18 @@ public class FootballRacket : MonoBehaviour {
 		bonusTimeHasBeenDisplayed = false;
 	}
 	
+	/// <summary>
+	/// Once the player runs, the foot moves toward the finger's x at speedFeetFollowFinger and tilts toward
+	/// it, up to maxRacketAngle at distMaxRacketAngleReached.
+	/// </summary>
 	void Update () {
-	
+		if (FootballPlayer.manager.step != FootballPlayer.STEP.run || !Input.GetMouseButton(0))
+			return;
+		FootballVariables v = FootballVariables.manager;
+		float fingerX = FootballEvent.manager.cameraGUI.ScreenToWorldPoint(Input.mousePosition).x;
+		Vector3 pos = transform.position;
+		pos.x = Mathf.MoveTowards(pos.x, fingerX, v.speedFeetFollowFinger * Time.deltaTime);
+		transform.position = pos;
+		transform.localEulerAngles = new Vector3(0, 0, -v.maxRacketAngle * Mathf.Clamp((fingerX - pos.x) / v.distMaxRacketAngleReached, -1, 1));
 	}
 }

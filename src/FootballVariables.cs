@@ -36,5 +36,6 @@ public class FootballVariables : EventVariables {
 	public float matrixSizeY;
 	
 	void Awake() {
+		manager = this;
 	}
 }

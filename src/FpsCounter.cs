@@ -15,11 +15,35 @@ public class FpsCounter : MonoBehaviour {
 	public TextAnchor contentAlignment;
 
 	void Start () {
+		lastInterval = Time.realtimeSinceStartup;
+		frames = 0;
 	}
 
+	/// <summary>
+	/// Counts the frames and, every updateInterval seconds of real time, turns them into fps.
+	/// </summary>
 	void Update () {
+		frames++;
+		float now = Time.realtimeSinceStartup;
+		if (now > lastInterval + updateInterval) {
+			fps = frames / (now - lastInterval);
+			frames = 0;
+			lastInterval = now;
+		}
 	}
 
+	/// <summary>
+	/// rectAlignment anchors guiRect to a corner, side or the centre of the screen (its x and y added) and
+	/// contentAlignment places the text in it.
+	/// </summary>
 	void OnGUI () {
+		if (!showGUI)
+			return;
+		Rect rect = guiRect;
+		rect.x += (Screen.width - guiRect.width) * ((int)rectAlignment % 3) / 2;
+		rect.y += (Screen.height - guiRect.height) * ((int)rectAlignment / 3) / 2;
+		GUIStyle style = new GUIStyle();
+		style.alignment = contentAlignment;
+		GUI.Label(rect, string.Format(textPattern, fps), style);
 	}
 }

@@ -4,10 +4,15 @@ using System.Collections.Generic;
 public class GameModesManager : MonoBehaviour {
 	public static GameModesManager manager;
 	public List<GameMode> listGameModes;
-	private Dictionary<GAME_MODES, GameMode> dicoGameModes;
+	internal Dictionary<GAME_MODES, GameMode> dicoGameModes;
 	[HideInInspector] public GAME_MODES currGameMode;
 
 	void Awake () {
+		manager = this;
+		dicoGameModes = new Dictionary<GAME_MODES, GameMode>();
+		foreach (GameMode gameMode in listGameModes)
+			dicoGameModes.Add(gameMode.gameMode, gameMode);
+		currGameMode = GAME_MODES.none;
 	}
 
 	[System.Serializable]
@@ -31,6 +36,7 @@ public class GameModesManager : MonoBehaviour {
 		/// <summary>
 		/// none is the value for when no mode is selected.
 		/// </summary>
-		none
+		none,
+		four
 	};
 }

@@ -12,6 +12,23 @@ public class GlobalMediaManager : MonoBehaviour {
 	private Dictionary<string, MEDIA_AUDIO> dicoMediasAudio;
 
 	void Awake () {
+		manager = this;
+		dicoMedias = new Dictionary<string, MEDIA>();
+		foreach (MEDIA media in listMedias)
+			dicoMedias.Add(media.name, media);
+		dicoMediasAudio = new Dictionary<string, MEDIA_AUDIO>();
+		foreach (MEDIA_AUDIO media in listMediasAudio)
+			dicoMediasAudio.Add(media.name, media);
+	}
+
+	/// <summary>
+	/// The prefab of that name, or null while there is none.
+	/// </summary>
+	public GameObject GetPrefab(string name) {
+		MEDIA media;
+		if (!dicoMedias.TryGetValue(name, out media))
+			return null;
+		return media.prefab;
 	}
 
 	[System.Serializable]

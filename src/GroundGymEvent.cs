@@ -5,8 +5,10 @@ using UnityEngine;
 /// </summary>
 public class GroundGymEvent : AthleticEvent {
 	internal override void InitEvent(bool startChrono) {
+		base.InitEvent(startChrono);
 	}
 	
 	public override void MediaManagerIsReady() {
+		InitEvent(true);
 	}
 }

@@ -26,10 +26,11 @@ public class HammerThrowCameraFollowsTarget : MonoBehaviour {
 		this.target = HammerThrower.manager.transform;
 		// Offset is maxYDistWithHammer minus 17. A value of 20 gives 3.
 		this.minYDistWithHammer = HammerThrowVariables.manager.maxYDistWithHammer - 17;
+		enabled = true;
 	}
 	
 	void Awake () {
-		
+		enabled = false;
 	}
 	
 	public void Follow() {

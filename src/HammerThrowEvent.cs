@@ -7,8 +7,11 @@ public class HammerThrowEvent : AthleticEvent {
 	public HammerThrowerFieldManager field;
 	public HammerThrower hammerThrower;
 	public HammerThrowerHammer hammer;
+	public static new HammerThrowEvent manager { get { return AthleticEvent.manager as HammerThrowEvent; } }
+	public float boosterAnnounceThreshold;
 
 	internal override void InitEvent(bool startChrono) {
+		base.InitEvent(startChrono);
 		shouldListenAndroidBackButton = true;
         shouldPauseInPhoneCall = true;
 		
@@ -32,6 +35,8 @@ public class HammerThrowEvent : AthleticEvent {
 	
 	public override void MediaManagerIsReady() {
 		InitEvent(true);
+		hammerThrower.Init();
+		hammerThrower.cameraFollow.Init();
 	}
 	
 	internal override void ActionIsOver() {

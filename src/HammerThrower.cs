@@ -59,6 +59,7 @@ public class HammerThrower : MonoBehaviour {
 	private float coefLerpMaterialFingerTrailLocal;
 	private List<FINGERPOS> listFingerPos;
 	private float lastTimeCycleSoundPlayed;
+	private float lastFingerAngle;
 
 	private class FINGERPOS {
 		public float time;
@@ -73,6 +74,7 @@ public class HammerThrower : MonoBehaviour {
 		
 		startRotation = transform.localRotation;
 		relRotSpeed = HammerThrowVariables.manager.throwerInitRelRotSpeed;
+		sweatParticlesEmitter = GameObject.Find(sweatParticlesParentName).GetComponentInChildren<ParticleEmitter>();
 	}
 	
 	
@@ -85,6 +87,7 @@ public class HammerThrower : MonoBehaviour {
 		
 		if (sweatParticlesEmitter != null)
 			sweatMinMaxParticlesEmision = sweatParticlesEmitter.minEmission++ * 10;
+		InstantiateGFX();
 	}
 	
 	void ActionIsOver () {
@@ -105,8 +108,46 @@ public class HammerThrower : MonoBehaviour {
       this.fingerRotSpeed = 0;
 	}
 	
+	void AddSweatParticles() {
+		sweatParticlesEmitter.Emit();
+	}
+	
+	/// <summary>
+	/// The spin: once the event has begun, the finger held down and turned around the rotation point (at least
+	/// minFingerRotRadius pixels away, at least minFingerRotSpeed degrees per second) raises relRotSpeed toward 1
+	/// (throwerMaxRotSpeed); otherwise it falls back to throwerInitRelRotSpeed. Letting go after a full turn
+	/// throws the hammer forward and up at a speed from the spin.
+	/// </summary>
 	void Update() {
+		HammerThrowVariables v = HammerThrowVariables.manager;
+		if (step == STEP.starter && HammerThrowEvent.manager.beginEvent)
+			step = STEP.turn;
+		if (step != STEP.turn)
+			return;
 
+		Vector3 fromCenter = Input.mousePosition - Camera.main.WorldToScreenPoint(rotationPoint.position);
+		float fingerAngle = Mathf.Atan2(fromCenter.y, fromCenter.x) * Mathf.Rad2Deg;
+		if (Input.GetMouseButtonDown(0))
+			Accelerate();
+		else if (isAccelerating && fromCenter.magnitude >= v.minFingerRotRadius)
+			fingerRotSpeed = Mathf.Min(Mathf.Abs(Mathf.DeltaAngle(lastFingerAngle, fingerAngle)) / Time.deltaTime, v.maxFingerRotSpeed);
+		lastFingerAngle = fingerAngle;
+
+		targetRelRotSpeed = (isAccelerating && fingerRotSpeed >= v.minFingerRotSpeed) ? 1 : v.throwerInitRelRotSpeed;
+		float rate = (targetRelRotSpeed > relRotSpeed) ? v.throwerRelRotSpeedMinIncRate + v.throwerCoefFingerRotSpeedToRotAcc * fingerRotSpeed : v.throwerRelRotSpeedDeccRate;
+		relRotSpeed = Mathf.MoveTowards(relRotSpeed, targetRelRotSpeed, rate * Time.deltaTime);
+		rotatedAngle += relRotSpeed * v.throwerMaxRotSpeed * Time.deltaTime;
+		transform.localRotation = startRotation * Quaternion.Euler(0, turnDir * rotatedAngle, 0);
+		jaugeVitesse.localScale = new Vector3(relRotSpeed, 1, 1);
+
+		if (Input.GetMouseButtonUp(0)) {
+			DoNotAccelerate();
+			if (rotatedAngle >= 360) {
+				step = STEP.throwing;
+				animationThrower.Play(clipAnimThrow);
+				hammer.Fly((transform.forward + Vector3.up) * (v.coefRotSpeedToHammerSpeed * relRotSpeed * v.throwerMaxRotSpeed));
+			}
+		}
 	}
 
 	void OnCollisionEnter (Collision col) {

@@ -39,7 +39,7 @@ public class HammerThrowerHammer : MonoBehaviour {
 		InstantiateGFX();
 	}
 	
-	private bool moleHasBeenPositioned;
+	private bool moleHasBeenPositioned = true;
 	private GameObject moleAndHoleGO;
 	
 	public void Fly(Vector3 velocity) {
@@ -57,6 +57,9 @@ public class HammerThrowerHammer : MonoBehaviour {
 		moleAndHoleGO.SetActive(true);
 		
 		moleHasBeenPositioned = false;
+		transform.parent = null;
+		rigidbody.isKinematic = false;
+		rigidbody.velocity = velocity;
 	}
 
 	private GameObject hammerGfxGO;
@@ -149,6 +152,23 @@ public class HammerThrowerHammer : MonoBehaviour {
 						   			 Quaternion.identity);
 	}
 
+	/// <summary>
+	/// The first ground hit after the throw ends it. The distance is measured on the ground from the rotation
+	/// point; a landing outside fieldAngle around the field's axis (start to end position) fails the throw.
+	/// </summary>
 	void OnCollisionEnter (Collision col) {
+		HammerThrower thrower = HammerThrower.manager;
+		if (thrower.step != HammerThrower.STEP.throwing || !col.collider.CompareTag("Ground"))
+			return;
+		Vector3 landing = transform.position - thrower.rotationPoint.position;
+		Vector3 axis = thrower.endPosTransf.position - thrower.startPosTransf.position;
+		landing.y = axis.y = 0;
+		bool inField = Vector3.Angle(axis, landing) <= HammerThrowVariables.manager.fieldAngle / 2;
+		performance = inField ? landing.magnitude : 0;
+		thrower.step = inField ? HammerThrower.STEP.hammerHit : HammerThrower.STEP.failed;
+		animationHammer.Play(clipAnimHit);
+		HammerThrowEvent.manager.result.Set(performance, inField && performance >= HammerThrowEvent.manager.objective);
+		HammerThrowEvent.manager.result.recordBeaten = performance > HammerThrowEvent.manager.persoRecord;
+		HammerThrowEvent.manager.ActionIsOver();
 	}
 }

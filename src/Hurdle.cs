@@ -5,10 +5,10 @@ using System.Collections;
 /// A hurdle: when hit, a copy tips over and slides backward, then is destroyed.
 /// </summary>
 public class Hurdle : MonoBehaviour {
-	public float minDurationTipOver;
-	public float maxDurationTipOver;
-	public float minDistanceMoveHurdle;
-	public float maxDistanceMoveHurdle;
+	public float minDurationTipOver = 1f;
+	public float maxDurationTipOver = 1.5f;
+	public float minDistanceMoveHurdle = 1f;
+	public float maxDistanceMoveHurdle = 2f;
 	
 	void Start() {
 

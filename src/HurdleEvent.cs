@@ -10,8 +10,11 @@ public class HurdleEvent : AthleticEvent {
 	public HurdlesTrackManager trackManager;
 	public HurdlesFlyingCamera flyingCamera;
 	public HurdlesOpponent hurdlesOpponent;
+	public HurdlesVariables eventVariables;
+	public static new HurdleEvent manager { get { return AthleticEvent.manager as HurdleEvent; } }
 
 	internal override void InitEvent(bool startChrono) {
+		base.InitEvent(startChrono);
 		shouldListenAndroidBackButton = true;
         shouldPauseInPhoneCall = true;
 		
@@ -37,11 +40,16 @@ public class HurdleEvent : AthleticEvent {
 	public override void MediaManagerIsReady() {
 		InitEvent(true);
 		runner.Init();
+		hurdles.Init();
+		trackManager.Init();
+		trackManager.InstantiateGFX();
+		cameraFollowingRunner.Init();
+		hurdlesOpponent.Init();
 	}
 	
 	internal override void ActionIsOver() {
 		// display final score
-		result.Set(runner.runnerHasFinished.ToString(), false);
+		result.Set(clock.time, runner.runnerHasFinished && clock.time <= objective);
 
 		// display admob banner / interstitial
 		AdManager.manager.RequestBanner();

@@ -9,6 +9,7 @@ public class HurdlesFlyingCamera : MonoBehaviour {
 	private Transform objective;
 
 	void Awake () {
+		manager = this;
 	}
 
 	void Update () {

@@ -3,7 +3,7 @@ using UnityEngine;
 public class HurdlesOpponent : MonoBehaviour {
 	public float duration;
 	float speed;
-	float distance;
+	public float distance;
 	
 	public GameObject[] medalsGO;
 	public float speedRotMedal;

@@ -44,6 +44,20 @@ public class HurdlesVariables : EventVariables {
   
   public float spaceBetweenLastHurdleAndArrival;
 
+  /// <summary>
+  /// Distance of each hurdle from the start: the first at offsetXPosHurdles, then one every
+  /// spaceBetweenHurdles.
+  /// </summary>
+  public float[] listHurdlesDistance {
+    get {
+      float[] distances = new float[(int)nHurdles];
+      for (int i = 0; i < distances.Length; i++) {
+        distances[i] = offsetXPosHurdles + i * spaceBetweenHurdles;
+      }
+      return distances;
+    }
+  }
+
   void Awake () {
     manager = this;
   }  

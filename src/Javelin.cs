@@ -7,17 +7,30 @@ using UnityEngine;
 public class Javelin : MonoBehaviour {
   public TrailRenderer trailRenderer;
   GameObject javelinGfxGO;
+  /// <summary>
+  /// Set by the thrower at the release: the flight's velocity and where the javelin left the hand.
+  /// </summary>
+  [HideInInspector]
+  public Vector3 velocity;
+  [HideInInspector]
+  public Vector3 throwPosition;
   
   public void Init() {
   }
   
   /// <summary>
-  /// Once the event reaches its end step nothing more happens here.
+  /// Once released the javelin flies under gravity, pointing along its velocity. Once the event
+  /// reaches its end step nothing more happens here.
   /// </summary>
   void Update() {
     if (AthleticEvent.manager.step == AthleticEvent.STEP.end) {
        return;     
     }      
+    if (JavelinThrower.manager.step == JavelinThrower.STEP.animReaction) {
+      velocity += Physics.gravity * Time.deltaTime;
+      transform.position += velocity * Time.deltaTime;
+      transform.forward = velocity;
+    }
   }
   
   void ActionIsOver() {
@@ -26,10 +39,17 @@ public class Javelin : MonoBehaviour {
     }       
   }
   
+  /// <summary>
+  /// The flying javelin touches the ground: the throw is over.
+  /// </summary>
   void OnTriggerEnter(Collider col) {
     if (AthleticEvent.manager.step == AthleticEvent.STEP.end) {
        return;     
     }       
+    if (JavelinThrower.manager.step == JavelinThrower.STEP.animReaction) {
+      trailRenderer.enabled = false;
+      AthleticEvent.manager.ActionIsOver();
+    }
   }
   
   public void InstantiateGFX() {
@@ -54,13 +74,15 @@ public class Javelin : MonoBehaviour {
     Debug.Log("--- InstantiateBooster");
      
     GameObject ressourceGameObject = null;
-    // If the booster type is neither booster_1 nor booster_2, the prefab stays null and the
-    // Instantiate call gets null.
+    // If the booster type is neither booster_1 nor booster_2, there is no booster to attach.
     if (AthleticEvent.manager.typeCurrentBooster == AthleticEvent.TYPE_CURRENT_BOOSTER.booster_1) {
       ressourceGameObject = MediaManager.manager.GetMedia(JavelinVariables.manager.GetMediaName("Prefab", "Booster1"));
     } else 
     if (AthleticEvent.manager.typeCurrentBooster == AthleticEvent.TYPE_CURRENT_BOOSTER.booster_2) {    
       ressourceGameObject = MediaManager.manager.GetMedia(JavelinVariables.manager.GetMediaName("Prefab", "Booster2"));
+    }
+    if (ressourceGameObject == null) {
+      return;
     }
     
     AthleticEvent.manager.currBooster = (GameObject)Instantiate(ressourceGameObject, Vector3.zero, Quaternion.identity);       

@@ -13,6 +13,11 @@ public class JavelinThrowEvent : AthleticEvent {
   
   public Transform rotatingPoint;
   int nPix;
+  public static new JavelinThrowEvent manager { get { return AthleticEvent.manager as JavelinThrowEvent; } }
+  /// <summary>
+  /// Speed factor of the athletes' clips, also the throw's score bonus.
+  /// </summary>
+  public static float speedAthleticClip = 1;
 
   internal override void InitEvent(bool startChrono) {
     base.InitEvent(startChrono);
@@ -27,9 +32,12 @@ public class JavelinThrowEvent : AthleticEvent {
     // init event        
     objectsRecyclerManager.Init();
     thrower.InstantiateGFX();     
+    thrower.Init();
     chicken.InstantiateGFX();
+    chicken.Init();
     javelin.InstantiateGFX();
     field.Init();  
+    thrower.cameraFollowsTarget.Init();
     environment.Init();
     
     // The gauge's fill ratio starts at throwerStartVelocity / throwerRunVelocity. For example, 2/8
@@ -56,6 +64,12 @@ public class JavelinThrowEvent : AthleticEvent {
     base.Update();  
    
     
+    // Taps per second: each finger down or Space counts one, and the count fades over a second.
+    int nTaps = Input.GetKeyDown(KeyCode.Space) ? 1 : 0;
+    foreach (Touch touch in Input.touches) {
+      if (touch.phase == TouchPhase.Began) nTaps++;
+    }
+    currentTapFrequency = currentTapFrequency * (1 - Time.deltaTime) + nTaps;
   }
   
   // called by the keyframe actions or can be called also by GUI when events fast-forwarded
@@ -63,6 +77,12 @@ public class JavelinThrowEvent : AthleticEvent {
     if (step == STEP.end) {
       return;     
     }    
+    // The distance is measured on the ground from where the javelin left the hand; 0 if it never did.
+    Vector3 landing = javelin.transform.position - javelin.throwPosition;
+    landing.y = 0;
+    result.performance = thrower.javelinHasBeenThrown ? landing.magnitude : 0;
+    base.ActionIsOver();
+    step = STEP.end;
   }  
   
   // instantiate booster (to calculate its score and display it in the GUI)

@@ -15,8 +15,8 @@ public partial class JavelinThrower : MonoBehaviour {
   bool boosterCoef2SetupOK = false;
   
   /// <summary>
-  /// Throw sequence: starter, animStart, run, then animThrow and animThrown; failed is a separate
-  /// step.
+  /// Throw sequence: starter, animStart, run, then animThrow, animThrown and animReaction once the
+  /// javelin flies; failed is a separate step.
   /// </summary>
   public enum STEP {
     starter,
@@ -25,6 +25,7 @@ public partial class JavelinThrower : MonoBehaviour {
     failed,
     animThrow,
     animThrown,
+    animReaction,
   };  
   
   public static JavelinThrower manager = null;
@@ -224,8 +225,8 @@ public partial class JavelinThrower : MonoBehaviour {
           if(touch.phase == iPhoneTouchPhase.Began) {
             Debug.Log(" start count = " + i + " ; fingerID = " + fingerID);
             if (fingerID == -1) {
-              // Stores the touch's index in the array, not its finger id, as the tracked finger.
-              fingerID = i;
+              // Stores the touch's finger id as the tracked finger.
+              fingerID = touch.fingerId;
               break;
             }
           }

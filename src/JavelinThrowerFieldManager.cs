@@ -66,7 +66,7 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
     // border lines
     borderLineGO = (new GameObject());
     borderLineGO.name = "lines_borders";
-    borderLineGO.transform.parent = lineBase.transform;
+    borderLineGO.transform.parent = lineBase.transform.parent;
     borderLineGO.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
     borderLineGO.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
     borderLineGO.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);    
@@ -223,6 +223,15 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
     BuildBaseElement(lineBase.GetComponent<MeshFilter>(), radius, 12, 16, lineThickness);    
     lineBase.GetComponent<MeshRenderer>().material = lineMaterialRecord;
     lineBase.SetActive(true);
+  }
+  
+  /// <summary>
+  /// Mirrors the lane when the field is turned to face backward (finalRotationAroundY beyond 90 degrees).
+  /// </summary>
+  public void InverseLane(ref float lane) {
+    if (Mathf.Cos(finalRotationAroundY * Mathf.PI / 180.0f) < 0) {
+      lane = -lane;
+    }
   }
   
   /// <summary>

@@ -32,6 +32,19 @@ public class JavelinVariables : EventVariables {
   public float minJavelinSpeed;
   public float maxJavelinSpeed;
   
+  /// <summary>
+  /// Below this tap rate the run does not accelerate.
+  /// </summary>
+  public float minTapFrequencyToAccelerate;
+  
+  /// <summary>
+  /// The gauge velocity range mapped onto minJavelinAngle..maxJavelinAngle.
+  /// </summary>
+  public float jumpMin_pxPerSec;
+  public float jumpMax_pxPerSec;
+  
+  public float boosterScale;
+  
   public float chickenSpeedRun;
   public float chickenSpeedEnd;
   

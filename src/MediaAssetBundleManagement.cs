@@ -83,6 +83,7 @@ public class MediaAssetBundleManagement : MonoBehaviour {
     // request XML
     WWW www = new WWW(request); 
     yield return www;
+    wwwMediaFile = www;
     // On a request error the coroutine stops, and xmlDocMediaConfig stays null.
     if (www.error != null) {
       debugStr = request + " : Media config file not found on server...";
@@ -138,8 +139,8 @@ public class MediaAssetBundleManagement : MonoBehaviour {
           wwwMediaFile = WWW.LoadFromCacheOrDownload("assets/" + mediaConfigBaseName + xmlNodeMedia.SelectSingleNode("name").InnerText, 1);
         }
       } else {
-        // Platforms other than iPhone and Android always load a single fixed bundle URL.
-        wwwMediaFile = WWW.LoadFromCacheOrDownload("http://localhost/cloud_dev/asset_server/StandaloneOSXUniversal_1/CanoeSlalom/SportEventsPack.uwz", 1);
+        // Platforms other than iPhone and Android load the bundle from the media server.
+        wwwMediaFile = WWW.LoadFromCacheOrDownload(urlMediaRequest + mediaConfigBaseName + xmlNodeMedia.SelectSingleNode("name").InnerText, 1);
       } 
       
       Debug.Log("wwwMediaFile.assetBundle = " + wwwMediaFile.assetBundle);
@@ -236,7 +237,7 @@ public class MediaAssetBundleManagement : MonoBehaviour {
       if (wwwMediaFile.error != null) {
         Debug.LogError(wwwMediaFile.error);
         AbortFetchMediaInfo();
-        return;
+        if (xmlDocMediaConfig == null) return;
       }          
       Debug.Log("FetchMedia_async step = " + STEP.fetchConfig);
       step = STEP.fetchMediaFiles;

@@ -51,6 +51,13 @@ public class MediaManager : MonoBehaviour {
     }       
   }
 	
+  /// <summary>
+  /// The prefab of that name; the dictionaries exist once MediaManagerIsReady has run.
+  /// </summary>
+  public GameObject GetMedia(string name) {
+    return dicoMedias[name].prefab;
+  }
+	
   void Start () {
   }
   

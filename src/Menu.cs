@@ -32,6 +32,7 @@ public class Menu : MonoBehaviour {
   GameObject menuBuyCreditsGO;
   
   void Awake () {
+    manager = this;
   }
   
   void InstantiateWorldChallengeButton() {
@@ -44,15 +45,23 @@ public class Menu : MonoBehaviour {
   }
   
   void PlayButtonHasBeenHit() {
+    if (menuGameModesGO == null)
+      menuGameModesGO = Instantiate(menuGameModesGOPrefab) as GameObject;
   }
   
   void OptionsButtonHasBeenHit() {
+    if (menuOptionsGO == null)
+      menuOptionsGO = Instantiate(menuOptionsGOPrefab) as GameObject;
   }
   
   void MarketButtonHasBeenHit() {
+    if (menuMarketGO == null)
+      menuMarketGO = Instantiate(menuMarketGOPrefab) as GameObject;
   }
   
   void StatsButtonHasBeenHit() {
+    if (menuStatsGO == null)
+      menuStatsGO = Instantiate(menuStatsGOPrefab) as GameObject;
   }
   
   void MoreGamesButtonHasBeenHit() {
@@ -62,18 +71,28 @@ public class Menu : MonoBehaviour {
   }
   
   public void SingleEventHasBeenChosen(AthleticEventsSetup.EventSetup eventSetup) {
+    GameManager.manager.StartSingleEventSession(eventSetup, Mathf.Min(eventSetup.levelReached + 1, eventSetup.listObjectiveSetups.Count));
   }
   
   public void GameModeHasBeenChosen(GameModesManager.GAME_MODES gameMode) {
+    GameModesManager.manager.currGameMode = gameMode;
+    if (gameMode == GameModesManager.GAME_MODES.singleEvent && menuSingleEventGO == null)
+      menuSingleEventGO = Instantiate(menuSingleEventGOPrefab) as GameObject;
+    else if (gameMode == GameModesManager.GAME_MODES.challenge)
+      GameManager.manager.StartChallengeSession();
   }
   
   public void ChooseCountryHasBeenHit() {
   }
   
   public void HelpHasBeenHit() {
+    if (menuHelpGO == null)
+      menuHelpGO = Instantiate(menuHelpGOPrefab) as GameObject;
   }
   
   public void BuyCreditsHasBeenHit() {
+    if (menuBuyCreditsGO == null)
+      menuBuyCreditsGO = Instantiate(Application.platform == RuntimePlatform.Android ? menuBuyCreditsANDROIDHORIZ_GOPrefab : menuBuyCreditsIPHONEHORIZ_GOPrefab) as GameObject;
   }
   
   public void StopMusic() {
@@ -86,7 +105,7 @@ public class Menu : MonoBehaviour {
   }
   
   /// <summary>
-  /// The methods of this class have empty bodies.
+  /// The music and scale-swing methods of this class have empty bodies.
   /// </summary>
   public void AddScaleSwingEffectToTarget(Transform target, float pauseDuration, float swingDuration, float scaleCoef) {
   }

@@ -33,6 +33,11 @@ public class MenuGameModes : AnimatedPopup {
   }
   
   public override void Awake () {
+    base.Awake();
+    manager = this;
+    dicoGameModeButtons = new Dictionary<GameModesManager.GAME_MODES, GameModeButton>();
+    foreach (GameModeButton gameModeButton in listGameModeButtons)
+      dicoGameModeButtons.Add(gameModeButton.gameMode, gameModeButton);
   }
   
   void Update () {
@@ -42,12 +47,16 @@ public class MenuGameModes : AnimatedPopup {
   }
   
   void Start () {
+    currGameModeButton = listGameModeButtons[0];
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
   }
   
   void GameModeButtonHasBeenHit(GameModeButton gameModeButton) {
+    currGameModeButton = gameModeButton;
+    Menu.manager.GameModeHasBeenChosen(gameModeButton.gameMode);
   }
   
   void CountryFlagButtonHasBeenHit() {

@@ -17,17 +17,26 @@ public class MenuHelp : AnimatedPopup {
   }
   
   void LeftButtonHasBeenHit() {
+    InstantiateHelpPanel(Mathf.Max(index - 1, 0));
   }
   
   void RightButtonHasBeenHit() {
+    InstantiateHelpPanel(Mathf.Min(index + 1, helpGOPrefabs.Length - 1));
   }
   
   void InstantiateHelpPanel(int index) {
+    if (helpGO != null)
+      Destroy(helpGO);
+    this.index = index;
+    helpGO = Instantiate(helpGOPrefabs[index]) as GameObject;
+    helpGO.transform.parent = transform;
   }
   
   void Start () {
+    InstantiateHelpPanel(0);
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
   }
 }

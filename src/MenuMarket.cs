@@ -32,26 +32,40 @@ public class MenuMarket : AnimatedPopup {
   public GameObject backButton;
   
   public override void Awake () {
+    base.Awake();
+    manager = this;
+    dicoInApppItems = new Dictionary<string, InAppItemButton>();
+    foreach (InAppItemButton inAppItemButton in listInApppItems)
+      dicoInApppItems.Add(inAppItemButton.inApp, inAppItemButton);
   }
   
   public void SetCredits() {
   }
   
   void Start () {
+    InAppItemButtonHasBeenHit(listInApppItems[0]);
   }
   
   void Update () {
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
   }
   
   void CreditsButtonHasBeenHit() {
+    Menu.manager.BuyCreditsHasBeenHit();
   }
   
   void ResetInAppItemInformations(InAppItemButton inAppItemButton) {
+    if (itemDescriptionsGO != null)
+      Destroy(itemDescriptionsGO);
+    itemDescriptionsGO = Instantiate(inAppItemButton.descriptionPrefab) as GameObject;
+    itemDescriptionsGO.transform.parent = itemDescriptionsEmptyGO.transform;
   }
   
   void InAppItemButtonHasBeenHit(InAppItemButton inAppItemButton) {
+    currInAppItemButton = inAppItemButton;
+    ResetInAppItemInformations(inAppItemButton);
   }
 }

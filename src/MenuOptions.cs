@@ -20,6 +20,7 @@ public class MenuOptions : AnimatedPopup {
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
   }
   
   void SoundButtonHasBeenHit() {
@@ -35,6 +36,7 @@ public class MenuOptions : AnimatedPopup {
   }
   
   void HelpButtonHasBeenHit() {
+    Menu.manager.HelpHasBeenHit();
   }
   
   void AboutButtonHasBeenHit() {

@@ -30,9 +30,13 @@ public class MenuPause : MonoBehaviour {
   }
   
   void Start () {
+    homeButtonGO.SetActive(canDisplayHomeButton);
+    if (openInAppStoreAtStart)
+      CreditsButtonHasBeenHit();
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
   }
   
   void HomeButtonHasBeenHit() {
@@ -45,5 +49,12 @@ public class MenuPause : MonoBehaviour {
   }
   
   void CreditsButtonHasBeenHit() {
+    if (menuBuyCreditsGO != null)
+      return;
+    bool android = Application.platform == RuntimePlatform.Android;
+    if (Screen.width > Screen.height)
+      menuBuyCreditsGO = Instantiate(android ? menuBuyCreditsANDROIDHORIZ_GOPrefab : menuBuyCreditsIPHONEHORIZ_GOPrefab) as GameObject;
+    else
+      menuBuyCreditsGO = Instantiate(android ? menuBuyCreditsANDROIDVERT_GOPrefab : menuBuyCreditsIPHONEVERT_GOPrefab) as GameObject;
   }
 }

@@ -31,11 +31,27 @@ public class MenuSingleEvent : AnimatedPopup {
   }
   
   void EventButtonHasBeenHit(UIButton button) {
+    Menu.manager.SingleEventHasBeenChosen((AthleticEventsSetup.EventSetup)button.Data);
   }
   
+  /// <summary>
+  /// One item per event, the first nEventsPerColumn in the top list; each item's ProxyButton sends its UIButton here.
+  /// </summary>
   void Start () {
+    List<AthleticEventsSetup.EventSetup> listEventSetups = AthleticEventsSetup.manager.listEventSetups;
+    for (int i = 0; i < listEventSetups.Count; i++) {
+      GameObject item = Instantiate(listEventItemPrefab) as GameObject;
+      item.transform.parent = (i < GameManager.manager.nEventsPerColumn ? scrollListEventsTop : scrollListEventsBottom).transform;
+      UIButton button = item.GetComponent<UIButton>();
+      button.Text = listEventSetups[i].eventName;
+      button.Data = listEventSetups[i];
+      ProxyButton proxyButton = item.GetComponent<ProxyButton>();
+      proxyButton.objectToSendMessageTo = transform;
+      proxyButton.parameter = button;
+    }
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
   }
 }

@@ -28,18 +28,34 @@ public class MenuStatistiques : AnimatedPopup {
   }
   
   void Start () {
+    GeneralButtonHasBeenHit();
   }
   
   void BackButtonHasBeenHit() {
+    Destroy(gameObject);
+  }
+  
+  /// <summary>
+  /// Replaces the panel shown by one made from panelPrefab, and moves the halo onto its button.
+  /// </summary>
+  void ShowPanel(GameObject panelPrefab, Transform button) {
+    if (statsPanelGO != null)
+      Destroy(statsPanelGO);
+    statsPanelGO = Instantiate(panelPrefab) as GameObject;
+    statsPanelGO.transform.parent = transform;
+    halo.position = button.position;
   }
   
   void GeneralButtonHasBeenHit() {
+    ShowPanel(statsGeneralPanelGOPrefab, buttonGeneral);
   }
   
   void EventsButtonHasBeenHit() {
+    ShowPanel(statsEventsPanelGOPrefab, buttonEvents);
   }
   
   void CountriesButtonHasBeenHit() {
+    ShowPanel(statsCountriesPanelGOPrefab, buttonCountries);
   }
   
   void WorldChallengeButtonHasBeenHit() {

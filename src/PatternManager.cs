@@ -49,7 +49,7 @@ public class PatternManager : MonoBehaviour
 	void PointHasBeenTouched(PatternPoint point)
 	{
 		if(PingPongManager.manager.step == PingPongManager.STEP.service)
-			PingPongManager.manager.racketPlayer.SetService();
+			PingPongManager.manager.SetService();
 		else if(PingPongManager.manager.step == PingPongManager.STEP.outside)
 			PingPongManager.manager.racketPlayer.InstantiateBooster();
 	}
@@ -69,8 +69,14 @@ public class PatternManager : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// A new touch on a pattern point, seen through the GUI camera, is handed to PointHasBeenTouched.
+	/// </summary>
 	void Update () 
 	{
-		
+		RaycastHit hit;
+		for(int i = 0 ; i < Input.touchCount ; i++)
+			if(Input.GetTouch(i).phase == TouchPhase.Began && Physics.Raycast(cameraGUI.ScreenPointToRay(Input.GetTouch(i).position), out hit, Mathf.Infinity, cameraGUI.cullingMask) && hit.collider.GetComponent<PatternPoint>() != null)
+				PointHasBeenTouched(hit.collider.GetComponent<PatternPoint>());
 	}
 }

@@ -21,6 +21,8 @@ public class PingPongEvent : AthleticEvent
 		racketPlayer.Init();
 		
 		racketEnemy.Init();
+		
+		pingPongManager.step = PingPongManager.STEP.service;
 	}
 	
 	// Update is called once per frame
@@ -39,6 +41,8 @@ public class PingPongEvent : AthleticEvent
 		// Once the event is over, further end signals are ignored so the ending runs only once.
 		if(step != STEP.over)
 		{
+			// The match's performance is the points the player has won.
+			result.performance = pingPongManager.scorePlayer;
 			base.ActionIsOver();
 		}
 	}

@@ -106,15 +106,18 @@ public class PingPongManager : MonoBehaviour
 	void ActionIsOver()
 	{
 		step = PingPongManager.STEP.end;
+		AthleticEvent.manager.ActionIsOver();
 	}
 	
-	void SetService()
+	public void SetService()
 	{
 		// -1 marks that no exchange has happened yet.
 		nExchanges = -1;
 		nEnemyPositions = 0;
 		ball.gameObject.SetActive(true);
 		racketPlayer.gameObject.SetActive(true);
+		racketEnemy.gameObject.SetActive(true);
+		ball.PositionService();
 
         racketPlayer.SetService();
 		racketEnemy.SetService();
@@ -207,8 +210,76 @@ public class PingPongManager : MonoBehaviour
 		ActionIsOver();
     }
 	
+	/// <summary>
+	/// The player's racket met the ball: in service it is the serve, in the player's turn a stroke;
+	/// other steps ignore it. The point rule:
+	/// - a stroke without the vertical finger move goes into the net: the enemy wins the point;
+	/// - a serve or stroke with the finger faster than minFingerVertSpeedToHit2 cannot be returned:
+	///   the enemy's shot fails (clipAnimShotFail) and the player wins the point;
+	/// - otherwise the enemy hits the ball when it reaches targetEnemySide and sends it to
+	///   targetPlayerSide; a ball the player has not hit back when it gets there is past the racket:
+	///   missed, and the match is over.
+	/// The faster the finger, the shorter each flight, from maxBallMvtTime down to minBallMvtTime.
+	/// </summary>
 	public void RacketPlayerHitBall(bool fingerVertMove, Vector2 fingerVelocity)
 	{
+		if(step != STEP.service && step != STEP.racketPlayer)
+			return;
+		nExchanges++;
+		if(step == STEP.service)
+		{
+			racketPlayer.Serve();
+			RacketHasServed();
+		}
+		else
+		{
+			step = STEP.racketEnemy;
+			if(!fingerVertMove)
+			{
+				StartCoroutine(EnemyWinOnePoint());
+				return;
+			}
+			racketPlayer.Shoot();
+			StartCoroutine(InstantiateBallImpact());
+		}
+		PingPongVariables v = PingPongVariables.manager;
+		float duration = Mathf.Lerp(v.maxBallMvtTime, v.minBallMvtTime, Mathf.Clamp01((fingerVelocity.y - v.minFingerVertSpeedToHit1) / (v.minFingerVertSpeedToHit2 - v.minFingerVertSpeedToHit1)));
+		StartCoroutine(EnemyReturnsTheBall(fingerVelocity.y > v.minFingerVertSpeedToHit2, duration));
+	}
+	
+	IEnumerator EnemyReturnsTheBall(bool fails, float duration)
+	{
+		int exchange = nExchanges;
+		if(fails)
+		{
+			racketEnemy.animationPongiste[racketEnemy.clipAnimShotFail].wrapMode = WrapMode.Once;
+			racketEnemy.animationPongiste[racketEnemy.clipAnimShotFail].speed = racketEnemy.clipAnimShotFailInitSpeed;
+			racketEnemy.animationPongiste[racketEnemy.clipAnimShotFail].time = 0;
+		}
+		else
+			racketEnemy.AnimateShoot(targetPlayerSide.position, duration);
+		
+		Vector3 from = ball.transform.position;
+		for(float t = 0; t < duration; t += Time.deltaTime)
+		{
+			ball.transform.position = Vector3.Lerp(from, targetEnemySide.position, t / duration);
+			yield return null;
+		}
+		if(fails)
+		{
+			StartCoroutine(PlayerWinOnePoint());
+			yield break;
+		}
+		
+		step = STEP.racketPlayer;
+		from = ball.transform.position;
+		for(float t = 0; t < duration && nExchanges == exchange; t += Time.deltaTime)
+		{
+			ball.transform.position = Vector3.Lerp(from, targetPlayerSide.position, t / duration);
+			yield return null;
+		}
+		if(step == STEP.racketPlayer && nExchanges == exchange)
+			StartCoroutine(PlayerMissedTheBall());
 	}
 
     public void RacketHasServed()

@@ -125,6 +125,7 @@ public class PingPongRacket : MonoBehaviour {
                 PingPongSoundScapeManager.manager.Shoot();
 			timeLatestServe = Time.time;
         }
+        hasServedAtLeastOnce = true;
     }
 	
 	// Update is called once per frame
@@ -170,7 +171,7 @@ public class PingPongRacket : MonoBehaviour {
         rotationPoint.transform.localEulerAngles = new Vector3(0, 0, -44);
     }
 
-    void Shoot()
+    internal void Shoot()
     {
         isServing = false;
         isShooting = true;

@@ -57,8 +57,16 @@ public class PingPongRacketEnemy : MonoBehaviour
         }
 	}
 	
+	/// <summary>
+	/// Picks one of the shot clips and times it so that its effective shot lands after duration.
+	/// </summary>
 	public void AnimateShoot(Vector3 targetPt, float duration)
 	{
+		currShootAnimIndex = Random.Range(0, listShootAnims.Count);
+		SHOOTANIM shot = listShootAnims[currShootAnimIndex];
+		animationPongiste[shot.clipAnimShotName].wrapMode = WrapMode.Once;
+		animationPongiste[shot.clipAnimShotName].time = 0;
+		animationPongiste[shot.clipAnimShotName].speed = shot.clipAnimShotInitSpeed * shot.relativeAnimTimeEffectiveShot / duration;
 	}
 	
 	void Update()

@@ -10,9 +10,12 @@ public class PoleVaultSuccessCollider : MonoBehaviour
 	
 	void Awake()
 	{
+		manager = this;
 	}
 	
 	void OnTriggerEnter(Collider col)
 	{
+		if(col.GetComponent<PoleVaultDetectJumperCollision>() != null)
+			jumperEnteredCollider = true;
 	}
 }

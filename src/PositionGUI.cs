@@ -15,5 +15,9 @@ public class PositionGUI : MonoBehaviour
 	
 	void Start()
 	{
+		// Anchor x: center, right, left; anchor y: bottom, top, middle (the enum's order).
+		int i = (int)screenRelPos;
+		Vector3 p = new Vector3(new float[] {0.5f, 1f, 0f}[i % 3] * Screen.width + offsetScreenX, new float[] {0f, 1f, 0.5f}[i / 3] * Screen.height + offsetScreenY, offsetZ);
+		transform.position = cameraGUI.ScreenToWorldPoint(p);
 	}
 }

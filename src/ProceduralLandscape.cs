@@ -14,6 +14,7 @@ public class ProceduralLandscape : MonoBehaviour {
 	private float pointGapWidth;
 	private IRageSpline rageSpline;
 	public Camera cam;
+	private bool isGameOver = false;
 	
 	// Use this for initialization
 	void Start () {
@@ -32,7 +33,7 @@ public class ProceduralLandscape : MonoBehaviour {
 	{
 		// Remove all points.
 			while (rageSpline.PointCount > 0)
-				rageSpline.RemovePoint (rageSpline.PointCount);
+				rageSpline.RemovePoint (rageSpline.PointCount - 1);
 
 		// Handle starting point.
 		if (background == false)
@@ -41,7 +42,7 @@ public class ProceduralLandscape : MonoBehaviour {
 						rageSpline.InsertPoint (0, new Vector3 (startX, UnityEngine.Random.Range (minY, maxY)+backgroundHeight, cam.transform.position.z - 6f));
 
 		// Handle other points.
-		pointGapWidth = Math.Abs (startX * 2f) / (pointCount - 2f);
+		pointGapWidth = Math.Abs (startX2 - startX) / (pointCount - 2f);
 		// Interior points are 1 to pointCount-2, and the first and last are inserted on their own,
 		// so pointCount must exceed 2. With startX -20 and pointCount 12, the gap is 40/10 = 4.
 		for (int currentPoint = 1; currentPoint < pointCount-1; currentPoint++) {
@@ -55,7 +56,7 @@ public class ProceduralLandscape : MonoBehaviour {
 						// y plus curSteepness. Either way the value is clamped to [minY+1,
 						// maxY-1].
 						if (curSteepness != 0)
-								nextY = (rageSpline.GetPoint (currentPoint - 1).y + curSteepness);
+								nextY = (rageSpline.GetPoint (currentPoint - 1).y - (background ? backgroundHeight : 0) + curSteepness);
 			
 			// Add control points and point.
 						if (background == false)
@@ -76,7 +77,7 @@ public class ProceduralLandscape : MonoBehaviour {
 	void FixedUpdate () {
 		
 		// Regeneration starts once the camera is within half a gap of the strip's end.
-		if (cam.transform.position.x > startX2-pointGapWidth/2) {
+		if (isGameOver == false && cam.transform.position.x > startX2-pointGapWidth/2) {
 				
 				// The old collider is removed before the strip is rebuilt.
 				Destroy(gameObject.GetComponent<PolygonCollider2D>());
@@ -87,8 +88,18 @@ public class ProceduralLandscape : MonoBehaviour {
 			startX2 = cam.transform.position.x + 25;
 			
 			CreateNewLandscape ();
+			if (background == false)
+				gameObject.AddComponent<PolygonCollider2D>();
 			
 		} // ENDIF
 		
+	}
+
+	/// <summary>
+	/// After a crash the terrain is no longer rebuilt.
+	/// </summary>
+	public void GameOver()
+	{
+		isGameOver = true;
 	}
 }

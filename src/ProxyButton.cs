@@ -11,5 +11,6 @@ public class ProxyButton : MonoBehaviour
 	
 	void ButtonHasBeenHit()
 	{
+		objectToSendMessageTo.SendMessage(messageToSend, parameter);
 	}
 }

@@ -22,7 +22,15 @@ public class RageDude : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-
+		// Ground test: on the ground while the centre is within 0.6 (the hero's radius and a little) above the landscape line under it.
+		IRageSpline ground = landscape.GetComponent<RageSpline>();
+		for (int i = 1; i < ground.PointCount; i++) {
+			Vector3 a = ground.GetPoint(i - 1), b = ground.GetPoint(i);
+			if (a.x <= transform.position.x && transform.position.x < b.x)
+				onGround = transform.position.y - Mathf.Lerp(a.y, b.y, (transform.position.x - a.x) / (b.x - a.x)) < 0.6f;
+		}
+		if (onGround)
+			lastOnGround = Time.timeSinceLevelLoad;
 		}
 
 	void FixedUpdate () {

@@ -9,9 +9,18 @@ public class RescaleQuadToFitScreenSize : MonoBehaviour
 	
 	public void SetScreenOrientation(ScreenOrientation orientation)
 	{
+		screenOrientation = orientation;
 	}
 	
+	/// <summary>
+	/// Fills the main camera's view, as the screen will be once turned to the stored orientation.
+	/// </summary>
 	void Start()
 	{
+		float aspect = (float)Screen.width / Screen.height;
+		if ((screenOrientation == ScreenOrientation.Portrait || screenOrientation == ScreenOrientation.PortraitUpsideDown) == (aspect > 1f))
+			aspect = 1f / aspect;
+		float height = 2f * Camera.main.orthographicSize;
+		transform.localScale = new Vector3(height * aspect, height, 1f);
 	}
 }

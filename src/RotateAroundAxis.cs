@@ -9,5 +9,6 @@ public class RotateAroundAxis : MonoBehaviour
 	
 	void Update()
 	{
+		transform.Rotate(new Vector3(0, rotSpeed * Time.deltaTime, 0));
 	}
 }

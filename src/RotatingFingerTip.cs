@@ -16,10 +16,12 @@ public class RotatingFingerTip : MonoBehaviour
 	
 	void Awake()
 	{
+		manager = this;
 	}
 	
 	void Start()
 	{
+		PositionTip();
 	}
 	
 	void OnEnable()
@@ -28,9 +30,13 @@ public class RotatingFingerTip : MonoBehaviour
 	
 	void PositionTip()
 	{
+		transform.localPosition = cameraGUI.ScreenPointToRay(new Vector3(0.35f * Screen.width, 0f, 150f)).origin;
+		transform.localPosition -= new Vector3(0.02f, transform.localPosition.y, 0f);
 	}
 	
 	void Update()
 	{
+		angle += Time.deltaTime * speed;
+		finger.localPosition = new Vector3(radius * Mathf.Cos(angle), radius * Mathf.Sin(angle), 0f);
 	}
 }

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Hurdles runner driven by a step machine: starter waits for input, animStart and animEnd play the
-/// start clip while speed builds, run blends run clips, jump is entered on a tap and left by
-/// collision.
+/// start clip while speed builds, run blends run clips, jump is entered on a tap and left on landing
+/// or by collision.
 /// </summary>
 public class Runner110Hurdles : MonoBehaviour {
 	public enum STEP {
@@ -38,6 +38,9 @@ public class Runner110Hurdles : MonoBehaviour {
 	
 	private STEP step;
 	private float timeLastClick;
+	private float timeJump;
+	[HideInInspector]
+	public bool runnerHasFinished;
 	
 	public Transform jaugeVitesse;
 	
@@ -212,10 +215,6 @@ public class Runner110Hurdles : MonoBehaviour {
 					relTargetSpeed = boosterCoef2;
 					relTargetSpeed = Mathf.Min(relTargetSpeed, 1f);					
 					
-					animationRunner[clipAnimRun].time = 0f;
-					animationRunner[clipAnimRun].speed = clipAnimRunInitSpeed;
-					animationRunner.Play(clipAnimRun);
-					
 					animationWings[clipAnimWingsRun].time = 0f;
 					animationWings[clipAnimWingsRun].speed = clipAnimWingsRunInitSpeed;
 					animationWings.Play(clipAnimWingsRun);
@@ -247,6 +246,10 @@ public class Runner110Hurdles : MonoBehaviour {
 				
 				// Switches to run once clip time passes clipAnimStartTimeMove clip lengths.
 				if(animationRunner[clipAnimStart].time >= (1f / animationRunner[clipAnimStart].speed) * clipAnimStartTimeMove) {
+					// The run clip starts only now: playing it stops the start clip, whose time this step reads.
+					animationRunner[clipAnimRun].time = 0f;
+					animationRunner[clipAnimRun].speed = clipAnimRunInitSpeed;
+					animationRunner.Play(clipAnimRun);
 					step = STEP.run;
 				}
 				else {
@@ -297,6 +300,7 @@ public class Runner110Hurdles : MonoBehaviour {
 					param.Add("space", Space.Self);
 					iTween.ShakePosition(tapTapFeedback.gameObject, param);
 					
+					timeJump = Time.time;
 					step = STEP.jump;
 				}
 				
@@ -304,6 +308,21 @@ public class Runner110Hurdles : MonoBehaviour {
 			}
 			
 			
+			case STEP.jump : {
+				// The runner rises and falls on a half sine of jumpMaxHeight over jumpDuration, then runs on.
+				float jumpProgress = Mathf.Min((Time.time - timeJump) / HurdlesVariables.manager.jumpDuration, 1f);
+				transform.position = new Vector3(transform.position.x, Mathf.Sin(Mathf.PI * jumpProgress) * HurdlesVariables.manager.jumpMaxHeight, transform.position.z);
+				if(jumpProgress >= 1f) {
+					trailJump.enabled = false;
+					step = STEP.run;
+				}
+				break;
+			}
+		}
+		
+		// The runner goes down the track at relSpeed times the top speed.
+		if(step != STEP.starter) {
+			transform.position += Vector3.forward * relSpeed * HurdlesVariables.manager.runnerMaxSpeed * Time.deltaTime;
 		}
 		
 		// Holding input adds to the target every frame, so the gain depends on frame rate.
@@ -366,6 +385,7 @@ public class Runner110Hurdles : MonoBehaviour {
 		if(col.collider.tag == "Obstacle") {
 			if(step == STEP.jump) {
 				StartCoroutine("StopRunnerWall");
+				col.SendMessage("HurdleWasHit", relSpeed, SendMessageOptions.DontRequireReceiver);
 				
 				GameObject.Find("ViseurBonus").GetComponent<ViseurBonus>().StopViseurBonus(false);
 			}
@@ -395,7 +415,21 @@ public class Runner110Hurdles : MonoBehaviour {
 			
 			UINGUI.manager.sessionResult.gameObject.SetActive(true);
 			AgendaManager.manager.GivePromisedRewards();
+			runnerHasFinished = true;
+			AthleticEvent.manager.ActionIsOver();
 		}
+	}
+	
+	/// <summary>
+	/// The runner smashed into a hurdle while jumping: the hit clip plays, the trail and the run loop
+	/// stop, and once the clip is over the race ends unfinished.
+	/// </summary>
+	IEnumerator StopRunnerWall () {
+		animationRunner.Play(clipAnimHit);
+		trailJump.enabled = false;
+		SoundEvents.manager.StopLoop("runnerLoop", 0.2f);
+		yield return new WaitForSeconds(animationRunner[clipAnimHit].length);
+		AthleticEvent.manager.ActionIsOver();
 	}
 	
 

@@ -22,6 +22,7 @@ public class ScrollingMenu : MonoBehaviour {
 		for(int i = 0; i < nButtons; i++) {
 			// instantiate
 			GameObject obj = GameObject.Instantiate(buttonPrefab) as GameObject;
+			obj.transform.parent = transform;
 			
 			// position
 			PackedSprite anotherSprite = obj.GetComponentInChildren(typeof(PackedSprite)) as PackedSprite;

@@ -15,7 +15,7 @@ public class ShakeDeviceTip : MonoBehaviour
 	public bool applyRandomPosOffset;
 	public float ampRotShake;
 	public float speedRotShake;
-	private Transform rotatingPoint;
+	public Transform rotatingPoint;
 	
 	void Awake () {
 		manager = this;

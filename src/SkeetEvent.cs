@@ -1,6 +1,9 @@
 using UnityEngine;
+using System.Collections;
 
 public class SkeetEvent : AthleticEvent {
+	public GameObject[] skeetShooterList;
+	
 	/// <summary>
 	/// Shooters stay disabled until the countdown releases them.
 	/// </summary>
@@ -16,6 +19,31 @@ public class SkeetEvent : AthleticEvent {
 	
 	
 	public override void MediaManagerIsReady () {
+		InitEvent(false);
 	    StartCoroutine(StartCountdown());
+	}
+	
+	/// <summary>
+	/// Counts down 3, 2, 1, then starts the event and its limited time, releases the shooters and
+	/// starts throwing skeets.
+	/// </summary>
+	IEnumerator StartCountdown () {
+		for(int i = 3; i > 0; i--) {
+			print("countdown " + i);
+			yield return new WaitForSeconds(1.0f);
+		}
+		ThrowGO(0, true);
+		foreach(GameObject skeetShooterGO in skeetShooterList) {
+			(skeetShooterGO.GetComponent(typeof(SkeetShooter)) as SkeetShooter).enabled = true;
+		}
+		SkeetThrower.manager.InvokeRepeating("ThrowSkeet", 0, SkeetThrower.manager.timeBetweenTwoSkeets);
+	}
+	
+	/// <summary>
+	/// At the end of the limited time the skeets hit are the performance.
+	/// </summary>
+	internal override void SomeActionToPerformWhenTimeOut () {
+		result.Set(result.performance, result.performance >= objective);
+		result.recordBeaten = result.performance > persoRecord;
 	}
 }

@@ -28,5 +28,13 @@ public class SkeetShooter : MonoBehaviour {
     
     void Update()
 	{
+		// A click, or a touch as it begins, spends one cartridge: the sight appears and the shot goes to that point.
+		bool tap = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began;
+		if((Input.GetMouseButtonDown(0) || tap) && nAmmos > 0) {
+			Vector3 shotPos = tap ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+			nAmmos--;
+			Instantiate(viseurGOPrefab, cameraGUI.ScreenToWorldPoint(shotPos), Quaternion.identity);
+			SkeetThrower.manager.ShooterHasShot(shotPos);
+		}
 	}
 }

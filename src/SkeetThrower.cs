@@ -46,7 +46,7 @@ public class SkeetThrower : MonoBehaviour {
 		listSkeets.Add(skeetGO);
 	}
 	
-	private void ShooterHasShot (Vector3 mousePos) {
+	internal void ShooterHasShot (Vector3 mousePos) {
 		// With zero z the screen point maps onto the camera's near plane, so the hit test compares
 		// against distanceShot in world units.
 		Vector3 mouseZeroZedWorldPos = cameraGUI.ScreenToWorldPoint(mousePos); // mousePos has zero z
@@ -55,6 +55,7 @@ public class SkeetThrower : MonoBehaviour {
 				if((mouseZeroZedWorldPos - skeet.transform.position).magnitude < distanceShot) {
 					// Destroyed skeets become null, not removed; Update purges them.
 					Destroy(skeet);
+					AthleticEvent.manager.result.performance++;
 				}
 			}
 		}

@@ -1,0 +1,458 @@
+// Core area of the start: the Boot scene (the persistent managers), the session start the event scenes use, and the
+// scenarios of the events catalogue, the sessions, the media registry and download, the level notification, the FPS
+// counter and the MAC address display.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public static class CoreScenario {
+	/// <summary>A prefab (template) with a child of that name, or the prefab itself for a null name.</summary>
+	static GameObject Child(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	/// <summary>One animated element of a result screen: a FacebookExternalIcon (with a Camera, which the session
+	/// screen reads on every element outside the title) in a group of its own name.</summary>
+	static Transform Element(GameObject group, string name, string msgName) {
+		GameObject go = Child(group, name);
+		go.transform.localScale = Vector3.one;
+		FacebookExternalIcon icon = go.AddComponent<FacebookExternalIcon>();
+		icon.msgName = msgName;
+		icon.durationCoefToNextSwing = 1;
+		go.AddComponent<Camera>().orthographicSize = 1;
+		go.AddComponent<MeshRenderer>();
+		return go.transform;
+	}
+
+	static EventResultsScreen.GUIAnimationEvent ResultGroup(GameObject screen, string name, params string[] msgNames) {
+		GameObject group = Child(screen, name);
+		EventResultsScreen.GUIAnimationEvent anim = new EventResultsScreen.GUIAnimationEvent();
+		anim.msgName = name;
+		anim.transforms = new List<Transform>();
+		foreach (string msgName in msgNames)
+			anim.transforms.Add(Element(group, name == "ScreenTitle" ? "ScreenTitle" : msgName, msgName));
+		return anim;
+	}
+
+	static EventSessionScreen.GUIAnimationEvent SessionGroup(GameObject screen, string name, params string[] msgNames) {
+		EventResultsScreen.GUIAnimationEvent r = ResultGroup(screen, name, msgNames);
+		EventSessionScreen.GUIAnimationEvent anim = new EventSessionScreen.GUIAnimationEvent();
+		anim.msgName = r.msgName;
+		anim.transforms = r.transforms;
+		return anim;
+	}
+
+	static GameObject[] Medals(GameObject parent) {
+		GameObject[] medals = new GameObject[3];
+		for (int i = 0; i < 3; i++) {
+			medals[i] = Child(parent, "Medal" + (i + 1));
+			Child(medals[i], "Sprite_Stars").AddComponent<ParticleEmitter>();
+		}
+		return medals;
+	}
+
+	static GameObject LoadingScreenPrefab(string name) {
+		GameObject screen = Host.Prefab(name);
+		GameObject notificationGO = Child(screen, "LevelNotification");
+		LevelNotification notification = notificationGO.AddComponent<LevelNotification>();
+		notification.durationAnimateIn = 0.5f;
+		notification.durationAnimateStay = 1;
+		notification.backgroundTargetHeight = 3;
+		notification.background = Child(notificationGO, "Background").transform;
+		notification.background.gameObject.AddComponent<MeshRenderer>();
+		notification.medalsGO = Medals(notificationGO);
+		return screen;
+	}
+
+	static GameObject ResultScreenPrefab(string name) {
+		GameObject screen = Host.Prefab(name);
+		EventResultsScreen results = screen.AddComponent<EventResultsScreen>();
+		EventResultsScreen.GUIAnimationEvent title = ResultGroup(screen, "ScreenTitle", "result_title");
+		EventResultsScreen.GUIAnimationEvent scoreBox = ResultGroup(screen, "ScoreBox", "result_objective_points", "result_record");
+		results.listGUIAnimsSuccess = new List<EventResultsScreen.GUIAnimationEvent> { title,
+			ResultGroup(screen, "Medal", "result_medal1", "result_medal2", "result_medal3"), ResultGroup(screen, "New", "result_new"), scoreBox };
+		results.listGUIAnimsFail = new List<EventResultsScreen.GUIAnimationEvent> { title, scoreBox };
+		results.medalsGO = Medals(screen);
+		results.newMsgGO = Child(screen, "NewMsg");
+		results.iconLevelGO = Child(screen, "IconLevel");
+		results.durationSwing = 0.4f;
+		return screen;
+	}
+
+	static GameObject SessionScreenPrefab(string name) {
+		GameObject screen = Host.Prefab(name);
+		screen.AddComponent<Camera>().orthographicSize = 10;
+		EventSessionScreen session = screen.AddComponent<EventSessionScreen>();
+		EventSessionScreen.GUIAnimationEvent title = SessionGroup(screen, "ScreenTitle", "result_title");
+		EventSessionScreen.GUIAnimationEvent total = SessionGroup(screen, "ScoreBox", "result_total_points");
+		session.listGUIAnimsSuccess = new List<EventSessionScreen.GUIAnimationEvent> { title,
+			SessionGroup(screen, "Medal", "result_medal1", "result_medal2", "result_medal3"), total };
+		session.listGUIAnimsFail = new List<EventSessionScreen.GUIAnimationEvent> { title, total };
+		session.medalsGO = Medals(screen);
+		session.logoSizeCoef = 0.8f;
+		session.durationSwing = 0.3f;
+		session.durationPauseBetweenSwings = 0.2f;
+		return screen;
+	}
+
+	/// <summary>The persistent managers, on one object that GameManager keeps across scenes.</summary>
+	[SceneBuilder("Boot")]
+	public static void BuildBoot() {
+		GameObject go = new GameObject("Managers");
+		GameManager gameManager = go.AddComponent<GameManager>();
+		gameManager.eventLoadingScreenHorizontalGOPrefab = LoadingScreenPrefab("LoadingScreenHorizontal");
+		gameManager.eventLoadingScreenVerticalGOPrefab = LoadingScreenPrefab("LoadingScreenVertical");
+		gameManager.eventResultScreenHorizontalGOPrefab = ResultScreenPrefab("ResultScreenHorizontal");
+		gameManager.eventResultScreenVerticalGOPrefab = ResultScreenPrefab("ResultScreenVertical");
+		gameManager.eventResultSessionScreenHorizontalGOPrefab = SessionScreenPrefab("SessionScreenHorizontal");
+		gameManager.eventResultSessionScreenVerticalGOPrefab = SessionScreenPrefab("SessionScreenVertical");
+		AthleticEventsSetup setup = go.AddComponent<AthleticEventsSetup>();
+		setup.listEventSetups = new List<AthleticEventsSetup.EventSetup>();
+		setup.xmlAthleticEventsSetup = Resources.Load<TextAsset>("AthleticEventsSetup");
+		GameModesManager gameModes = go.AddComponent<GameModesManager>();
+		GameModesManager.GameMode challenge = new GameModesManager.GameMode();
+		challenge.gameMode = GameModesManager.GAME_MODES.challenge;
+		challenge.modeTitleLANG = "MODE_CHALLENGE";
+		challenge.nEvents = new int[] { 3, 4, 5 };
+		challenge.objectivePts = 150;
+		challenge.objectiveVictories = 3;
+		gameModes.listGameModes = new List<GameModesManager.GameMode> { challenge };
+		go.AddComponent<PlayerManager>();
+		SoundEffectsManager sfx = go.AddComponent<SoundEffectsManager>();
+		sfx.winLevel = new AudioClip("winLevel");
+		sfx.looseLevel = new AudioClip("looseLevel");
+		sfx.medal1 = new AudioClip("medal1");
+		sfx.medal2 = new AudioClip("medal2");
+		sfx.medal3 = new AudioClip("medal3");
+		sfx.ballHitsFloor = new AudioClip("ballHitsFloor");
+		sfx.bounceOnRacket = new AudioClip("bounceOnRacket");
+		sfx.jugglingWithBall = new AudioClip("jugglingWithBall");
+		go.AddComponent<MusicManagerSimple>();
+		go.AddComponent<SoundsManager>();
+		go.AddComponent<LangManager>();
+		go.AddComponent<vp_GUIManager>();
+	}
+
+	/// <summary>Loads Boot (the persistent managers) unless they are there.</summary>
+	public static void Boot() {
+		if (GameManager.manager == null)
+			Application.LoadLevel("Boot");
+	}
+
+	/// <summary>Starts a single-event session of that event at that level and steps until the event has started.</summary>
+	public static void StartSingleEvent(string eventName, int level = 1) {
+		Boot();
+		GameManager.manager.StartSingleEventSession(AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == eventName), level);
+		WaitEventStart();
+	}
+
+	/// <summary>Steps until the loaded event has run its Start and got MediaManagerIsReady.</summary>
+	public static void WaitEventStart() {
+		Host.RunUntil(() => AthleticEvent.manager != null);
+		Host.Step();
+	}
+
+	/// <summary>A minimal event scene (what the scenarios of the core need): a real event class that starts when
+	/// its media are ready, its MediaManager with one prefab, and the LoadMediaManager.</summary>
+	public static void BuildStandInEvent() {
+		new GameObject("GroundGymEvent").AddComponent<GroundGymEvent>();
+		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
+		mediaManager.listMedias = new List<MediaManager.MEDIA>();
+		MediaManager.MEDIA media = new MediaManager.MEDIA();
+		media.name = "Prefab_Mat";
+		media.prefab = Host.Prefab("Prefab_Mat");
+		mediaManager.listMedias.Add(media);
+		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
+		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+	}
+
+	/// <summary>The challenge plays its chain of events on the minimal event scene, loaded for these events' scenes.</summary>
+	public static void StandInEvents(params string[] sceneNames) {
+		foreach (string sceneName in sceneNames)
+			Host.RegisterScene(sceneName, BuildStandInEvent);
+	}
+
+	/// <summary>Ends the event in play as its player finishing with that performance.</summary>
+	public static void Finish(float performance) {
+		AthleticEvent.manager.result.Set(performance, false);
+		AthleticEvent.manager.PlayerHasFinishedEvent(true);
+		Host.Step();
+	}
+
+	public static EventResultsScreen ResultScreen() {
+		return UnityEngine.Object.FindObjectOfType<EventResultsScreen>();
+	}
+
+	public static EventSessionScreen SessionScreen() {
+		return UnityEngine.Object.FindObjectOfType<EventSessionScreen>();
+	}
+
+	/// <summary>Two taps on the result screen: the first skips its animation, the second closes it.</summary>
+	public static void TapTwice() {
+		Host.Tap(new Vector2(240, 160));
+		Host.Tap(new Vector2(240, 160));
+	}
+
+	static void PrintResult(AthleticEventsSetup.Result r) {
+		Console.WriteLine("  result: level " + r.level + ", performance " + r.performance + ", objective " + r.objective + ", reached " + r.success +
+			", record " + r.recordBeaten + ", points " + r.objectivePts + " + first time " + r.objectiveFirstTimePts + " + record " + r.recordBeatenPts + ", medal " + r.medal);
+	}
+
+	static void PrintSession(AthleticEventsSetup.ResultSession s) {
+		Console.WriteLine("  session: " + s.gameMode + ", events " + s.nEvents + ", victories " + s.nVictories + " (bronze " + s.nBronzeVictories + ", silver " +
+			s.nSilverVictories + ", gold " + s.nGoldVictories + "), total points " + s.totalPoints + ", victory " + s.success + ", medal " + s.medal);
+	}
+
+	static void PrintEvent(AthleticEventsSetup.EventSetup e) {
+		Console.WriteLine(e.eventName.PadRight(17) + "scene " + e.sceneName.PadRight(17) + e.screenOrientation.ToString().PadRight(14) + "record " +
+			e.recordType.ToString().PadRight(9) + "countdown " + e.countdownPosition.ToString().PadRight(7) + "media " + e.mediaAssetBundleIsAvailable);
+		foreach (AthleticEventsSetup.ObjectiveSetup o in e.listObjectiveSetups)
+			Console.WriteLine("    objective " + o.objective + (o.limitedTime > 0 ? " in " + o.limitedTime + " s" : "") + ", points " +
+				o.ptsIfObjectiveReached + " / first time " + o.ptsIfObjectiveReachedFirstTime + " / not reached " + o.ptsIfObjectiveNotReached);
+	}
+
+	[Scenario("catalogue", "C1 the events catalogue read from AthleticEventsSetup.xml, with media availability")]
+	public static void Catalogue() {
+		Boot();
+		Console.WriteLine("catalogue: " + AthleticEventsSetup.manager.listEventSetups.Count + " events");
+		foreach (AthleticEventsSetup.EventSetup e in AthleticEventsSetup.manager.listEventSetups)
+			PrintEvent(e);
+		AthleticEventsSetup.manager.SetEventMediaAvailability("HammerThrow", true);
+		Console.WriteLine("SetEventMediaAvailability(HammerThrow, true):");
+		foreach (AthleticEventsSetup.EventSetup e in AthleticEventsSetup.manager.listEventSetups)
+			Console.WriteLine("  " + e.eventName.PadRight(17) + "media " + e.mediaAssetBundleIsAvailable);
+		AthleticEventsSetup.manager.SetAllEventsMediaAvailability(true);
+		Console.WriteLine("SetAllEventsMediaAvailability(true): " + AthleticEventsSetup.manager.listEventSetups.TrueForAll(e => e.mediaAssetBundleIsAvailable));
+		Console.WriteLine("an empty catalogue:");
+		AthleticEventsSetup empty = null;
+		Host.Build(() => {
+			empty = new GameObject("EmptySetup").AddComponent<AthleticEventsSetup>();
+			empty.listEventSetups = new List<AthleticEventsSetup.EventSetup>();
+			empty.xmlAthleticEventsSetup = new TextAsset("");
+		});
+		Console.WriteLine("  events loaded: " + empty.listEventSetups.Count);
+	}
+
+	[Scenario("single", "C2 a single-event session: event, result screen, session screen, replay")]
+	public static void Single() {
+		StartSingleEvent("GroundGym", 2);
+		Console.WriteLine("event " + AthleticEvent.manager.name + " started, begun " + AthleticEvent.manager.beginEvent);
+		Host.RunFor(3);
+		Console.WriteLine("the gymnast scores 8.5");
+		Finish(8.5f);
+		PrintResult(ResultScreen().result);
+		Host.RunFor(4);
+		TapTwice();
+		Console.WriteLine("result screen closed: " + (ResultScreen() == null));
+		PrintSession(SessionScreen().resultSession);
+		Host.RunFor(4);
+		Console.WriteLine("replay");
+		SessionScreen().SendMessage("ReplayButtonHasBeenHit");
+		WaitEventStart();
+		Console.WriteLine("event " + AthleticEvent.manager.name + " started again, chain index " + GameManager.manager.indexCurrEvent);
+		Console.WriteLine("the gymnast scores 7");
+		Finish(7);
+		PrintResult(ResultScreen().result);
+	}
+
+	[Scenario("challenge", "C3 a challenge session: a chain of three events (gold, bronze, silver), totals and victory")]
+	public static void Challenge() {
+		Boot();
+		List<AthleticEventsSetup.EventSetup> events = AthleticEventsSetup.manager.listEventSetups;
+		StandInEvents(events.ConvertAll(e => e.sceneName).ToArray());
+		AthleticEventsSetup.manager.SetAllEventsMediaAvailability(true);
+		GameManager.manager.Level = 1;
+		GameManager.manager.StartChallengeSession();
+		int[] medals = { 3, 1, 2 };
+		for (int i = 0; i < GameManager.manager.listChainEvents.Count; i++) {
+			WaitEventStart();
+			AthleticEventsSetup.EventSetup e = GameManager.manager.listChainEvents[GameManager.manager.indexCurrEvent];
+			float performance = e.listObjectiveSetups[medals[i] - 1].objective;
+			Console.WriteLine("event " + (GameManager.manager.indexCurrEvent + 1) + ": " + e.eventName + " (" + e.recordType + "), performance " + performance);
+			Finish(performance);
+			PrintResult(ResultScreen().result);
+			Host.RunFor(3);
+			TapTwice();
+		}
+		PrintSession(SessionScreen().resultSession);
+		Host.RunFor(3);
+	}
+
+	[Scenario("media", "C4 the media registry and the event's start once media are ready")]
+	public static void Media() {
+		Host.Build(BuildStandInEvent);
+		Console.WriteLine("before the first frame: event begun " + AthleticEvent.manager.beginEvent);
+		Host.Step();
+		Console.WriteLine("GetMedia(\"Prefab_Mat\") = " + MediaManager.manager.GetMedia("Prefab_Mat").name);
+		Console.WriteLine("LoadMediaManager enabled: " + UnityEngine.Object.FindObjectOfType<LoadMediaManager>().enabled);
+		Console.WriteLine("event begun: " + AthleticEvent.manager.beginEvent);
+		Host.Build(() => {
+			GlobalMediaManager global = new GameObject("GlobalMediaManager").AddComponent<GlobalMediaManager>();
+			GlobalMediaManager.MEDIA spark = new GlobalMediaManager.MEDIA();
+			spark.name = "prop_sparks";
+			spark.prefab = Host.Prefab("prop_sparks");
+			global.listMedias = new List<GlobalMediaManager.MEDIA> { spark };
+			global.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
+		});
+		Console.WriteLine("GlobalMediaManager prefab prop_sparks: " + GlobalMediaManager.manager.GetPrefab("prop_sparks").name);
+		MediaManager.manager.listMedias.Add(MediaManager.manager.listMedias[0]);
+		try {
+			MediaManager.manager.MediaManagerIsReady();
+		} catch (ArgumentException e) {
+			Console.WriteLine("a media listed twice: " + e.Message);
+		}
+	}
+
+	[Scenario("levelup", "C6 the level notification shown when a session starts")]
+	public static void LevelUp() {
+		Boot();
+		GameManager.manager.StartSingleEventSession(AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == "GroundGym"), 2);
+		LevelNotification notification = UnityEngine.Object.FindObjectOfType<LevelNotification>();
+		Console.WriteLine("level notification for level " + notification.level + ", kept through the load: " + (notification != null));
+		for (int i = 0; i < 8 && notification != null; i++) {
+			Host.RunFor(0.25f);
+			if (notification == null)
+				break;
+			Console.WriteLine(string.Format("  t={0:F2} background scale {1:F2}, medal {2} y {3:F2}, stars {4}", Time.time, notification.background.localScale.x,
+				notification.level, notification.medalsGO[notification.level - 1].transform.localPosition.y,
+				notification.medalsGO[notification.level - 1].transform.Find("Sprite_Stars").particleEmitter.emit));
+		}
+		Host.RunFor(1);
+		Console.WriteLine("notification gone: " + (notification == null));
+	}
+
+	/// <summary>The media server: a loopback HTTP server on a free port. The root answers the media request with the
+	/// config ("ok", "error" with an error node, or "missing": 404); any other path is a bundle file listing its assets.</summary>
+	public class MediaServer : IDisposable {
+		HttpListener listener = new HttpListener();
+		public string url;
+		public string configMode;
+		public List<string> requests = new List<string>();
+
+		public MediaServer(string configMode) {
+			this.configMode = configMode;
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+			probe.Stop();
+			listener.Prefixes.Add(url);
+			listener.Start();
+			new Thread(Serve) { IsBackground = true }.Start();
+		}
+
+		static string Media(string name) {
+			return "<media><name>" + name + "</name><dependancies><dependancy><value>currentMedia.assetBundle.name</value>" +
+				"<type>same_name_for</type></dependancy></dependancies></media>";
+		}
+
+		void Serve() {
+			try {
+				while (listener.IsListening) {
+					HttpListenerContext context = listener.GetContext();
+					string path = context.Request.Url.AbsolutePath;
+					lock (requests)
+						requests.Add(context.Request.Url.PathAndQuery);
+					string body = null;
+					if (path == "/" && configMode != "missing")
+						body = "<config>" + (configMode == "error" ? "<error><type>parameter</type><field>l</field><message>unknown level</message></error>" : "") +
+							"<medias>" + Media("EventsPack") + Media("DecorPack") + "</medias></config>";
+					else if (path == "/Standalone_EventsPack")
+						body = "prefab_javelin.prefab\nprefab_chicken.prefab\nsound_crowd.wav\n";
+					else if (path == "/Standalone_DecorPack" || path == "/Standalone_SportEventsPack")
+						body = "prefab_stadium.prefab\n";
+					context.Response.StatusCode = body == null ? 404 : 200;
+					byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body ?? "not found");
+					context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+					context.Response.Close();
+				}
+			} catch (HttpListenerException) {
+			} catch (ObjectDisposedException) {
+			}
+		}
+
+		public void Dispose() {
+			listener.Close();
+		}
+	}
+
+	/// <summary>Fetches the media from the server (config, then bundles into MediaManager) until the fetch is over or
+	/// stuck, and returns the debug texts it showed frame by frame (what a device's debug label shows).</summary>
+	public static List<string> FetchMedia(MediaServer server, bool useDefault) {
+		MediaAssetBundleManagement fetch = null;
+		Host.Build(() => {
+			MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
+			mediaManager.listMedias = new List<MediaManager.MEDIA>();
+			mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
+			fetch = new GameObject("MediaAssetBundleManagement").AddComponent<MediaAssetBundleManagement>();
+			fetch.urlMediaRequest = server.url;
+			fetch.formatStringParametersMediaRequest = "?s=%StackNumber&e=%EventNumber&se=%SubEventNumber&l=%LevelIndex";
+			fetch.mediaConfigBaseName = "Standalone_";
+			fetch.defaultMediaConfigFile = Resources.Load<TextAsset>("MediaConfigDefault");
+			fetch.useDefault = useDefault;
+		});
+		FieldInfo debugStr = typeof(MediaAssetBundleManagement).GetField("debugStr", BindingFlags.NonPublic | BindingFlags.Instance);
+		List<string> debugTexts = new List<string>();
+		Host.RunUntil(() => {
+			string text = (string)debugStr.GetValue(fetch);
+			if (!debugTexts.Contains(text))
+				debugTexts.Add(text);
+			return Host.log.Contains("log: ----- media fetch = OVER -----");
+		}, 300);
+		return debugTexts;
+	}
+
+	[Scenario("media-download", "C5 the media download: config from the media server, bundles into MediaManager, error node, default config")]
+	public static void MediaDownload() {
+		AthleticEventsSetup.STACK_NUMBER = 1;
+		AthleticEventsSetup.EVENT_NUMBER = 3;
+		AthleticEventsSetup.LEVEL_INDEX = 2;
+		foreach (string mode in new string[] { "ok", "error", "missing" }) {
+			Host.Reset();
+			using (MediaServer server = new MediaServer(mode)) {
+				Console.WriteLine("media server " + server.url + " answers the config: " + mode);
+				List<string> debugTexts = FetchMedia(server, true);
+				lock (server.requests)
+					Console.WriteLine("  requests: " + string.Join(", ", server.requests));
+				foreach (string text in debugTexts)
+					if (text.StartsWith("xmlNodeListConfigError"))
+						Console.WriteLine("  debug text: " + text);
+				Console.WriteLine("  MediaManager: " + string.Join(", ", MediaManager.manager.listMedias.ConvertAll(m => m.name)));
+			}
+		}
+	}
+
+	[Scenario("fps", "C7 the FPS counter, and the event's CheckFPS invoked by name")]
+	public static void Fps() {
+		Host.Build(() => {
+			FpsCounter counter = new GameObject("FpsCounter").AddComponent<FpsCounter>();
+			counter.updateInterval = 0.5f;
+			counter.showGUI = true;
+			counter.textPattern = "{0:F1} FPS";
+			counter.guiRect = new Rect(-10, 10, 100, 20);
+			counter.rectAlignment = TextAnchor.UpperRight;
+			counter.contentAlignment = TextAnchor.MiddleRight;
+		});
+		float frameDeltaTime = Host.frameDeltaTime;
+		foreach (int rate in new int[] { 60, 20 }) {
+			Host.frameDeltaTime = 1f / rate;
+			Host.RunFor(1.2f);
+			Console.WriteLine("at " + rate + " frames a second: FpsCounter.fps = " + FpsCounter.fps.ToString("F1"));
+		}
+		Host.frameDeltaTime = frameDeltaTime;
+		Host.Build(BuildStandInEvent);
+		AthleticEvent.manager.InvokeRepeating("CheckFPS", 0, 1);
+		Host.RunFor(2.1f);
+	}
+
+	[Scenario("mac", "C8 the MAC address display")]
+	public static void Mac() {
+		Host.Build(() => new GameObject("MAC_Address").AddComponent<MAC_Address>().debug = true);
+		Host.Step();
+		Console.WriteLine("MAC_Address.manager set: " + (MAC_Address.manager != null));
+	}
+}

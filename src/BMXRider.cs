@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the BMX rider; BMXEvent only keeps a reference to it.
+/// </summary>
+public class BMXRider : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The event's background.
+/// </summary>
+public class BackgroundManager : MonoBehaviour {
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A gauge of the HUD screen: its object, holding the "Purple" marker, and its fill at the start.
+/// </summary>
+public class GaugeLayout {
+	public GameObject IN_OUT_CENTER_ccgnOBJ;
+	public float fillRatio;
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's progression: the arrow booster's coefficients and whether the level has ended.
+/// </summary>
+public class LevelProgressionManager : MonoBehaviour {
+	public static LevelProgressionManager manager;
+
+	/// <summary>
+	/// Coefficient of each arrow: the run speed it gives at the start, as a part of full speed.
+	/// </summary>
+	public float[] coefsOfArrow;
+	[HideInInspector]
+	public bool levelHasEnded;
+
+	void Awake () {
+		manager = this;
+	}
+
+	public float GetCoefOfArrow(int index, float refSpeed) {
+		return coefsOfArrow[index];
+	}
+
+	public void LevelHasEnded() {
+		levelHasEnded = true;
+		Debug.Log("level has ended");
+	}
+}

@@ -1,0 +1,116 @@
+// Plain stand-in of the engine API for running the game's scripts outside the engine: legacy animation states whose time advances with the loop.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine {
+	public class AnimationClip : Object {
+		public AnimationClip() { }
+		/// <summary>A clip the host names, with its length in seconds.</summary>
+		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
+		public float length { get; set; } = 1f;
+		public WrapMode wrapMode { get; set; }
+	}
+
+
+	public class AnimationEvent {
+		public string functionName { get; set; }
+		public float time { get; set; }
+	}
+
+	public class AnimationState {
+		public string name { get; set; }
+		public AnimationClip clip { get; internal set; }
+		public bool enabled { get; set; }
+		public float weight { get; set; }
+		public float speed { get; set; } = 1f;
+		public float time { get; set; }
+		public int layer { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
+		public void AddMixingTransform(Transform mix) { }
+		public void AddMixingTransform(Transform mix, bool recursive) { }
+		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
+
+		internal void Advance(float dt, WrapMode fallback) {
+			if (!enabled) return;
+			time += speed * dt;
+			float len = length;
+			var mode = wrapMode != WrapMode.Default ? wrapMode : fallback;
+			if (len <= 0f) { if (mode != WrapMode.Loop && mode != WrapMode.PingPong && mode != WrapMode.ClampForever) { enabled = false; time = 0f; } return; }
+			switch (mode) {
+				case WrapMode.Loop:
+				case WrapMode.PingPong:
+					break;
+				case WrapMode.ClampForever:
+					time = Mathf.Clamp(time, 0f, len);
+					break;
+				default:
+					if (time >= len || time < 0f) { enabled = false; time = 0f; }
+					break;
+			}
+		}
+	}
+
+
+	/// <summary>Holds states by clip name; Play enables a state, the player loop advances time by speed, Once/Default states stop at their end, Loop repeats, ClampForever stays.</summary>
+	public class Animation : Behaviour, IEnumerable {
+		List<AnimationState> states = new List<AnimationState>();
+		public AnimationClip clip { get; set; }
+		public WrapMode wrapMode { get; set; }
+
+		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
+		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+		public AnimationClip GetClip(string name) { var s = this[name]; return s != null ? s.clip : null; }
+
+		public void AddClip(AnimationClip clip, string newName) {
+			var old = this[newName];
+			if (old != null) states.Remove(old);
+			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default });
+			if (this.clip == null) this.clip = clip;
+		}
+		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
+		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
+		/// <summary>Host helper: a state with a new clip of the given length.</summary>
+		public AnimationState AddState(string name, float length) { AddClip(new AnimationClip(name, length), name); return this[name]; }
+
+		public bool isPlaying { get { return states.Any(s => s.enabled); } }
+		public bool IsPlaying(string name) { var s = this[name]; return s != null && s.enabled; }
+
+		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play(PlayMode mode) { return Play(); }
+		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
+		public bool Play(string animation, PlayMode mode) {
+			var s = this[animation];
+			if (s == null) { Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
+			foreach (var o in states)
+				if (o != s && o.enabled && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.time = 0f; }
+			s.enabled = true;
+			s.weight = 1f;
+			return true;
+		}
+		public void CrossFade(string animation) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
+		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
+		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
+		public void Blend(string animation, float targetWeight, float fadeLength) {
+			var s = this[animation];
+			if (s == null) return;
+			s.enabled = true;
+			s.weight = targetWeight;
+		}
+		public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0f; } }
+		public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
+
+		internal override void OnCloned(Component source) { states = states.Select(s => s.Copy()).ToList(); }
+		internal static void AdvanceAll(float dt) {
+			foreach (var c in Engine.components.ToArray())
+				if (c is Animation a && a.enabled && !a.destroyed && a.gameObject.alive)
+					foreach (var s in a.states.ToArray()) s.Advance(dt, a.wrapMode);
+		}
+	}
+
+}

@@ -1,0 +1,148 @@
+// Plain stand-in of the engine API for running the game's scripts outside the engine: downloads (for real), asset bundles listing asset names, the cache and resources.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine {
+	public class TextAsset : Object {
+		byte[] _bytes;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(byte[] bytes) { _bytes = bytes ?? new byte[0]; }
+		public string text { get { return WWW.Decode(_bytes); } }
+		public byte[] bytes { get { return _bytes; } }
+		public override string ToString() { return text; }
+	}
+
+	/// <summary>Fetches at once when made: http(s):// with a web client, file:// and plain paths from disk. Done (isDone) from then on.</summary>
+	public class WWW : IDisposable {
+		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		byte[] _bytes = new byte[0];
+		public string url { get; private set; }
+		public string error { get; private set; }
+		public bool isDone { get; private set; }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public byte[] bytes { get { return _bytes; } }
+		public string text { get { return Decode(_bytes); } }
+		public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
+
+		public WWW(string url) { Fetch(url, null, null); }
+		public WWW(string url, byte[] postData) { Fetch(url, postData ?? new byte[0], null); }
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers) { Fetch(url, postData ?? new byte[0], headers); }
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
+
+		void Fetch(string address, byte[] post, Dictionary<string, string> headers) {
+			url = address;
+			try {
+				if (address.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || address.StartsWith("https://", StringComparison.OrdinalIgnoreCase)) {
+					var req = new HttpRequestMessage(post != null ? HttpMethod.Post : HttpMethod.Get, address);
+					if (post != null) req.Content = new ByteArrayContent(post);
+					if (headers != null) foreach (var h in headers) if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null) req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+					using (var resp = http.SendAsync(req).GetAwaiter().GetResult()) {
+						_bytes = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+						foreach (var h in resp.Headers.Concat(resp.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+						if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+					}
+				} else {
+					string path = address.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(address.Substring(7)) : address;
+					if (path.StartsWith("/") && path.Length > 2 && path[2] == ':') path = path.Substring(1);
+					if (File.Exists(path)) _bytes = File.ReadAllBytes(path);
+					else error = "Couldn't open file " + path;
+				}
+			} catch (Exception e) {
+				error = e.InnerException != null ? e.InnerException.Message : e.Message;
+			}
+			isDone = true;
+		}
+
+		internal static string Decode(byte[] b) {
+			if (b == null) return "";
+			var s = Encoding.UTF8.GetString(b);
+			return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
+		}
+		AssetBundle _bundle;
+		/// <summary>The fetched file read as a bundle: a plain text list of asset names, one a line.</summary>
+		public AssetBundle assetBundle {
+			get {
+				if (_bundle == null && error == null) _bundle = AssetBundle.FromBytes(_bytes, Path.GetFileNameWithoutExtension(new Uri(url, UriKind.RelativeOrAbsolute).IsAbsoluteUri ? new Uri(url).LocalPath : url));
+				return _bundle;
+			}
+		}
+		public Texture2D texture { get { return new Texture2D(64, 64) { name = Path.GetFileNameWithoutExtension(url) }; } }
+		public void Dispose() { }
+	}
+
+
+	/// <summary>Lists asset names; loading one gives a blank placeholder of that name (a prefab template for GameObjects).</summary>
+	public class AssetBundle : Object {
+		List<string> names = new List<string>();
+		Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		internal static AssetBundle FromBytes(byte[] bytes, string name) {
+			var b = new AssetBundle { name = name };
+			b.names = WWW.Decode(bytes).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToList();
+			return b;
+		}
+
+		public string[] GetAllAssetNames() { return names.ToArray(); }
+		string Match(string name) {
+			return names.FirstOrDefault(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase))
+				?? names.FirstOrDefault(n => string.Equals(Path.GetFileNameWithoutExtension(n), name, StringComparison.OrdinalIgnoreCase));
+		}
+		public bool Contains(string name) { return Match(name) != null; }
+
+		public Object Load(string name) { return Load(name, typeof(GameObject)); }
+		public Object Load(string name, Type type) {
+			var full = Match(name);
+			if (full == null) return null;
+			string key = full + "|" + type.Name;
+			if (loaded.TryGetValue(key, out var o) && o != null) return o;
+			string shortName = Path.GetFileNameWithoutExtension(full);
+			if (type == typeof(Object) || type == typeof(GameObject)) o = Host.Prefab(shortName);
+			else if (type == typeof(TextAsset)) o = new TextAsset("") { name = shortName };
+			else if (typeof(Texture).IsAssignableFrom(type)) o = new Texture2D(64, 64) { name = shortName };
+			else if (type == typeof(AudioClip)) o = new AudioClip(shortName);
+			else if (type == typeof(Material)) o = new Material((Shader)null) { name = shortName };
+			else if (type == typeof(AnimationClip)) o = new AnimationClip(shortName, 1f);
+			else if (typeof(Component).IsAssignableFrom(type)) o = Host.Prefab(shortName).AddComponent(type);
+			if (o != null) loaded[key] = o;
+			return o;
+		}
+		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
+		public Object LoadAsset(string name) { return Load(name); }
+		public Object LoadAsset(string name, Type type) { return Load(name, type); }
+		public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
+		public void Unload(bool unloadAllLoadedObjects) {
+			if (unloadAllLoadedObjects) foreach (var o in loaded.Values) Engine.DestroyNow(o, true);
+			loaded.Clear();
+			destroyed = true;
+		}
+	}
+
+	/// <summary>Nothing is ever cached.</summary>
+	public static class Caching {
+		public static bool enabled { get; set; } = true;
+		public static bool ready { get { return true; } }
+		public static bool IsVersionCached(string url, int version) { return false; }
+		public static bool CleanCache() { return true; }
+	}
+
+	/// <summary>Loads text assets from the Resources folder next to the program (path without extension; .xml, .txt, .json, .csv, .bytes).</summary>
+	public static class Resources {
+		static readonly string[] exts = { ".xml", ".txt", ".json", ".csv", ".bytes", ".html", ".htm", "" };
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type type) {
+			if (type != typeof(Object) && type != typeof(TextAsset)) return null;
+			string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+			foreach (var e in exts) {
+				var f = Path.Combine(root, path + e);
+				if (File.Exists(f)) return new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileName(path) };
+			}
+			return null;
+		}
+	}
+}

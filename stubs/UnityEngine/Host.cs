@@ -1,0 +1,109 @@
+// Plain stand-in of the engine API for running the game's scripts outside the engine: the host's driver (not an engine API) that does the engine's part.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine {
+	public static class Host {
+		/// <summary>What the game shows or plays, one line each: "log: ", "warning: ", "error: ", "gui: ", "text: ", "sound: ", "url: ".</summary>
+		public static List<string> log = new List<string>();
+		/// <summary>When true each new log line is also written to the console.</summary>
+		public static bool echo;
+		/// <summary>The unscaled length of one frame.</summary>
+		public static float frameDeltaTime = 1f / 30f;
+		/// <summary>Raised once per frame after Update (for plug-in stand-ins).</summary>
+		public static event Action onFrame;
+		/// <summary>The last exception a script threw inside the loop (it is also logged as an "error: " line).</summary>
+		public static Exception lastException;
+
+		public static void Log(string line) {
+			log.Add(line);
+			if (echo) Console.WriteLine(line);
+		}
+		internal static void RaiseFrame() { onFrame?.Invoke(); }
+
+		public static void Reset() {
+			foreach (var g in Engine.objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+			Engine.objects.Clear(); Engine.components.Clear(); Engine.destroyQueue.Clear();
+			Engine.coroutines.Clear(); Engine.invokes.Clear(); Engine.building = 0; Engine.loadedLevelName = "";
+			log.Clear(); lastException = null;
+			Time.Reset(); Screen.Reset(); Application.Reset(); Input.Reset(); GUI.Reset();
+			Random.InitState(0);
+			Physics.gravity = new Vector3(0, -9.81f, 0); Physics2D.gravity = new Vector2(0, -9.81f);
+		}
+
+		public static void RegisterScene(string name, Action build) {
+			if (!Engine.scenes.ContainsKey(name)) Engine.sceneOrder.Add(name);
+			Engine.scenes[name] = build;
+		}
+		/// <summary>Runs a builder as a scene load: components added get Awake/OnEnable only after it returns.</summary>
+		public static void Build(Action build) { Engine.RunBuild(build); }
+		/// <summary>A template object outside the scene: no messages, not found, survives LoadLevel; Instantiate clones it alive.</summary>
+		public static GameObject Prefab(string name) { return new GameObject(name) { isPrefabRoot = true }; }
+
+		public static void Step(int frames = 1) { for (int i = 0; i < frames; i++) Engine.Step(); }
+		public static void RunFor(float seconds) {
+			double end = Time.realD + seconds - 1e-6;
+			while (Time.realD < end) Engine.Step();
+		}
+		public static bool RunUntil(Func<bool> condition, int maxFrames = 10000) {
+			for (int i = 0; i < maxFrames; i++) {
+				if (condition()) return true;
+				Engine.Step();
+			}
+			return condition();
+		}
+
+		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
+
+		// input, effective from the next Step
+		public static void Touch(int fingerId, TouchPhase phase, Vector2 position) {
+			Input.pendingTouches.RemoveAll(t => t.fingerId == fingerId);
+			Input.pendingTouches.Add(new UnityEngine.Touch { fingerId = fingerId, phase = phase, position = position, tapCount = 1 });
+		}
+		/// <summary>A touch that begins on one frame and ends on the next (runs two Steps).</summary>
+		public static void Tap(Vector2 position) {
+			Touch(0, TouchPhase.Began, position); Step();
+			Touch(0, TouchPhase.Ended, position); Step();
+		}
+		public static void KeyDown(KeyCode k) { Input.Press(k, true); }
+		public static void KeyUp(KeyCode k) { Input.Press(k, false); }
+		public static void MouseMove(Vector3 position) { Input.pendingMouse = position; }
+		public static void MouseDown(int button) { Input.Press(KeyCode.Mouse0 + button, true); }
+		public static void MouseUp(int button) { Input.Press(KeyCode.Mouse0 + button, false); }
+		public static Vector3 acceleration { get { return Input.accel; } set { Input.accel = value; } }
+
+		// physics events
+		public static void Collide(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
+		/// <summary>OnCollisionEnter(Collision) on every script of both objects.</summary>
+		public static void Separate(GameObject a, GameObject b) { Contact(a, b, "OnCollisionExit"); }
+		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none).</summary>
+		public static void Trigger(GameObject a, GameObject b) {
+			Trig(a, b); Trig(b, a);
+		}
+		static void Trig(GameObject self, GameObject other) {
+			Engine.SendAll(self, "OnTriggerEnter", ColliderOf(other));
+		}
+		static Collider ColliderOf(GameObject g) { return g.GetComponent<Collider>() ?? g.AddComponent<BoxCollider>(); }
+		static void Contact(GameObject a, GameObject b, string message) {
+			Vector3 va = Vel(a), vb = Vel(b);
+			var point = (a.transform.position + b.transform.position) * 0.5f;
+			Deliver(a, b, message, point, vb - va);
+			Deliver(b, a, message, point, va - vb);
+		}
+		static Vector3 Vel(GameObject g) {
+			var r = g.GetComponent<Rigidbody>(); if (r != null) return r.velocity;
+			var r2 = g.GetComponent<Rigidbody2D>(); return r2 != null ? (Vector3)r2.velocity : Vector3.zero;
+		}
+		static void Deliver(GameObject self, GameObject other, string message, Vector3 point, Vector3 relVel) {
+			if (self == null || other == null) return;
+			var normal = (self.transform.position - other.transform.position).normalized;
+			var col = other.GetComponent<Collider>();
+			var c = new Collision {
+				gameObject = other, collider = col, rigidbody = other.GetComponent<Rigidbody>(), relativeVelocity = relVel,
+				contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self.GetComponent<Collider>(), otherCollider = col } }
+			};
+			Engine.SendAll(self, message, c);
+		}
+	}
+}
