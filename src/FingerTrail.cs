@@ -84,11 +84,10 @@ public class FingerTrail : MonoBehaviour {
 		filter.mesh.triangles = meshTriangles;
 	}
 	
-	/// <summary>
-	/// Rebuilds the strip from the newest point (full width) to the oldest (narrowest); pairs past the oldest point
-	/// repeat it. Every shortenTrailEveryN frames the oldest point is dropped, down to the newest alone.
-	/// </summary>
+	// Update is called once per frame
 	void Update () {
+		// Rebuilds the strip from the newest point (full width) to the oldest (narrowest); pairs past the oldest
+		// point repeat it. Every shortenTrailEveryN frames the oldest point is dropped, down to the newest alone.
 		if (type != TYPE.continuous || nPtsOnSpline < 1)
 			return;
 		Vector3[] vertices = new Vector3[2 * nSegments];

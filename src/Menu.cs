@@ -105,7 +105,7 @@ public class Menu : MonoBehaviour {
   }
   
   /// <summary>
-  /// The music and scale-swing methods of this class have empty bodies.
+  /// Only Awake, the popup openers and the session starts of this class have bodies.
   /// </summary>
   public void AddScaleSwingEffectToTarget(Transform target, float pauseDuration, float swingDuration, float scaleCoef) {
   }

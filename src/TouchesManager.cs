@@ -20,8 +20,8 @@ public class TouchesManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Once a frame: a finger keeps its time without moving while it is stationary, and is dropped
-	/// the frame after it lifted.
+	/// Once a frame: a finger counts its time without moving while it is stationary, from 0 when it
+	/// began or moved, and is dropped the frame after it lifted.
 	/// </summary>
 	void ReadFingers () {
 		if (frameFingersRead == Time.frameCount)
@@ -35,7 +35,7 @@ public class TouchesManager : MonoBehaviour {
 			finger.phase = (FingerPhase)touch.phase;
 			if (touch.phase == TouchPhase.Stationary)
 				finger.stationaryTime += Time.deltaTime;
-			else
+			else if (touch.phase == TouchPhase.Moved)
 				finger.stationaryTime = 0;
 			fingers[touch.fingerId] = finger;
 		}

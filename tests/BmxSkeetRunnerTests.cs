@@ -1,0 +1,215 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class BmxSkeetRunnerTests {
+	public BmxSkeetRunnerTests() {
+		Host.Reset();
+		Scenes.RegisterAll();
+	}
+
+	static float Spin(GameObject go) {
+		return go.GetComponent<Rigidbody2D>().angularVelocity;
+	}
+
+	static void Hold(KeyCode key, int frames) {
+		Host.KeyDown(key);
+		Host.Step(frames);
+		Host.KeyUp(key);
+	}
+
+	[Fact]
+	public void BmxRunEndsWithTheTimeLessTheBonusOnTheResultScreen() {
+		BmxScenario.airborne = false;
+		CoreScenario.StartSingleEvent("BMX");
+		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
+		BmxScenario.Ride(5);
+		Host.KeyDown(KeyCode.UpArrow);
+		BmxScenario.Ride(2);
+		Host.KeyUp(KeyCode.UpArrow);
+		Assert.True(BmxScenario.airborne);
+		Assert.Equal(2.5f, BmxScenario.Rig().refOffsetPosY);
+		Assert.True(Host.RunUntil(() => { BmxScenario.Ride(1); return !BmxScenario.airborne; }, 120));
+		Assert.Equal(2.3f, BmxScenario.Rig().refOffsetPosY);
+		BmxScenario.Ride(30);
+		Assert.True(BmxScenario.Rig().transform.position.x > BmxScenario.Rider().transform.position.x);
+		float time = AthleticEvent.manager.clock.time;
+		Host.Trigger(BmxScenario.Bike(), GameObject.Find("Arrival"));
+		Host.Step();
+		Assert.Contains("log: Player has arrived", Host.log);
+		Assert.False(BmxScenario.Rig().enabled);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(time * 0.9f, result.performance, 3);
+		Assert.True(result.success);
+	}
+
+	[Fact]
+	public void BmxBrakeAndJumpActOnTheGroundAirControlInTheAir() {
+		Application.LoadLevel("BMX");
+		Host.Step(2);
+		GameObject rider = BmxScenario.Rider(), bike = BmxScenario.Bike();
+		Hold(KeyCode.RightArrow, 3);
+		Hold(KeyCode.UpArrow, 3);
+		Assert.True(Spin(rider) < 0);
+		Assert.Equal(0, Spin(bike));
+		Assert.True(rider.GetComponent<Rigidbody2D>().velocity.y < 0);
+		Host.Collide(bike, BmxScenario.Ground());
+		rider.GetComponent<Rigidbody2D>().angularVelocity = 0;
+		Hold(KeyCode.RightArrow, 1);
+		Assert.True(Spin(bike) < 0);
+		Assert.True(Spin(rider) > 0);
+		Hold(KeyCode.UpArrow, 1);
+		Assert.True(rider.GetComponent<Rigidbody2D>().velocity.y > 0);
+		Host.Separate(bike, BmxScenario.Ground());
+		Assert.Equal(2.5f, BmxScenario.Rig().refOffsetPosY);
+	}
+
+	[Fact]
+	public void BmxFirstContactGivesNoBonusALandingDoes() {
+		Application.LoadLevel("BMX");
+		Host.Step(2);
+		GameObject bonus = GameObject.Find("EventRunFenrira").GetComponent<EventRunFenrira>().bonusGO;
+		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
+		Assert.False(bonus.activeSelf);
+		Host.Separate(BmxScenario.Bike(), BmxScenario.Ground());
+		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
+		Assert.True(bonus.activeSelf);
+		Host.Step();
+		Assert.NotEqual(Vector3.zero, bonus.transform.Find("Star0").GetComponent<Rigidbody>().velocity);
+	}
+
+	[Fact]
+	public void SkeetShootersWaitForTheCountdownAndHitsAreTheResult() {
+		CoreScenario.StartSingleEvent("Skeet");
+		SkeetShooter shooter = Object.FindObjectOfType<SkeetShooter>();
+		Assert.False(shooter.enabled);
+		Assert.True(Host.RunUntil(() => SkeetGymScenario.Skeets().Count == 1, 200));
+		Assert.True(shooter.enabled);
+		float thrown = Time.time;
+		GameObject skeet = SkeetGymScenario.Skeets()[0];
+		Host.Step(5);
+		SkeetGymScenario.TapSkeet(skeet);
+		Assert.True(skeet == null);
+		Assert.Equal(4, SkeetGymScenario.Ammos());
+		Assert.Empty(SkeetGymScenario.Skeets());
+		Host.RunUntil(() => SkeetGymScenario.Skeets().Count == 1);
+		Assert.Equal(1.5f, Time.time - thrown, 1);
+		Assert.True(Host.RunUntil(() => CoreScenario.ResultScreen() != null, 2000));
+		Assert.Equal(1, CoreScenario.ResultScreen().result.performance);
+		Assert.False(CoreScenario.ResultScreen().result.success);
+	}
+
+	[Fact]
+	public void SkeetShotMissesBeyondDistanceShotAndNeedsAmmo() {
+		CoreScenario.StartSingleEvent("Skeet");
+		Host.RunUntil(() => SkeetGymScenario.Skeets().Count == 1, 200);
+		GameObject skeet = SkeetGymScenario.Skeets()[0];
+		Vector3 screen = SkeetThrower.manager.cameraGUI.WorldToScreenPoint(skeet.transform.position);
+		Host.Tap(new Vector2(screen.x, screen.y + 40));
+		Assert.False(skeet == null);
+		Assert.Equal(4, SkeetGymScenario.Ammos());
+		for (int i = 0; i < 5; i++)
+			Host.Tap(new Vector2(10, 10));
+		Assert.Equal(0, SkeetGymScenario.Ammos());
+		Assert.Equal(5, new List<Transform>(Object.FindObjectsOfType<Transform>()).FindAll(t => t.name == "Viseur(Clone)").Count);
+	}
+
+	[Fact]
+	public void GymStartsItsCountersAndEndsByLimitedTime() {
+		CoreScenario.StartSingleEvent("GroundGym");
+		Assert.True(AthleticEvent.manager.beginEvent);
+		GameObject body = GameObject.Find("Gymnast/Body");
+		Assert.NotNull(GameObject.Find("Gymnast/ArmLeft").GetComponent<GymnastLoopCountery>());
+		for (int i = 0; i < 40; i++) {
+			body.transform.Rotate(0, 0, -10);
+			Host.Step();
+		}
+		Assert.Equal(1, body.GetComponent<GymnastLoopCountery>().nLoops);
+		Assert.True(Host.RunUntil(() => CoreScenario.ResultScreen() != null, 2000));
+		Assert.Equal(45, Time.timeSinceLevelLoad, 0);
+	}
+
+	[Fact]
+	public void ToysFollowTheMouseDriftAndExplodeAtTheClick() {
+		Application.LoadLevel("PhysicsToys");
+		Host.MouseMove(new Vector3(400, 250, 0));
+		Host.Step();
+		Rigidbody follower = GameObject.Find("Follower").GetComponent<Rigidbody>();
+		Assert.Equal(1, follower.velocity.magnitude, 3);
+		Assert.True(follower.velocity.x > 0 && follower.velocity.y > 0);
+		Rigidbody drifter = GameObject.Find("Drifter1").GetComponent<Rigidbody>();
+		Vector3 drift = drifter.velocity;
+		Assert.InRange(drift.x, -2, 2);
+		Assert.NotEqual(Vector3.zero, drift);
+		Host.MouseMove(new Vector3(240, 140, 0));
+		Host.MouseDown(0);
+		Host.Step();
+		Host.MouseUp(0);
+		Host.Step();
+		Assert.True(drifter.velocity.y < drift.y);
+		Host.RunFor(1);
+		Assert.Equal(0, follower.velocity.magnitude);
+		Assert.Equal(0, GameObject.Find("Follower/Trail").GetComponent<ParticleEmitter>().minSize);
+	}
+
+	[Fact]
+	public void RunnerScoresTheDistanceAndACrashFreezesScoreAndTerrain() {
+		RunnerScenario.pace = 8;
+		Application.LoadLevel("RollingRunner");
+		GameObject hero = GameObject.Find("Hero");
+		Host.RunUntil(() => { RunnerScenario.Roll(1); return hero.transform.position.x >= 30; });
+		GUIText score = GameObject.Find("Score").GetComponent<GUIText>();
+		Assert.Equal(hero.transform.position.x.ToString("F1") + " m", score.text);
+		Assert.True(Camera.main.transform.position.x > 29);
+		Assert.Equal(Camera.main.transform.position.x / 2, GameObject.Find("Parallax1").transform.position.x, 3);
+		string frozen = score.text;
+		Host.Collide(hero, GameObject.Find("Rock"));
+		IRageSpline ground = GameObject.Find("Landscape").GetComponent<RageSpline>();
+		float end = ground.GetPoint(11).x;
+		RunnerScenario.Roll(150);
+		Assert.Equal(frozen, score.text);
+		Assert.Equal(end, ground.GetPoint(11).x);
+		Assert.DoesNotContain(Host.log, line => line.StartsWith("error"));
+	}
+
+	[Fact]
+	public void RunnerTerrainRebuildsFromTheOldEndWithPointsInRangeAndItsCollider() {
+		Application.LoadLevel("RollingRunner");
+		Host.Step();
+		Camera.main.GetComponent<CameraFollow2>().enabled = false;
+		Camera.main.transform.position = new Vector3(19, 2, -250);
+		Host.Step(2);
+		GameObject strip = GameObject.Find("Landscape");
+		IRageSpline ground = strip.GetComponent<RageSpline>();
+		Assert.Equal(12, ground.PointCount);
+		Assert.Equal(20, ground.GetPoint(0).x);
+		Assert.Equal(44, ground.GetPoint(11).x);
+		for (int i = 1; i < 11; i++) {
+			Assert.Equal(20 + 2.4f * i, ground.GetPoint(i).x, 3);
+			Assert.InRange(ground.GetPoint(i).y, -3, 1);
+		}
+		Assert.Single(strip.GetComponents<PolygonCollider2D>());
+		IRageSpline back = GameObject.Find("LandscapeBack").GetComponent<RageSpline>();
+		Assert.Equal(4, back.GetPoint(10).y, 3);
+	}
+
+	[Fact]
+	public void RunnerRollsAndJumpsOnlyOnTheGround() {
+		Application.LoadLevel("RollingRunner");
+		GameObject hero = GameObject.Find("Hero");
+		hero.transform.position = new Vector3(0, 5, 0);
+		Host.Step();
+		Hold(KeyCode.RightArrow, 2);
+		Hold(KeyCode.UpArrow, 2);
+		Assert.True(Spin(hero) < 0);
+		Assert.True(hero.GetComponent<Rigidbody2D>().velocity.y < 0);
+		hero.transform.position = new Vector3(0, RunnerScenario.GroundY(0) + 0.5f, 0);
+		hero.GetComponent<Rigidbody2D>().angularVelocity = 0;
+		Host.Step();
+		Hold(KeyCode.D, 2);
+		Assert.True(Spin(hero) > 0);
+		Hold(KeyCode.W, 1);
+		Assert.True(hero.GetComponent<Rigidbody2D>().velocity.y > 0);
+	}
+}

@@ -1,0 +1,178 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class FootballHammerTests {
+	public FootballHammerTests() {
+		Host.Reset();
+		Scenes.RegisterAll();
+	}
+
+	static FootballEvent StartMatch() {
+		CoreScenario.StartSingleEvent("FootballJuggling");
+		return FootballEvent.manager;
+	}
+
+	/// <summary>The ball meets the foot now, as the physics engine reports it.</summary>
+	static void Hit(FootballEvent match) {
+		Host.Collide(match.ball.gameObject, match.racket.gameObject);
+	}
+
+	[Fact]
+	public void F1_JugglingTheObjectiveInARowWinsTheMatch() {
+		FootballEvent match = StartMatch();
+		Assert.True(match.beginEvent);
+		FootballScenario.PlayMatch(100);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(10f, result.objective);
+		Assert.Equal(10f, result.performance);
+		Assert.True(result.success);
+		Assert.True(match.isStopped);
+		Assert.Equal(FootballPlayer.STEP.animEnd, FootballPlayer.manager.step);
+		Assert.True(FootballPlayer.manager.animationPlayer.IsPlaying("victory"));
+		Assert.Contains("sound: winLevel", Host.log);
+		Assert.Equal(2, match.listTrailsLimitsGO.Count);
+	}
+
+	[Fact]
+	public void F1_TheFootFollowsTheFingerAndTiltsTowardIt() {
+		FootballEvent match = StartMatch();
+		FootballPlayer.manager.animationPlayer.gameObject.SendMessage("StartAnimAlmostEnded", new AnimationEvent());
+		Assert.Equal(FootballPlayer.STEP.run, FootballPlayer.manager.step);
+		Assert.True(FootballPlayer.manager.shoesCollider.enabled);
+		Camera camera = GameObject.Find("OrthoCamera").GetComponent<Camera>();
+		Host.MouseMove(camera.WorldToScreenPoint(new Vector3(6, 0, 0)));
+		Host.MouseDown(0);
+		Host.Step();
+		Assert.InRange(match.racket.transform.position.x, 0.6f, 0.7f);
+		Assert.Equal(360 - FootballVariables.manager.maxRacketAngle, match.racket.transform.localEulerAngles.z, 2);
+		Host.RunFor(1);
+		Assert.Equal(6f, match.racket.transform.position.x, 2);
+		Assert.Equal(0f, match.racket.transform.localEulerAngles.z, 2);
+	}
+
+	[Fact]
+	public void F1_JugglesCountInARowAndASlowHitRestartsTheStreak() {
+		FootballEvent match = StartMatch();
+		Hit(match);
+		Host.RunFor(1);
+		Hit(match);
+		Assert.Equal(2, match.racket.score);
+		Host.RunFor(0.3f);
+		Assert.Equal(2, match.racket.maxScore);
+		Host.RunFor(2.5f);
+		Hit(match);
+		Assert.Equal(1, match.racket.score);
+		Assert.Equal(2, match.racket.maxScore);
+	}
+
+	[Fact]
+	public void F1_TheBonusEffectShowsAboveTwoAtMostOncePerSecond() {
+		FootballEvent match = StartMatch();
+		for (int i = 0; i < 4; i++) {
+			Hit(match);
+			Host.RunFor(0.3f);
+		}
+		Assert.Equal(4, match.racket.score);
+		Assert.Equal(1, FootballScenario.CountClones("AnimElBonus"));
+		Host.RunFor(0.6f);
+		Hit(match);
+		Assert.Equal(2, FootballScenario.CountClones("AnimElBonus"));
+	}
+
+	[Fact]
+	public void F1_TimeOutEndsTheMatchLostWithTheBestStreak() {
+		FootballEvent match = StartMatch();
+		FootballScenario.PlayMatch(3);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(3f, result.performance);
+		Assert.False(result.success);
+		Assert.InRange(Time.time, 60f, 61.5f);
+		Assert.True(match.ball.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(match.listLimits[0].GetComponent<Animation>().IsPlaying("alert"));
+		Assert.True(FootballPlayer.manager.animationPlayer.IsPlaying("failure"));
+		Assert.Contains("ad: RequestInterstitial", Host.log);
+		Assert.Contains("sound: looseLevel", Host.log);
+		Assert.DoesNotContain("sound: winLevel", Host.log);
+	}
+
+	[Fact]
+	public void F1_AFallenBallIsPutBackAndTheStreakRestarts() {
+		FootballEvent match = StartMatch();
+		FootballScenario.PlayMatch(2, 6.5f);
+		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
+		Assert.Contains("sound: ballHitsFloor", Host.log);
+		Assert.True(Host.RunUntil(() => match.ball.transform.localPosition.y == FootballVariables.manager.ballStartPosY, 75));
+		Hit(match);
+		Assert.Equal(1, match.racket.score);
+		Assert.Equal(PerspectiveTrauchManager.STEP.LOW, match.perspectiveTrauchManager.step);
+	}
+
+	static HammerThrower StartThrow() {
+		CoreScenario.StartSingleEvent("HammerThrow");
+		return HammerThrower.manager;
+	}
+
+	[Fact]
+	public void H1_SpinThrowAndLandingGiveTheDistanceOnTheResultScreen() {
+		HammerThrower thrower = StartThrow();
+		HammerScenario.SpinAndRelease(3, 0);
+		Assert.Equal(HammerThrower.STEP.throwing, thrower.step);
+		Assert.Null(thrower.hammer.transform.parent);
+		HammerScenario.FlyUntilLanding();
+		Assert.Equal(HammerThrower.STEP.hammerHit, thrower.step);
+		Vector3 landing = thrower.hammer.transform.position - thrower.rotationPoint.position;
+		float distance = new Vector2(landing.x, landing.z).magnitude;
+		Assert.Null(CoreScenario.ResultScreen());
+		Host.RunFor(0.9f);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(distance, result.performance, 2);
+		Assert.InRange(result.performance, 40f, 87f);
+		Assert.True(result.success);
+		Assert.True(HammerThrowEvent.manager.isStopped);
+		Assert.Contains("ad: RequestBanner", Host.log);
+	}
+
+	[Fact]
+	public void H1_TurningTheFingerSpinsUpWithSweatAndHoldingStillSlowsDown() {
+		HammerThrower thrower = StartThrow();
+		Camera camera = Camera.main;
+		Vector3 center = camera.WorldToScreenPoint(thrower.rotationPoint.position);
+		Host.MouseMove(center + new Vector3(80, 0, 0));
+		Host.MouseDown(0);
+		for (int frame = 1; frame <= 30; frame++) {
+			Host.Step();
+			float a = frame * 12 * Mathf.Deg2Rad;
+			Host.MouseMove(center + 80 * new Vector3(Mathf.Cos(a), Mathf.Sin(a), 0));
+		}
+		float spun = thrower.jaugeVitesse.localScale.x;
+		Assert.InRange(spun, 0.4f, 0.6f);
+		Host.RunFor(0.5f);
+		Assert.InRange(thrower.jaugeVitesse.localScale.x, spun - 0.25f, spun - 0.2f);
+		Assert.True(GameObject.Find("Sweat").GetComponent<ParticleEmitter>().particleCount > 0);
+	}
+
+	[Fact]
+	public void H1_LettingGoBeforeAFullTurnDoesNotThrow() {
+		HammerThrower thrower = StartThrow();
+		Host.MouseDown(0);
+		Host.Step();
+		Host.MouseUp(0);
+		Host.RunFor(1);
+		Assert.Equal(HammerThrower.STEP.turn, thrower.step);
+		Assert.True(thrower.hammer.GetComponent<Rigidbody>().isKinematic);
+		Assert.Equal(0.1f, thrower.jaugeVitesse.localScale.x, 3);
+	}
+
+	[Fact]
+	public void H1_AHammerLandingOutsideTheFieldAngleFailsTheThrow() {
+		HammerThrower thrower = StartThrow();
+		HammerScenario.SpinAndRelease(3, 90);
+		HammerScenario.FlyUntilLanding();
+		Assert.Equal(HammerThrower.STEP.failed, thrower.step);
+		Host.RunFor(0.9f);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(0f, result.performance);
+		Assert.False(result.success);
+	}
+}

@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class HurdlesJavelinTests {
+	public HurdlesJavelinTests() {
+		Host.Reset();
+		Scenes.RegisterAll();
+	}
+
+	static Runner110Hurdles StartRace() {
+		CoreScenario.StartSingleEvent("Hurdles110m");
+		return HurdlesScenario.Runner;
+	}
+
+	[Fact]
+	public void R1_RaceFromTheStartGivesTheTimeOnTheResultScreen() {
+		Runner110Hurdles runner = StartRace();
+		Assert.Equal(10, HurdlesScenario.Hurdles().Count);
+		HurdlesScenario.Race(2.6f);
+		Assert.True(runner.runnerHasFinished);
+		Assert.False(runner.enabled);
+		Assert.Equal(1f, AgendaManager.manager.currSessionProgress);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(HurdleEvent.manager.result.performance, result.performance);
+		Assert.InRange(result.performance, 11f, 16f);
+		Assert.True(result.success);
+		// the pace-setter runs distance/duration while the race runs
+		float opponentZ = HurdleEvent.manager.hurdlesOpponent.transform.position.z;
+		Assert.InRange(opponentZ, 110f / 13f * (result.performance - 0.1f), 110f / 13f * (result.performance + 1.2f));
+	}
+
+	[Fact]
+	public void R1_SpeedBuildsWhileHeldDecaysAndStopsHalfASecondAfterRelease() {
+		Runner110Hurdles runner = StartRace();
+		HurdlesScenario.Press(0);
+		Host.RunFor(0.5f);
+		float early = runner.relSpeed;
+		Host.RunFor(3.5f);
+		Assert.True(runner.relSpeed > early && runner.relSpeed > 0.9f);
+		HurdlesScenario.Lift(0);
+		Host.RunFor(0.4f);
+		Assert.True(runner.relSpeed < 0.99f && runner.animationRunner.IsPlaying("runFast"));
+		Host.RunFor(0.2f);
+		Assert.True(runner.animationRunner.IsPlaying("idle"));
+		float z = runner.transform.position.z;
+		Host.RunFor(1f);
+		Assert.Equal(z, runner.transform.position.z);
+		Assert.Contains("sound: runnerStart", Host.log);
+	}
+
+	[Fact]
+	public void R1_AHurdleTouchedInTheJumpStopsTheRunnerTipsItAndEndsUnfinished() {
+		Runner110Hurdles runner = StartRace();
+		HurdlesScenario.Race(2.6f, 0);
+		Assert.False(runner.runnerHasFinished);
+		Assert.True(runner.transform.position.z < 20);
+		Assert.False(GameObject.Find("ViseurBonus").GetComponent<ViseurBonus>().bonusGiven);
+		Assert.False(CoreScenario.ResultScreen().result.success);
+	}
+
+	[Fact]
+	public void R1_TheHitHurdleCopyTipsOverAndGoes() {
+		StartRace();
+		Hurdle hurdle = HurdlesScenario.Hurdles()[0];
+		HurdlesScenario.Press(0);
+		Host.RunFor(2f);
+		HurdlesScenario.Press(1);
+		Host.Step();
+		Host.Trigger(HurdlesScenario.Runner.gameObject, hurdle.gameObject);
+		Host.Step();
+		GameObject copy = GameObject.Find("HurdleFalling(Clone)");
+		Assert.NotNull(copy);
+		Host.RunFor(0.5f);
+		Assert.True(copy.transform.position.x < -0.1f && copy.transform.position.y < 0);
+		Host.RunFor(2f);
+		Assert.True(copy == null);
+	}
+
+	static JavelinThrower StartJavelin() {
+		CoreScenario.StartSingleEvent("JavelinThrow");
+		return JavelinScenario.Thrower;
+	}
+
+	static void Aim(float markerY) {
+		JavelinScenario.GaugeMarker().localPosition = new Vector3(0, markerY, 0);
+		Host.Step();
+	}
+
+	[Fact]
+	public void J1_ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
+		JavelinThrower thrower = StartJavelin();
+		List<JavelinThrower.STEP> steps = new List<JavelinThrower.STEP> { thrower.step };
+		System.Action record = () => { if (steps[steps.Count - 1] != thrower.step) steps.Add(thrower.step); };
+		Host.onFrame += record;
+		JavelinScenario.StartAndRun(6);
+		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
+		Aim(1.4f);
+		JavelinScenario.Touch(0, TouchPhase.Ended);
+		Host.Step();
+		Vector3 from = thrower.javelin.throwPosition;
+		JavelinScenario.Fly();
+		Host.onFrame -= record;
+		Vector3 landing = thrower.javelin.transform.position - from;
+		landing.y = 0;
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(landing.magnitude, result.performance, 3);
+		Assert.InRange(result.performance, 30f, 90f);
+		Assert.Equal(AthleticEvent.STEP.end, AthleticEvent.manager.step);
+		Assert.Equal(new[] { JavelinThrower.STEP.starter, JavelinThrower.STEP.animStart, JavelinThrower.STEP.run, JavelinThrower.STEP.animThrow,
+			JavelinThrower.STEP.animThrown, JavelinThrower.STEP.animReaction }, steps.ToArray());
+	}
+
+	[Fact]
+	public void J1_RunSpeedFollowsTheTapRateAboveTheMinimum() {
+		JavelinThrower thrower = StartJavelin();
+		Animation runRig = thrower.transform.parent.GetComponent<Animation>();
+		JavelinScenario.Touch(0, TouchPhase.Began);
+		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.run, 300);
+		Host.RunFor(0.5f);
+		// no taps: the start velocity 2 over the reference 4, and no run score
+		Assert.Equal(0.5f, runRig["run"].speed, 3);
+		Assert.Equal(0f, VARIABLES.currTotalScore[5]);
+		for (int i = 0; i < 10; i++) {
+			JavelinScenario.Touch(1, TouchPhase.Began);
+			Host.Step();
+			JavelinScenario.Touch(1, TouchPhase.Ended);
+			Host.Step(4);
+		}
+		// the clip speed follows the rate of this frame or the one before: start + (run - start) * refVelocity, over 4
+		float before = AthleticEvent.manager.currentTapFrequency;
+		Host.Step();
+		float rate = AthleticEvent.manager.currentTapFrequency;
+		Assert.InRange(rate, 4f, 8f);
+		Assert.Equal(JavelinThrower.STEP.run, thrower.step);
+		float half = (AthleticEvent.MAX_TAP_FREQUENCY_TO_ACCELERATE - 2) / 2f;
+		Assert.InRange(runRig["run"].speed, ((8 - 2) * (rate - 2) / half + 2) / 4f - 0.001f, ((8 - 2) * (before - 2) / half + 2) / 4f + 0.001f);
+		Assert.True(VARIABLES.currTotalScore[5] > 0);
+	}
+
+	[Fact]
+	public void J1_TheGaugeAndTheArrowKeysSetTheAngleWithinItsRange() {
+		JavelinThrower thrower = StartJavelin();
+		JavelinScenario.StartAndRun(6);
+		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
+		Aim(0.1f);
+		Assert.Equal(20f, thrower.angleThrow);
+		Aim(1.1f);
+		Assert.Equal(20f + 30f * (5.5f - 1f) / 9f, thrower.angleThrow, 3);
+		Assert.Equal(thrower.angleThrow, thrower.javelin.transform.eulerAngles.x, 2);
+		Aim(3f);
+		Assert.Equal(50f, thrower.angleThrow);
+		Aim(0.1f);
+		Host.KeyDown(KeyCode.LeftArrow);
+		Host.Step(10);
+		Assert.Equal(30f, thrower.angleThrow);
+		Host.Step(30);
+		Assert.Equal(50f, thrower.angleThrow);
+		Host.KeyUp(KeyCode.LeftArrow);
+	}
+
+	[Fact]
+	public void J1_AFingerLostWhileAimingFailsTheAttempt() {
+		JavelinThrower thrower = StartJavelin();
+		JavelinScenario.StartAndRun(6);
+		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
+		JavelinScenario.Touch(0, TouchPhase.Canceled);
+		Host.Step(2);
+		Assert.Equal(JavelinThrower.STEP.failed, thrower.step);
+		Assert.Equal(AthleticEvent.STEP.end, AthleticEvent.manager.step);
+		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
+		Assert.Equal(0f, result.performance);
+		Assert.False(result.success);
+	}
+}
