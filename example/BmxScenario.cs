@@ -2,16 +2,10 @@
 // physics engine: the track is flat at y 0, the start holds the rider on it, moves it along at its rolling pace, and
 // reports the bike leaving the track (OnCollisionExit) and landing on it (OnCollisionEnter) and crossing the finish.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
+using static CoreScenario;
 
 public static class BmxScenario {
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	[SceneBuilder("BMX")]
 	public static void Build() {
 		BMXEvent bmxEvent = new GameObject("BMXEvent").AddComponent<BMXEvent>();
@@ -44,10 +38,7 @@ public static class BmxScenario {
 		follow.refOffsetPosY = 2.3f;
 		follow.lerpOffsetSpeed = 5;
 		follow.maxZPosAmp = 15;
-		GameObject cameraGO = Child(rigGO, "Main Camera");
-		cameraGO.tag = "MainCamera";
-		cameraGO.transform.localPosition = new Vector3(0, 0, -10);
-		cameraGO.AddComponent<Camera>();
+		MainCamera(0, 0, -10).transform.parent = rigGO.transform;
 
 		// the track: a landscape element (an instance, as the environment lays them) with its ground collider
 		GameObject landscapePrefab = Host.Prefab("Landscape");
@@ -74,11 +65,7 @@ public static class BmxScenario {
 		bonusGO.AddComponent<ExplosionObjects>();
 		bonusGO.SetActive(false);
 		new GameObject("EventRunFenrira").AddComponent<EventRunFenrira>().bonusGO = bonusGO;
-
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		Media();
 	}
 
 	public static GameObject Rider() { return GameObject.Find("Rider"); }

@@ -1,6 +1,6 @@
-// Core area of the start: the Boot scene (the persistent managers), the session start the event scenes use, and the
-// scenarios of the events catalogue, the sessions, the media registry and download, the level notification, the FPS
-// counter and the MAC address display.
+// Core area of the start: the pieces the scene builders share (children, clips, media managers, cameras), the Boot
+// scene (the persistent managers), the session start the event scenes use, and the scenarios of the events catalogue,
+// the sessions, the media registry and download, the level notification, the FPS counter and the MAC address display.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -9,11 +9,63 @@ using System.Threading;
 using UnityEngine;
 
 public static class CoreScenario {
-	/// <summary>A prefab (template) with a child of that name, or the prefab itself for a null name.</summary>
-	static GameObject Child(GameObject parent, string name) {
+	/// <summary>A new object of that name under parent; it keeps its place in the world, as parenting does in the engine.</summary>
+	public static GameObject Child(GameObject parent, string name) {
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;
 		return go;
+	}
+
+	/// <summary>A new object of that name under parent, at that local position.</summary>
+	public static GameObject Child(GameObject parent, string name, float x, float y, float z = 0) {
+		GameObject go = Child(parent, name);
+		go.transform.localPosition = new Vector3(x, y, z);
+		return go;
+	}
+
+	/// <summary>An Animation on go with a state for each clip name and length given.</summary>
+	public static Animation Clips(GameObject go, params object[] nameLengths) {
+		Animation animation = go.AddComponent<Animation>();
+		for (int i = 0; i < nameLengths.Length; i += 2)
+			animation.AddState((string)nameLengths[i], (float)nameLengths[i + 1]);
+		return animation;
+	}
+
+	/// <summary>The GFXManager of a scene, with the GlobalMediaManager that holds these prefabs by their names.</summary>
+	public static GlobalMediaManager GlobalMedia(params GameObject[] prefabs) {
+		GameObject go = new GameObject("GFXManager");
+		go.AddComponent<GFXManager>();
+		GlobalMediaManager globalMedia = go.AddComponent<GlobalMediaManager>();
+		globalMedia.listMedias = new List<GameObject>(prefabs).ConvertAll(p => new GlobalMediaManager.MEDIA { name = p.name, prefab = p });
+		globalMedia.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
+		return globalMedia;
+	}
+
+	/// <summary>What every event scene holds for its media: the MediaManager with these prefabs by their names, and the
+	/// LoadMediaManager that, on the first frame, tells it and then the event that the media are ready.</summary>
+	public static MediaManager Media(params GameObject[] prefabs) {
+		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
+		mediaManager.listMedias = new List<GameObject>(prefabs).ConvertAll(p => new MediaManager.MEDIA { name = p.name, prefab = p });
+		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
+		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		return mediaManager;
+	}
+
+	/// <summary>The GUI camera of an event scene with the HUD (a tk2d UI item) under it, and the main light, off.</summary>
+	public static GameObject OrthoCamera(bool orthographic) {
+		GameObject orthoCamera = new GameObject("OrthoCamera");
+		orthoCamera.AddComponent<Camera>().orthographic = orthographic;
+		Child(orthoCamera, "HUD").AddComponent<tk2dUIItem>();
+		new GameObject("MainLight").AddComponent<Light>().enabled = false;
+		return orthoCamera;
+	}
+
+	/// <summary>The scene's main camera ("Main Camera", tagged MainCamera) at that position.</summary>
+	public static Camera MainCamera(float x, float y, float z) {
+		GameObject cameraGO = new GameObject("Main Camera");
+		cameraGO.tag = "MainCamera";
+		cameraGO.transform.position = new Vector3(x, y, z);
+		return cameraGO.AddComponent<Camera>();
 	}
 
 	/// <summary>One animated element of a result screen: a FacebookExternalIcon (with a Camera, which the session
@@ -136,6 +188,7 @@ public static class CoreScenario {
 		go.AddComponent<SoundsManager>();
 		go.AddComponent<LangManager>();
 		go.AddComponent<vp_GUIManager>();
+		go.AddComponent<FpsCounter>().updateInterval = 0.5f;
 	}
 
 	/// <summary>Loads Boot (the persistent managers) unless they are there.</summary>
@@ -151,30 +204,29 @@ public static class CoreScenario {
 		WaitEventStart();
 	}
 
+	/// <summary>Starts a single-event session of that event at that level and returns the scene's T (its event, its player).</summary>
+	public static T StartSingleEvent<T>(string eventName, int level = 1) where T : UnityEngine.Object {
+		StartSingleEvent(eventName, level);
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
 	/// <summary>Steps until the loaded event has run its Start and got MediaManagerIsReady.</summary>
 	public static void WaitEventStart() {
 		Host.RunUntil(() => AthleticEvent.manager != null);
 		Host.Step();
 	}
 
-	/// <summary>A minimal event scene (what the scenarios of the core need): a real event class that starts when
-	/// its media are ready, its MediaManager with one prefab, and the LoadMediaManager.</summary>
-	public static void BuildStandInEvent() {
-		new GameObject("GroundGymEvent").AddComponent<GroundGymEvent>();
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		MediaManager.MEDIA media = new MediaManager.MEDIA();
-		media.name = "Prefab_Mat";
-		media.prefab = Host.Prefab("Prefab_Mat");
-		mediaManager.listMedias.Add(media);
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
-	}
-
-	/// <summary>The challenge plays its chain of events on the minimal event scene, loaded for these events' scenes.</summary>
-	public static void StandInEvents(params string[] sceneNames) {
-		foreach (string sceneName in sceneNames)
-			Host.RegisterScene(sceneName, BuildStandInEvent);
+	/// <summary>Plays the event in play to its end as its area's scenario does: the race run with the jumps in time, the
+	/// hammer spun 3 s and let go facing the field, the ball juggled; gymnastics and skeet run out their limited time.</summary>
+	public static void PlayEvent() {
+		if (AthleticEvent.manager is HurdleEvent)
+			HurdlesScenario.Race(2.6f);
+		else if (AthleticEvent.manager is HammerThrowEvent) {
+			HammerScenario.SpinAndRelease(3, 0);
+			HammerScenario.FlyUntilLanding();
+		} else if (AthleticEvent.manager is FootballEvent)
+			FootballScenario.PlayMatch(100);
+		Host.RunUntil(() => ResultScreen() != null, 3000);
 	}
 
 	/// <summary>Ends the event in play as its player finishing with that performance.</summary>
@@ -260,45 +312,42 @@ public static class CoreScenario {
 		PrintResult(ResultScreen().result);
 	}
 
-	[Scenario("challenge", "C3 a challenge session: a chain of three events (gold, bronze, silver), totals and victory")]
+	[Scenario("challenge", "C3 a challenge session: three events drawn from those with media, each played on its scene; totals and victory")]
 	public static void Challenge() {
+		Host.echo = false;
 		Boot();
-		List<AthleticEventsSetup.EventSetup> events = AthleticEventsSetup.manager.listEventSetups;
-		StandInEvents(events.ConvertAll(e => e.sceneName).ToArray());
-		AthleticEventsSetup.manager.SetAllEventsMediaAvailability(true);
+		string[] withMedia = { "FootballJuggling", "HammerThrow", "Hurdles110m" };
+		foreach (string eventName in withMedia)
+			AthleticEventsSetup.manager.SetEventMediaAvailability(eventName, true);
 		GameManager.manager.Level = 1;
 		GameManager.manager.StartChallengeSession();
-		int[] medals = { 3, 1, 2 };
+		Console.WriteLine("media downloaded for " + string.Join(", ", withMedia) + "; the challenge draws " +
+			string.Join(" -> ", GameManager.manager.listChainEvents.ConvertAll(e => e.eventName)));
 		for (int i = 0; i < GameManager.manager.listChainEvents.Count; i++) {
 			WaitEventStart();
 			AthleticEventsSetup.EventSetup e = GameManager.manager.listChainEvents[GameManager.manager.indexCurrEvent];
-			float performance = e.listObjectiveSetups[medals[i] - 1].objective;
-			Console.WriteLine("event " + (GameManager.manager.indexCurrEvent + 1) + ": " + e.eventName + " (" + e.recordType + "), performance " + performance);
-			Finish(performance);
+			Console.WriteLine("event " + (GameManager.manager.indexCurrEvent + 1) + ": " + e.eventName + " (" + e.recordType + ") in scene " + Application.loadedLevelName);
+			PlayEvent();
 			PrintResult(ResultScreen().result);
 			Host.RunFor(3);
 			TapTwice();
 		}
 		PrintSession(SessionScreen().resultSession);
+		Host.echo = true;
 		Host.RunFor(3);
 	}
 
 	[Scenario("media", "C4 the media registry and the event's start once media are ready")]
-	public static void Media() {
-		Host.Build(BuildStandInEvent);
-		Console.WriteLine("before the first frame: event begun " + AthleticEvent.manager.beginEvent);
+	public static void MediaRegistry() {
+		Host.echo = false;
+		Host.Build(JavelinScenario.Build);
+		Console.WriteLine("the JavelinThrow scene, before the first frame: event begun " + AthleticEvent.manager.beginEvent);
 		Host.Step();
-		Console.WriteLine("GetMedia(\"Prefab_Mat\") = " + MediaManager.manager.GetMedia("Prefab_Mat").name);
+		Console.WriteLine("GetMedia(\"Prefab_Thrower\") = " + MediaManager.manager.GetMedia("Prefab_Thrower").name + ", the thrower's copy of it in the scene: " +
+			(GameObject.Find("Prefab_Thrower(Clone)") != null));
 		Console.WriteLine("LoadMediaManager enabled: " + UnityEngine.Object.FindObjectOfType<LoadMediaManager>().enabled);
 		Console.WriteLine("event begun: " + AthleticEvent.manager.beginEvent);
-		Host.Build(() => {
-			GlobalMediaManager global = new GameObject("GlobalMediaManager").AddComponent<GlobalMediaManager>();
-			GlobalMediaManager.MEDIA spark = new GlobalMediaManager.MEDIA();
-			spark.name = "prop_sparks";
-			spark.prefab = Host.Prefab("prop_sparks");
-			global.listMedias = new List<GlobalMediaManager.MEDIA> { spark };
-			global.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
-		});
+		Host.Build(() => GlobalMedia(Host.Prefab("prop_sparks")));
 		Console.WriteLine("GlobalMediaManager prefab prop_sparks: " + GlobalMediaManager.manager.GetPrefab("prop_sparks").name);
 		MediaManager.manager.listMedias.Add(MediaManager.manager.listMedias[0]);
 		try {
@@ -444,7 +493,7 @@ public static class CoreScenario {
 			Console.WriteLine("at " + rate + " frames a second: FpsCounter.fps = " + FpsCounter.fps.ToString("F1"));
 		}
 		Host.frameDeltaTime = frameDeltaTime;
-		Host.Build(BuildStandInEvent);
+		Host.Build(SkeetGymScenario.BuildGroundGym);
 		AthleticEvent.manager.InvokeRepeating("CheckFPS", 0, 1);
 		Host.RunFor(2.1f);
 	}

@@ -5,33 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static CoreScenario;
 
 public static class EffectsScenario {
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	static GameObject At(string name, float x, float y, float z) {
 		GameObject go = new GameObject(name);
 		go.transform.position = new Vector3(x, y, z);
 		return go;
-	}
-
-	/// <summary>GFXManager, with the GlobalMediaManager that holds these prefabs by name.</summary>
-	static void Gfx(params GameObject[] prefabs) {
-		GameObject go = new GameObject("GFXManager");
-		go.AddComponent<GFXManager>();
-		GlobalMediaManager media = go.AddComponent<GlobalMediaManager>();
-		media.listMedias = new List<GlobalMediaManager.MEDIA>();
-		foreach (GameObject prefab in prefabs) {
-			GlobalMediaManager.MEDIA m = new GlobalMediaManager.MEDIA();
-			m.name = prefab.name;
-			m.prefab = prefab;
-			media.listMedias.Add(m);
-		}
-		media.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
 	}
 
 	static Camera GuiCamera() {
@@ -57,7 +37,7 @@ public static class EffectsScenario {
 		Flash f = flash.AddComponent<Flash>();
 		f.duration = 0.5f;
 		f.sprFlash = flash.AddComponent<PackedSprite>();
-		Gfx(flash);
+		GlobalMedia(flash);
 		FlashManager manager = new GameObject("FlashManager").AddComponent<FlashManager>();
 		manager.flashSpots = new[] { At("SpotA", 0, 0, 0).transform, At("SpotB", 10, 0, 0).transform };
 		manager.targetName = "Player";
@@ -103,7 +83,7 @@ public static class EffectsScenario {
 		FingerTrailDot d = dot.AddComponent<FingerTrailDot>();
 		d.duration = 0.3f;
 		d.sprFlash = dot.AddComponent<PackedSprite>();
-		Gfx(dot);
+		GlobalMedia(dot);
 		FingerTrail trail = new GameObject("FingerTrail").AddComponent<FingerTrail>();
 		trail.type = FingerTrail.TYPE.dots;
 		trail.dotsPrefabName = "Dot";

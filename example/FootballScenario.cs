@@ -4,35 +4,11 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static CoreScenario;
 
 public static class FootballScenario {
-	static GameObject Child(GameObject parent, string name, float x = 0, float y = 0) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = new Vector3(x, y, 0);
-		return go;
-	}
-
-	static Animation Clips(GameObject go, params object[] nameLengths) {
-		Animation animation = go.AddComponent<Animation>();
-		for (int i = 0; i < nameLengths.Length; i += 2)
-			animation.AddState((string)nameLengths[i], (float)nameLengths[i + 1]);
-		return animation;
-	}
-
-	static GlobalMediaManager.MEDIA Media(GameObject prefab) {
-		GlobalMediaManager.MEDIA media = new GlobalMediaManager.MEDIA();
-		media.name = prefab.name;
-		media.prefab = prefab;
-		return media;
-	}
-
 	[SceneBuilder("FootballJuggling")]
 	public static void Build() {
-		GameObject gfx = new GameObject("GFXManager");
-		gfx.AddComponent<GFXManager>();
-		Child(Child(Child(gfx, "GFX_FX_VFX"), "gfxJustCool"), "racket");
-		GlobalMediaManager globalMedia = gfx.AddComponent<GlobalMediaManager>();
 		GameObject ballPrefab = Host.Prefab("FootballBall");
 		Clips(ballPrefab, "bound", 0.3f);
 		GameObject booster = Child(ballPrefab, "Booster");
@@ -43,10 +19,9 @@ public static class FootballScenario {
 		}
 		booster.SetActive(false);
 		ballPrefab.AddComponent<FX_Ball>().boosterGFXGO = booster;
-		globalMedia.listMedias = new List<GlobalMediaManager.MEDIA> { Media(ballPrefab) };
-		foreach (string name in new[] { "OutcomePlayerFootball", "Outcome1Balls", "Outcome2Balls", "trail_ball_limit", "AnimElFaucilleJaune", "AnimElBonus", "prop_sparks" })
-			globalMedia.listMedias.Add(Media(Host.Prefab(name)));
-		globalMedia.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
+		GameObject gfx = GlobalMedia(ballPrefab, Host.Prefab("OutcomePlayerFootball"), Host.Prefab("Outcome1Balls"), Host.Prefab("Outcome2Balls"),
+			Host.Prefab("trail_ball_limit"), Host.Prefab("AnimElFaucilleJaune"), Host.Prefab("AnimElBonus"), Host.Prefab("prop_sparks")).gameObject;
+		Child(Child(Child(gfx, "GFX_FX_VFX"), "gfxJustCool"), "racket");
 
 		FootballVariables v = new GameObject("FootballVariables").AddComponent<FootballVariables>();
 		v.booster1Coef1 = 1.5f;
@@ -64,11 +39,8 @@ public static class FootballScenario {
 		v.ballTimeReset = 2;
 		v.limitsBounciness = 0.8f;
 
-		GameObject orthoCamera = new GameObject("OrthoCamera");
-		orthoCamera.AddComponent<Camera>().orthographic = true;
+		GameObject orthoCamera = OrthoCamera(true);
 		orthoCamera.transform.position = new Vector3(0, 0, -10);
-		Child(orthoCamera, "HUD").AddComponent<tk2dUIItem>();
-		new GameObject("MainLight").AddComponent<Light>().enabled = false;
 
 		GameObject eventGO = new GameObject("FootballEvent");
 		FootballEvent footballEvent = eventGO.AddComponent<FootballEvent>();
@@ -86,12 +58,12 @@ public static class FootballScenario {
 		ballGO.AddComponent<SphereCollider>().radius = 0.5f;
 		footballEvent.ball = ballGO.AddComponent<FootballBall>();
 		footballEvent.ball.coefSizeBooster = 1;
-		footballEvent.ball.shadow = Child(ballGO, "Shadow").AddComponent<Projector>();
+		footballEvent.ball.shadow = Child(ballGO, "Shadow", 0, 0).AddComponent<Projector>();
 
 		GameObject racketGO = Child(game, "Racket", 0, -6);
-		Child(racketGO, "footL");
-		Child(racketGO, "footR");
-		Child(Child(racketGO, "propRacket"), "outcomePoint", 0, 0.5f);
+		Child(racketGO, "footL", 0, 0);
+		Child(racketGO, "footR", 0, 0);
+		Child(Child(racketGO, "propRacket", 0, 0), "outcomePoint", 0, 0.5f);
 		FootballRacket racket = racketGO.AddComponent<FootballRacket>();
 		racket.feetNames = new[] { "L", "R" };
 		racket.capsuleCollider = racketGO.AddComponent<CapsuleCollider>();
@@ -134,11 +106,7 @@ public static class FootballScenario {
 		GameObject ground = Child(game, "Ground", 0, -8);
 		ground.tag = "Ground";
 		ground.AddComponent<BoxCollider>().size = new Vector3(20, 0.1f, 2);
-
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		Media();
 	}
 
 	static FootballEvent Event { get { return FootballEvent.manager; } }

@@ -2,45 +2,18 @@
 // the finger held down and turned around the thrower's rotation point, lets go when the thrower faces the chosen
 // direction, and stands in for the physics engine where the hammer meets the ground.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
+using static CoreScenario;
 
 public static class HammerScenario {
-	static GameObject Child(GameObject parent, string name, float x = 0, float y = 0, float z = 0) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
-	static Animation Clips(GameObject go, params object[] nameLengths) {
-		Animation animation = go.AddComponent<Animation>();
-		for (int i = 0; i < nameLengths.Length; i += 2)
-			animation.AddState((string)nameLengths[i], (float)nameLengths[i + 1]);
-		return animation;
-	}
-
-	static GlobalMediaManager.MEDIA Media(GameObject prefab) {
-		GlobalMediaManager.MEDIA media = new GlobalMediaManager.MEDIA();
-		media.name = prefab.name;
-		media.prefab = prefab;
-		return media;
-	}
-
 	[SceneBuilder("HammerThrow")]
 	public static void Build() {
-		GameObject gfx = new GameObject("GFXManager");
-		gfx.AddComponent<GFXManager>();
-		GlobalMediaManager globalMedia = gfx.AddComponent<GlobalMediaManager>();
 		GameObject hammerPrefab = Host.Prefab("hammer");
 		Child(Child(Child(Child(Child(hammerPrefab, "Cache"), "prop_hammer"), "pCube34"), "pCube34Shape"), "fx_rayon");
 		GameObject booster = Child(hammerPrefab, "Booster");
 		Child(booster, "Sparks").AddComponent<ParticleEmitter>().minEnergy = 1;
 		hammerPrefab.AddComponent<FX_Hammer>().boosterGFX = booster;
-		globalMedia.listMedias = new List<GlobalMediaManager.MEDIA> { Media(hammerPrefab) };
-		foreach (string name in new[] { "OutcomeThrower", "TrailFootball", "prop_sparks", "DeflatedFrogHurdles" })
-			globalMedia.listMedias.Add(Media(Host.Prefab(name)));
-		globalMedia.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
+		GlobalMedia(hammerPrefab, Host.Prefab("OutcomeThrower"), Host.Prefab("TrailFootball"), Host.Prefab("prop_sparks"), Host.Prefab("DeflatedFrogHurdles"));
 
 		HammerThrowVariables v = new GameObject("HammerThrowVariables").AddComponent<HammerThrowVariables>();
 		v.booster1Coef1 = 1.5f;
@@ -57,10 +30,7 @@ public static class HammerScenario {
 		v.fieldAngle = 40;
 		v.maxYDistWithHammer = 20;
 
-		GameObject orthoCamera = new GameObject("OrthoCamera");
-		orthoCamera.AddComponent<Camera>().orthographic = true;
-		Child(orthoCamera, "HUD").AddComponent<tk2dUIItem>();
-		new GameObject("MainLight").AddComponent<Light>().enabled = false;
+		GameObject orthoCamera = OrthoCamera(true);
 		GameObject cameraGO = new GameObject("MainCamera");
 		cameraGO.tag = "MainCamera";
 		cameraGO.AddComponent<Camera>();
@@ -112,11 +82,7 @@ public static class HammerScenario {
 		hammer.clipAnimOscillate = "oscillate";
 		hammer.clipAnimHit = "hit";
 		hammerEvent.hammer = thrower.hammer = hammer;
-
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		Media();
 	}
 
 	static HammerThrower Thrower { get { return HammerThrower.manager; } }

@@ -4,28 +4,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static CoreScenario;
 
 public static class HurdlesScenario {
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static Animation Clips(GameObject go, params object[] nameLengths) {
-		Animation animation = go.AddComponent<Animation>();
-		for (int i = 0; i < nameLengths.Length; i += 2)
-			animation.AddState((string)nameLengths[i], (float)nameLengths[i + 1]);
-		return animation;
-	}
-
-	static GlobalMediaManager.MEDIA Media(string name, GameObject prefab) {
-		GlobalMediaManager.MEDIA media = new GlobalMediaManager.MEDIA();
-		media.name = name;
-		media.prefab = prefab;
-		return media;
-	}
-
 	/// <summary>The hurdle prop GFXManager places: a collider tagged Obstacle under Coll-Mesh-Group/Coll-Mesh.</summary>
 	static GameObject HurdlePrefab(string name) {
 		GameObject hurdle = Host.Prefab(name);
@@ -63,11 +44,8 @@ public static class HurdlesScenario {
 		managers.AddComponent<UINGUI>().sessionResult = sessionResult.transform;
 		new GameObject("ViseurBonus").AddComponent<ViseurBonus>();
 
-		GameObject orthoCamera = new GameObject("OrthoCamera");
-		orthoCamera.AddComponent<Camera>();
-		Child(orthoCamera, "HUD").AddComponent<tk2dUIItem>();
+		GameObject orthoCamera = OrthoCamera(false);
 		new GameObject("CameraGUI").AddComponent<Camera>();
-		new GameObject("MainLight").AddComponent<Light>().enabled = false;
 
 		GameObject runnerGO = new GameObject("Runner");
 		Runner110Hurdles runner = runnerGO.AddComponent<Runner110Hurdles>();
@@ -121,15 +99,8 @@ public static class HurdlesScenario {
 		hurdleEvent.cameraFollowingRunner.target = runnerGO.transform;
 		hurdleEvent.cameraFollowingRunner.distanceAhead = 1;
 
-		GameObject gfx = new GameObject("GFXManager");
-		gfx.AddComponent<GFXManager>();
-		GlobalMediaManager globalMedia = gfx.AddComponent<GlobalMediaManager>();
-		globalMedia.listMedias = new List<GlobalMediaManager.MEDIA> { Media("hurdle", HurdlePrefab("hurdle")), Media("prop_sparks", Host.Prefab("prop_sparks")) };
-		globalMedia.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		GlobalMedia(HurdlePrefab("hurdle"), Host.Prefab("prop_sparks"));
+		Media();
 	}
 
 	public static Runner110Hurdles Runner { get { return HurdleEvent.manager.runner; } }

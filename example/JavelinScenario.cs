@@ -2,30 +2,10 @@
 // a finger held from the start to the release and a second finger tapping the run-up; the start moves the gauge's
 // marker (its clip, art) and stands in for the physics engine at the landing.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
+using static CoreScenario;
 
 public static class JavelinScenario {
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static Animation Clips(GameObject go, params object[] nameLengths) {
-		Animation animation = go.AddComponent<Animation>();
-		for (int i = 0; i < nameLengths.Length; i += 2)
-			animation.AddState((string)nameLengths[i], (float)nameLengths[i + 1]);
-		return animation;
-	}
-
-	static MediaManager.MEDIA Media(string name, GameObject prefab) {
-		MediaManager.MEDIA media = new MediaManager.MEDIA();
-		media.name = name;
-		media.prefab = prefab;
-		return media;
-	}
-
 	/// <summary>A media prefab holding one named part, as the loaded packages do.</summary>
 	static GameObject Prefab(string name, string part) {
 		GameObject prefab = Host.Prefab(name);
@@ -103,11 +83,7 @@ public static class JavelinScenario {
 		background.AddComponent<Camera>();
 		background.AddComponent<JavelinBackgroundControler>();
 
-		GameObject gfx = new GameObject("GFXManager");
-		gfx.AddComponent<GFXManager>();
-		GlobalMediaManager globalMedia = gfx.AddComponent<GlobalMediaManager>();
-		globalMedia.listMedias = new List<GlobalMediaManager.MEDIA>();
-		globalMedia.listMediasAudio = new List<GlobalMediaManager.MEDIA_AUDIO>();
+		GlobalMedia();
 
 		GameObject throwerPrefab = Prefab("Prefab_Thrower", "Thrower");
 		GameObject throwerModel = throwerPrefab.transform.Find("Thrower").gameObject;
@@ -120,14 +96,8 @@ public static class JavelinScenario {
 		GameObject gauge = hudPrefab.transform.Find("GFX_Top_Gauge_Throw").gameObject;
 		Child(gauge, "Purple");
 		Child(gauge, "Score").AddComponent<TextMesh>();
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA> {
-			Media("Prefab_Thrower", throwerPrefab), Media("Prefab_Chicken", chickenPrefab),
-			Media("Prefab_Javelin", Prefab("Prefab_Javelin", "Javelin_GFX")), Media("Prefab_Booster1", Host.Prefab("Prefab_Booster1")),
-			Media("Prefab_Booster2", Host.Prefab("Prefab_Booster2")), Media("Prefab_FencesFlags", Host.Prefab("Prefab_FencesFlags")),
-			Media("Prefab_DistancesJavelin", Host.Prefab("Prefab_DistancesJavelin")), Media("Screen_Screen_HUD", hudPrefab) };
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		Media(throwerPrefab, chickenPrefab, Prefab("Prefab_Javelin", "Javelin_GFX"), Host.Prefab("Prefab_Booster1"), Host.Prefab("Prefab_Booster2"),
+			Host.Prefab("Prefab_FencesFlags"), Host.Prefab("Prefab_DistancesJavelin"), hudPrefab);
 	}
 
 	public static JavelinThrower Thrower { get { return JavelinThrower.manager; } }

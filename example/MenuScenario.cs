@@ -4,14 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using static CoreScenario;
 
 public static class MenuScenario {
-	static GameObject Child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	/// <summary>A button that calls method on target when tapped (EZ GUI invokes by name).</summary>
 	static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method) {
 		GameObject go = Child(parent, name);

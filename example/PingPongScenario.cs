@@ -4,23 +4,15 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static CoreScenario;
 
 public static class PingPongScenario {
 	const int layerGUI = 8;
 
 	static GameObject Child(GameObject parent, string name, Vector3 localPosition = default(Vector3), bool active = true) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		go.transform.localPosition = localPosition;
+		GameObject go = CoreScenario.Child(parent, name, localPosition.x, localPosition.y, localPosition.z);
 		go.SetActive(active);
 		return go;
-	}
-
-	static Animation Clips(GameObject go, params object[] nameLengths) {
-		Animation animation = go.AddComponent<Animation>();
-		for (int i = 0; i < nameLengths.Length; i += 2)
-			animation.AddState((string)nameLengths[i], (float)nameLengths[i + 1]);
-		return animation;
 	}
 
 	static PingPongRacketEnemy.SHOOTANIM Shot(string clip, float relativeTime) {
@@ -32,10 +24,7 @@ public static class PingPongScenario {
 
 	[SceneBuilder("PingPong")]
 	public static void BuildPingPong() {
-		GameObject cameraGO = new GameObject("Main Camera");
-		cameraGO.tag = "MainCamera";
-		cameraGO.AddComponent<Camera>();
-		cameraGO.transform.position = new Vector3(0, 2, -3);
+		MainCamera(0, 2, -3);
 
 		// the GUI camera sees the pattern points on its own layer, far from the table
 		GameObject cameraGUIGO = new GameObject("CameraGUI");
@@ -155,20 +144,12 @@ public static class PingPongScenario {
 		pingPongEvent.pingPongManager = manager;
 		pingPongEvent.racketPlayer = racketPlayer;
 		pingPongEvent.racketEnemy = racketEnemy;
-
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		Media();
 	}
 
 	[SceneBuilder("PoleVault")]
 	public static void BuildPoleVault() {
-		GameObject cameraGO = new GameObject("Main Camera");
-		cameraGO.tag = "MainCamera";
-		cameraGO.AddComponent<Camera>();
-		cameraGO.transform.position = new Vector3(0, 3, -12);
-		PolevaultCameraFollowsTarget cameraFollow = cameraGO.AddComponent<PolevaultCameraFollowsTarget>();
+		PolevaultCameraFollowsTarget cameraFollow = MainCamera(0, 3, -12).gameObject.AddComponent<PolevaultCameraFollowsTarget>();
 
 		PoleVaultVariables variables = new GameObject("PoleVaultVariables").AddComponent<PoleVaultVariables>();
 		variables.distanceBar = 30;
@@ -215,11 +196,7 @@ public static class PingPongScenario {
 		poleVaultEvent.barManager = barManager;
 		// the landing mat, a plain collider the jumper also goes through
 		new GameObject("Mat").AddComponent<BoxCollider>().size = new Vector3(5, 0.5f, 5);
-
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
+		Media();
 	}
 
 	public static PingPongManager Manager { get { return PingPongManager.manager; } }

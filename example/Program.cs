@@ -50,8 +50,9 @@ public static class Program {
 			if (args.Length > 0)
 				Console.WriteLine("unknown scenario: " + args[0]);
 			Console.WriteLine("usage: dotnet run --project example -- <scenario>");
+			int width = scenarios.Keys.Max(k => k.Length) + 2;
 			foreach (var s in scenarios)
-				Console.WriteLine("  " + s.Key.PadRight(14) + s.Value.description);
+				Console.WriteLine("  " + s.Key.PadRight(width) + s.Value.description);
 			return args.Length == 0 ? 0 : 1;
 		}
 		Host.Reset();

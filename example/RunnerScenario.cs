@@ -30,10 +30,7 @@ public static class RunnerScenario {
 
 	[SceneBuilder("RollingRunner")]
 	public static void Build() {
-		GameObject cameraGO = new GameObject("Main Camera");
-		cameraGO.tag = "MainCamera";
-		cameraGO.transform.position = new Vector3(0, 2, -250);
-		Camera cam = cameraGO.AddComponent<Camera>();
+		Camera cam = CoreScenario.MainCamera(0, 2, -250);
 		cam.orthographic = true;
 		cam.orthographicSize = 10;
 
@@ -45,7 +42,7 @@ public static class RunnerScenario {
 		hero.jumpForce = 300;
 		hero.gravity = 9.8f;
 		hero.airControlTorque = 3;
-		CameraFollow2 follow = cameraGO.AddComponent<CameraFollow2>();
+		CameraFollow2 follow = cam.gameObject.AddComponent<CameraFollow2>();
 		follow.objectToFollow = heroGO;
 		follow.followSpeed = 0.5f;
 

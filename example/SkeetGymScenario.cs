@@ -4,15 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using static CoreScenario;
 
 public static class SkeetGymScenario {
-	static void Media() {
-		MediaManager mediaManager = new GameObject("MediaManager").AddComponent<MediaManager>();
-		mediaManager.listMedias = new List<MediaManager.MEDIA>();
-		mediaManager.listMediasAudio = new List<MediaManager.MEDIA_AUDIO>();
-		new GameObject("LoadMediaManager").AddComponent<LoadMediaManager>();
-	}
-
 	[SceneBuilder("Skeet")]
 	public static void BuildSkeet() {
 		SkeetEvent skeetEvent = new GameObject("SkeetEvent").AddComponent<SkeetEvent>();

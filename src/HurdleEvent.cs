@@ -50,6 +50,7 @@ public class HurdleEvent : AthleticEvent {
 	internal override void ActionIsOver() {
 		// display final score
 		result.Set(clock.time, runner.runnerHasFinished && clock.time <= objective);
+		result.recordBeaten = runner.runnerHasFinished && (persoRecord == 0 || clock.time < persoRecord);
 
 		// display admob banner / interstitial
 		AdManager.manager.RequestBanner();

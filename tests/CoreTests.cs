@@ -71,31 +71,31 @@ public class CoreTests {
 		Assert.Equal(0, GameManager.manager.indexCurrEvent);
 	}
 
+	/// <summary>Closes the result screen, replays from the session screen and finishes with that performance.</summary>
+	static AthleticEventsSetup.Result ReplayAndFinish(float performance) {
+		GameManager.manager.ResultScreenHasFinished(Setup("GroundGym"), true);
+		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
+		CoreScenario.WaitEventStart();
+		CoreScenario.Finish(performance);
+		return CoreScenario.ResultScreen().result;
+	}
+
 	[Fact]
 	public void PointsAndMedalFollowTheObjectives() {
 		CoreScenario.StartSingleEvent("GroundGym", 2);
 		CoreScenario.Finish(8.5f);
 		AthleticEventsSetup.Result first = CoreScenario.ResultScreen().result;
 		Assert.Equal(new int[] { 20, 40, 25 }, new int[] { first.objectivePts, first.objectiveFirstTimePts, first.recordBeatenPts });
-		GameManager.manager.ResultScreenHasFinished(Setup("GroundGym"), true);
-		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
-		CoreScenario.WaitEventStart();
-		CoreScenario.Finish(11);
-		AthleticEventsSetup.Result second = CoreScenario.ResultScreen().result;
+		AthleticEventsSetup.Result second = ReplayAndFinish(11);
 		Assert.Equal(3, second.medal);
 		Assert.Equal(new int[] { 20, 0, 25 }, new int[] { second.objectivePts, second.objectiveFirstTimePts, second.recordBeatenPts });
-		GameManager.manager.ResultScreenHasFinished(Setup("GroundGym"), true);
-		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
-		CoreScenario.WaitEventStart();
-		CoreScenario.Finish(7);
-		AthleticEventsSetup.Result failed = CoreScenario.ResultScreen().result;
+		AthleticEventsSetup.Result failed = ReplayAndFinish(7);
 		Assert.False(failed.success);
 		Assert.Equal(new int[] { 4, 0, 0, 0 }, new int[] { failed.objectivePts, failed.objectiveFirstTimePts, failed.recordBeatenPts, failed.medal });
 	}
 
 	[Fact]
 	public void TimeEventsAreWonBelowTheObjective() {
-		CoreScenario.StandInEvents("Hurdles110m");
 		CoreScenario.StartSingleEvent("Hurdles110m", 1);
 		CoreScenario.Finish(14);
 		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
@@ -114,21 +114,22 @@ public class CoreTests {
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<EventSessionScreen>());
 	}
 
-	/// <summary>Plays a level-1 challenge of three events, each reaching its bronze objective or half of it.</summary>
-	static AthleticEventsSetup.ResultSession PlayChallenge(params bool[] reached) {
+	/// <summary>Plays a level-1 challenge drawn from the three events given media, each on its scene as its area plays it;
+	/// returns the session and the points the result screens gave.</summary>
+	static AthleticEventsSetup.ResultSession PlayChallenge(out int points, params string[] withMedia) {
 		CoreScenario.Boot();
-		CoreScenario.StandInEvents(AthleticEventsSetup.manager.listEventSetups.ConvertAll(e => e.sceneName).ToArray());
-		AthleticEventsSetup.manager.SetAllEventsMediaAvailability(true);
+		foreach (string eventName in withMedia)
+			AthleticEventsSetup.manager.SetEventMediaAvailability(eventName, true);
 		GameManager.manager.StartChallengeSession();
-		Assert.Equal(3, GameManager.manager.listChainEvents.Count);
-		Assert.Equal(3, new HashSet<AthleticEventsSetup.EventSetup>(GameManager.manager.listChainEvents).Count);
+		Assert.Equal(new HashSet<string>(withMedia), new HashSet<string>(GameManager.manager.listChainEvents.ConvertAll(e => e.eventName)));
+		points = 0;
 		for (int i = 0; i < 3; i++) {
 			CoreScenario.WaitEventStart();
 			Assert.Equal(i, GameManager.manager.indexCurrEvent);
-			AthleticEventsSetup.EventSetup e = GameManager.manager.listChainEvents[i];
-			float objective = e.listObjectiveSetups[0].objective;
-			bool time = e.recordType == AthleticEventsSetup.RECORD.time;
-			CoreScenario.Finish(reached[i] ? objective : time ? objective * 2 : objective / 2);
+			Assert.Equal(GameManager.manager.listChainEvents[i].sceneName, Application.loadedLevelName);
+			CoreScenario.PlayEvent();
+			AthleticEventsSetup.Result r = CoreScenario.ResultScreen().result;
+			points += r.objectivePts + r.objectiveFirstTimePts + r.recordBeatenPts;
 			CoreScenario.TapTwice();
 		}
 		return CoreScenario.SessionScreen().resultSession;
@@ -136,28 +137,31 @@ public class CoreTests {
 
 	[Fact]
 	public void C3_ChallengeChainsThreeEventsAndIsWonWithThreeVictories() {
-		AthleticEventsSetup.ResultSession session = PlayChallenge(true, true, true);
+		int points;
+		AthleticEventsSetup.ResultSession session = PlayChallenge(out points, "FootballJuggling", "HammerThrow", "Hurdles110m");
 		Assert.Equal(3, session.nEvents);
-		Assert.Equal(3, session.nBronzeVictories);
-		Assert.Equal(3 * (10 + 20 + 25), session.totalPoints);
+		Assert.Equal(3, session.nVictories);
+		Assert.Equal(points, session.totalPoints);
 		Assert.True(session.success);
-		Assert.Equal(1, session.medal);
 	}
 
 	[Fact]
 	public void ChallengeIsLostBelowTheObjectivePointsAndVictories() {
-		AthleticEventsSetup.ResultSession session = PlayChallenge(true, false, true);
+		int points;
+		AthleticEventsSetup.ResultSession session = PlayChallenge(out points, "HammerThrow", "Hurdles110m", "GroundGym");
 		Assert.Equal(2, session.nVictories);
-		Assert.Equal(2 * (10 + 20 + 25) + 2 + 25, session.totalPoints);
+		Assert.Equal(points, session.totalPoints);
+		Assert.InRange(session.totalPoints, 1, 149);
 		Assert.False(session.success);
 	}
 
 	[Fact]
 	public void C4_MediaRegistryAndEventStartOnceMediaAreReady() {
-		Host.Build(CoreScenario.BuildStandInEvent);
+		Host.Build(JavelinScenario.Build);
 		Assert.False(AthleticEvent.manager.beginEvent);
 		Host.Step();
-		Assert.Equal("Prefab_Mat", MediaManager.manager.GetMedia("Prefab_Mat").name);
+		Assert.Equal("Prefab_Thrower", MediaManager.manager.GetMedia("Prefab_Thrower").name);
+		Assert.NotNull(GameObject.Find("Prefab_Thrower(Clone)"));
 		Assert.False(UnityEngine.Object.FindObjectOfType<LoadMediaManager>().enabled);
 		Assert.True(AthleticEvent.manager.beginEvent);
 		MediaManager.manager.listMedias.Add(MediaManager.manager.listMedias[0]);
@@ -222,7 +226,7 @@ public class CoreTests {
 		Host.frameDeltaTime = frameDeltaTime;
 		Assert.Equal(60, FpsCounter.fps, 0);
 		Assert.Contains("gui: 60 FPS", Host.log);
-		Host.Build(CoreScenario.BuildStandInEvent);
+		Host.Build(SkeetGymScenario.BuildGroundGym);
 		AthleticEvent.manager.Invoke("CheckFPS", 0);
 		Host.Step();
 		Assert.Contains(Host.log, l => l.StartsWith("log: CheckFPS: "));

@@ -8,11 +8,6 @@ public class FootballHammerTests {
 		Scenes.RegisterAll();
 	}
 
-	static FootballEvent StartMatch() {
-		CoreScenario.StartSingleEvent("FootballJuggling");
-		return FootballEvent.manager;
-	}
-
 	/// <summary>The ball meets the foot now, as the physics engine reports it.</summary>
 	static void Hit(FootballEvent match) {
 		Host.Collide(match.ball.gameObject, match.racket.gameObject);
@@ -20,7 +15,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void F1_JugglingTheObjectiveInARowWinsTheMatch() {
-		FootballEvent match = StartMatch();
+		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		Assert.True(match.beginEvent);
 		FootballScenario.PlayMatch(100);
 		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
@@ -36,7 +31,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void F1_TheFootFollowsTheFingerAndTiltsTowardIt() {
-		FootballEvent match = StartMatch();
+		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		FootballPlayer.manager.animationPlayer.gameObject.SendMessage("StartAnimAlmostEnded", new AnimationEvent());
 		Assert.Equal(FootballPlayer.STEP.run, FootballPlayer.manager.step);
 		Assert.True(FootballPlayer.manager.shoesCollider.enabled);
@@ -53,7 +48,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void F1_JugglesCountInARowAndASlowHitRestartsTheStreak() {
-		FootballEvent match = StartMatch();
+		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		Hit(match);
 		Host.RunFor(1);
 		Hit(match);
@@ -68,7 +63,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void F1_TheBonusEffectShowsAboveTwoAtMostOncePerSecond() {
-		FootballEvent match = StartMatch();
+		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		for (int i = 0; i < 4; i++) {
 			Hit(match);
 			Host.RunFor(0.3f);
@@ -82,7 +77,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void F1_TimeOutEndsTheMatchLostWithTheBestStreak() {
-		FootballEvent match = StartMatch();
+		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		FootballScenario.PlayMatch(3);
 		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
 		Assert.Equal(3f, result.performance);
@@ -98,7 +93,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void F1_AFallenBallIsPutBackAndTheStreakRestarts() {
-		FootballEvent match = StartMatch();
+		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		FootballScenario.PlayMatch(2, 6.5f);
 		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
 		Assert.Contains("sound: ballHitsFloor", Host.log);
@@ -108,14 +103,9 @@ public class FootballHammerTests {
 		Assert.Equal(PerspectiveTrauchManager.STEP.LOW, match.perspectiveTrauchManager.step);
 	}
 
-	static HammerThrower StartThrow() {
-		CoreScenario.StartSingleEvent("HammerThrow");
-		return HammerThrower.manager;
-	}
-
 	[Fact]
 	public void H1_SpinThrowAndLandingGiveTheDistanceOnTheResultScreen() {
-		HammerThrower thrower = StartThrow();
+		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		HammerScenario.SpinAndRelease(3, 0);
 		Assert.Equal(HammerThrower.STEP.throwing, thrower.step);
 		Assert.Null(thrower.hammer.transform.parent);
@@ -135,7 +125,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void H1_TurningTheFingerSpinsUpWithSweatAndHoldingStillSlowsDown() {
-		HammerThrower thrower = StartThrow();
+		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		Camera camera = Camera.main;
 		Vector3 center = camera.WorldToScreenPoint(thrower.rotationPoint.position);
 		Host.MouseMove(center + new Vector3(80, 0, 0));
@@ -154,7 +144,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void H1_LettingGoBeforeAFullTurnDoesNotThrow() {
-		HammerThrower thrower = StartThrow();
+		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		Host.MouseDown(0);
 		Host.Step();
 		Host.MouseUp(0);
@@ -166,7 +156,7 @@ public class FootballHammerTests {
 
 	[Fact]
 	public void H1_AHammerLandingOutsideTheFieldAngleFailsTheThrow() {
-		HammerThrower thrower = StartThrow();
+		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		HammerScenario.SpinAndRelease(3, 90);
 		HammerScenario.FlyUntilLanding();
 		Assert.Equal(HammerThrower.STEP.failed, thrower.step);

@@ -9,14 +9,9 @@ public class HurdlesJavelinTests {
 		Scenes.RegisterAll();
 	}
 
-	static Runner110Hurdles StartRace() {
-		CoreScenario.StartSingleEvent("Hurdles110m");
-		return HurdlesScenario.Runner;
-	}
-
 	[Fact]
 	public void R1_RaceFromTheStartGivesTheTimeOnTheResultScreen() {
-		Runner110Hurdles runner = StartRace();
+		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
 		Assert.Equal(10, HurdlesScenario.Hurdles().Count);
 		HurdlesScenario.Race(2.6f);
 		Assert.True(runner.runnerHasFinished);
@@ -33,7 +28,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void R1_SpeedBuildsWhileHeldDecaysAndStopsHalfASecondAfterRelease() {
-		Runner110Hurdles runner = StartRace();
+		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
 		HurdlesScenario.Press(0);
 		Host.RunFor(0.5f);
 		float early = runner.relSpeed;
@@ -52,7 +47,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void R1_AHurdleTouchedInTheJumpStopsTheRunnerTipsItAndEndsUnfinished() {
-		Runner110Hurdles runner = StartRace();
+		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
 		HurdlesScenario.Race(2.6f, 0);
 		Assert.False(runner.runnerHasFinished);
 		Assert.True(runner.transform.position.z < 20);
@@ -62,7 +57,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void R1_TheHitHurdleCopyTipsOverAndGoes() {
-		StartRace();
+		CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
 		Hurdle hurdle = HurdlesScenario.Hurdles()[0];
 		HurdlesScenario.Press(0);
 		Host.RunFor(2f);

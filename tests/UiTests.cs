@@ -121,7 +121,6 @@ public class UiTests {
 
 	[Fact]
 	public void M6_SessionsStartFromTheMenus() {
-		CoreScenario.StandInEvents("Hurdles110m", "FootballJuggling", "HammerThrow", "JavelinThrow", "PingPong", "PoleVault", "BMX", "Skeet", "GroundGym");
 		CoreScenario.Boot();
 		Menu("Play", "Mode_singleEvent");
 		Assert.Equal(GameManager.manager.nEventsPerColumn, GameObject.Find("ListTop").transform.childCount);
