@@ -124,11 +124,12 @@ public static class CoreScenario {
 	static GameObject ResultScreenPrefab(string name) {
 		GameObject screen = Host.Prefab(name);
 		EventResultsScreen results = screen.AddComponent<EventResultsScreen>();
-		EventResultsScreen.GUIAnimationEvent title = ResultGroup(screen, "ScreenTitle", "result_title");
-		EventResultsScreen.GUIAnimationEvent scoreBox = ResultGroup(screen, "ScoreBox", "result_objective_points", "result_record");
-		results.listGUIAnimsSuccess = new List<EventResultsScreen.GUIAnimationEvent> { title,
-			ResultGroup(screen, "Medal", "result_medal1", "result_medal2", "result_medal3"), ResultGroup(screen, "New", "result_new"), scoreBox };
-		results.listGUIAnimsFail = new List<EventResultsScreen.GUIAnimationEvent> { title, scoreBox };
+		results.listGUIAnimsSuccess = new List<EventResultsScreen.GUIAnimationEvent> { ResultGroup(screen, "ScreenTitle", "result_title"),
+			ResultGroup(screen, "Medal", "result_medal1", "result_medal2", "result_medal3"), ResultGroup(screen, "New", "result_new"),
+			ResultGroup(screen, "ScoreBox", "result_objective_points", "result_record") };
+		// The fail list has elements of its own: the screen takes the scale of every listed element as its target once per list.
+		results.listGUIAnimsFail = new List<EventResultsScreen.GUIAnimationEvent> { ResultGroup(screen, "ScreenTitle", "result_title"),
+			ResultGroup(screen, "ScoreBox", "result_objective_points") };
 		results.medalsGO = Medals(screen);
 		results.newMsgGO = Child(screen, "NewMsg");
 		results.iconLevelGO = Child(screen, "IconLevel");
@@ -140,11 +141,10 @@ public static class CoreScenario {
 		GameObject screen = Host.Prefab(name);
 		screen.AddComponent<Camera>().orthographicSize = 10;
 		EventSessionScreen session = screen.AddComponent<EventSessionScreen>();
-		EventSessionScreen.GUIAnimationEvent title = SessionGroup(screen, "ScreenTitle", "result_title");
-		EventSessionScreen.GUIAnimationEvent total = SessionGroup(screen, "ScoreBox", "result_total_points");
-		session.listGUIAnimsSuccess = new List<EventSessionScreen.GUIAnimationEvent> { title,
-			SessionGroup(screen, "Medal", "result_medal1", "result_medal2", "result_medal3"), total };
-		session.listGUIAnimsFail = new List<EventSessionScreen.GUIAnimationEvent> { title, total };
+		session.listGUIAnimsSuccess = new List<EventSessionScreen.GUIAnimationEvent> { SessionGroup(screen, "ScreenTitle", "result_title"),
+			SessionGroup(screen, "Medal", "result_medal1", "result_medal2", "result_medal3"), SessionGroup(screen, "ScoreBox", "result_total_points") };
+		session.listGUIAnimsFail = new List<EventSessionScreen.GUIAnimationEvent> { SessionGroup(screen, "ScreenTitle", "result_title"),
+			SessionGroup(screen, "ScoreBox", "result_total_points") };
 		session.medalsGO = Medals(screen);
 		session.logoSizeCoef = 0.8f;
 		session.durationSwing = 0.3f;
@@ -290,26 +290,39 @@ public static class CoreScenario {
 		Console.WriteLine("  events loaded: " + empty.listEventSetups.Count);
 	}
 
-	[Scenario("single", "C2 a single-event session: event, result screen, session screen, replay")]
-	public static void Single() {
-		StartSingleEvent("GroundGym", 2);
-		Console.WriteLine("event " + AthleticEvent.manager.name + " started, begun " + AthleticEvent.manager.beginEvent);
-		Host.RunFor(3);
-		Console.WriteLine("the gymnast scores 8.5");
-		Finish(8.5f);
-		PrintResult(ResultScreen().result);
-		Host.RunFor(4);
-		TapTwice();
-		Console.WriteLine("result screen closed: " + (ResultScreen() == null));
-		PrintSession(SessionScreen().resultSession);
-		Host.RunFor(4);
-		Console.WriteLine("replay");
-		SessionScreen().SendMessage("ReplayButtonHasBeenHit");
-		WaitEventStart();
-		Console.WriteLine("event " + AthleticEvent.manager.name + " started again, chain index " + GameManager.manager.indexCurrEvent);
-		Console.WriteLine("the gymnast scores 7");
-		Finish(7);
-		PrintResult(ResultScreen().result);
+	/// <summary>What the result screen shows once its animation is over: the elements grown to their size, and the medal.</summary>
+	static void PrintResultScreen(EventResultsScreen screen) {
+		List<string> shown = new List<string>();
+		foreach (FacebookExternalIcon icon in screen.GetComponentsInChildren<FacebookExternalIcon>())
+			if (icon.transform.localScale.x > 0.5f && !icon.msgName.StartsWith("result_medal"))
+				shown.Add(icon.msgName + (icon.renderer.material.color.a < 0.5f ? " (faded out)" : ""));
+		Console.WriteLine("  result screen shows " + string.Join(", ", shown) + "; medal " + (Array.FindIndex(screen.medalsGO, m => m.activeSelf) + 1));
+	}
+
+	[Scenario("single", "C2 a single-event session, single [event] [level] (HammerThrow 2): event, result screen, session screen, replay")]
+	public static void Single(string[] args) {
+		string eventName = args.Length > 0 ? args[0] : "HammerThrow";
+		StartSingleEvent(eventName, args.Length > 1 ? int.Parse(args[1]) : 2);
+		for (int play = 1; play <= 2; play++) {
+			Console.WriteLine("event " + AthleticEvent.manager.name + " started at level " + GameManager.manager.listChainEvents[0].level + ", chain index " + GameManager.manager.indexCurrEvent);
+			PlayEvent();
+			if (ResultScreen() == null) {
+				Console.WriteLine(eventName + " does not end without its player's input: see its own scenario");
+				return;
+			}
+			PrintResult(ResultScreen().result);
+			Host.RunFor(4);
+			PrintResultScreen(ResultScreen());
+			TapTwice();
+			Console.WriteLine("result screen closed: " + (ResultScreen() == null));
+			PrintSession(SessionScreen().resultSession);
+			Host.RunFor(4);
+			if (play == 1) {
+				Console.WriteLine("replay");
+				SessionScreen().SendMessage("ReplayButtonHasBeenHit");
+				WaitEventStart();
+			}
+		}
 	}
 
 	[Scenario("challenge", "C3 a challenge session: three events drawn from those with media, each played on its scene; totals and victory")]
@@ -337,10 +350,11 @@ public static class CoreScenario {
 		Host.RunFor(3);
 	}
 
-	[Scenario("media", "C4 the media registry and the event's start once media are ready")]
+	[Scenario("media-registry", "C4 the media registry and the event's start once media are ready")]
 	public static void MediaRegistry() {
 		Host.echo = false;
-		Host.Build(JavelinScenario.Build);
+		Boot();
+		GameManager.manager.StartSingleEventSession(AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == "JavelinThrow"), 1);
 		Console.WriteLine("the JavelinThrow scene, before the first frame: event begun " + AthleticEvent.manager.beginEvent);
 		Host.Step();
 		Console.WriteLine("GetMedia(\"Prefab_Thrower\") = " + MediaManager.manager.GetMedia("Prefab_Thrower").name + ", the thrower's copy of it in the scene: " +
@@ -348,7 +362,7 @@ public static class CoreScenario {
 		Console.WriteLine("LoadMediaManager enabled: " + UnityEngine.Object.FindObjectOfType<LoadMediaManager>().enabled);
 		Console.WriteLine("event begun: " + AthleticEvent.manager.beginEvent);
 		Host.Build(() => GlobalMedia(Host.Prefab("prop_sparks")));
-		Console.WriteLine("GlobalMediaManager prefab prop_sparks: " + GlobalMediaManager.manager.GetPrefab("prop_sparks").name);
+		Console.WriteLine("GFXManager.AddPropAt(\"prop_sparks\") from GlobalMediaManager: " + GFXManager.manager.AddPropAt("prop_sparks", GFXManager.RAYER.gfx3D, Vector3.zero, Quaternion.identity).name);
 		MediaManager.manager.listMedias.Add(MediaManager.manager.listMedias[0]);
 		try {
 			MediaManager.manager.MediaManagerIsReady();
@@ -455,7 +469,7 @@ public static class CoreScenario {
 		return debugTexts;
 	}
 
-	[Scenario("media-download", "C5 the media download: config from the media server, bundles into MediaManager, error node, default config")]
+	[Scenario("media", "C5 the media download: config from the media server, bundles into MediaManager, error node, default config")]
 	public static void MediaDownload() {
 		AthleticEventsSetup.STACK_NUMBER = 1;
 		AthleticEventsSetup.EVENT_NUMBER = 3;
@@ -475,7 +489,7 @@ public static class CoreScenario {
 		}
 	}
 
-	[Scenario("fps", "C7 the FPS counter, and the event's CheckFPS invoked by name")]
+	[Scenario("fps", "C7 the FPS counter, and the football event's CheckFPS invoked by name")]
 	public static void Fps() {
 		Host.Build(() => {
 			FpsCounter counter = new GameObject("FpsCounter").AddComponent<FpsCounter>();
@@ -493,9 +507,12 @@ public static class CoreScenario {
 			Console.WriteLine("at " + rate + " frames a second: FpsCounter.fps = " + FpsCounter.fps.ToString("F1"));
 		}
 		Host.frameDeltaTime = frameDeltaTime;
-		Host.Build(SkeetGymScenario.BuildGroundGym);
-		AthleticEvent.manager.InvokeRepeating("CheckFPS", 0, 1);
-		Host.RunFor(2.1f);
+		Host.echo = false;
+		StartSingleEvent("FootballJuggling");
+		Console.WriteLine("the football match invokes CheckFPS by name every 5 s; it reads the fps of Boot's FpsCounter:");
+		Host.RunFor(13);
+		foreach (string line in Host.log.FindAll(l => l.StartsWith("log: CheckFPS")))
+			Console.WriteLine(line);
 	}
 
 	[Scenario("mac", "C8 the MAC address display")]

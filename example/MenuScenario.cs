@@ -252,7 +252,7 @@ public static class MenuScenario {
 		CoreScenario.Boot();
 		Application.LoadLevel("Menu");
 		Host.Step();
-		TapAndShow("Play", "Mode_singleEvent");
+		TapAndShow("Play", "Mode_singleEvent", "SingleBack", "Mode_singleEvent");
 		Tap("Hurdles110m");
 		CoreScenario.WaitEventStart();
 		Console.WriteLine("  mode " + GameModesManager.manager.currGameMode + ", event " + AthleticEvent.manager.GetType().Name + " in scene " +

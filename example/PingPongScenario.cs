@@ -149,21 +149,9 @@ public static class PingPongScenario {
 
 	[SceneBuilder("PoleVault")]
 	public static void BuildPoleVault() {
-		PolevaultCameraFollowsTarget cameraFollow = MainCamera(0, 3, -12).gameObject.AddComponent<PolevaultCameraFollowsTarget>();
-
-		PoleVaultVariables variables = new GameObject("PoleVaultVariables").AddComponent<PoleVaultVariables>();
-		variables.distanceBar = 30;
-		variables.heightBar = 4.5f;
-		variables.heightPillarsAboveBar = 0.5f;
-
+		MainCamera(0, 3, -12);
 		GameObject barGO = new GameObject("Bar");
 		PoleVaultBarManager barManager = barGO.AddComponent<PoleVaultBarManager>();
-		barManager.bar = Child(barGO, "bar", new Vector3(30, 4.5f, 0)).transform;
-		barManager.bar.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.05f, 0.05f, 4);
-		barManager.bar.gameObject.AddComponent<PoleVaultBar>();
-		barManager.virtualBar = Child(barGO, "virtualBar", new Vector3(30, 4.5f, 0)).transform;
-		barManager.barSupports = Child(barGO, "barSupports", new Vector3(30, 4.5f, 0)).transform;
-		barManager.pillars = Child(barGO, "pillars", new Vector3(30, 0, 0)).transform;
 		// above the bar: the jumper who enters it has cleared the height
 		GameObject successGO = Child(barGO, "colliderSuccess", new Vector3(30, 5.5f, 0));
 		BoxCollider successCollider = successGO.AddComponent<BoxCollider>();
@@ -173,26 +161,10 @@ public static class PingPongScenario {
 		barManager.colliderSuccess = successGO.transform;
 
 		GameObject jumperGO = new GameObject("Jumper");
-		PoleVaultJumper jumper = jumperGO.AddComponent<PoleVaultJumper>();
-		jumper.animationJumper = Clips(jumperGO, "run", 0.8f, "bend", 1f, "fly", 1.2f, "reception", 1f);
-		jumper.clipAnimRun = "run";
-		jumper.clipAnimBend = "bend";
-		jumper.clipAnimFly = "fly";
-		jumper.clipAnimReception = "reception";
+		jumperGO.AddComponent<PoleVaultJumper>();
 		jumperGO.AddComponent<CapsuleCollider>();
 		jumperGO.AddComponent<PoleVaultDetectJumperCollision>();
-		GameObject poleGO = new GameObject("Pole");
-		PoleVaultPole pole = poleGO.AddComponent<PoleVaultPole>();
-		pole.animationPole = Clips(poleGO, "bend", 1f, "oscillate", 0.5f);
-		pole.clipAnimBend = "bend";
-		pole.clipAnimOscillate = "oscillate";
-
-		PoleVaultManager manager = new GameObject("PoleVaultManager").AddComponent<PoleVaultManager>();
-		manager.pole = pole;
-		manager.jumper = jumper;
-		manager.cameraFollow = cameraFollow;
 		PoleVaultEvent poleVaultEvent = new GameObject("PoleVaultEvent").AddComponent<PoleVaultEvent>();
-		poleVaultEvent.poleVaultManager = manager;
 		poleVaultEvent.barManager = barManager;
 		// the landing mat, a plain collider the jumper also goes through
 		new GameObject("Mat").AddComponent<BoxCollider>().size = new Vector3(5, 0.5f, 5);

@@ -14,7 +14,7 @@ public class SceneBuilderAttribute : Attribute {
 	public SceneBuilderAttribute(string name) { this.name = name; }
 }
 
-/// <summary>Marks a static method that plays one scenario of the start.</summary>
+/// <summary>Marks a static method that plays one scenario of the start; a string[] parameter gets the words after its name.</summary>
 [AttributeUsage(AttributeTargets.Method)]
 public class ScenarioAttribute : Attribute {
 	public string name, description;
@@ -59,7 +59,8 @@ public static class Program {
 		Scenes.RegisterAll();
 		Host.echo = true;
 		try {
-			scenarios[args[0]].method.Invoke(null, null);
+			MethodInfo method = scenarios[args[0]].method;
+			method.Invoke(null, method.GetParameters().Length == 0 ? null : new object[] { args.Skip(1).ToArray() });
 		} catch (TargetInvocationException e) {
 			Console.WriteLine(e.InnerException);
 			return 1;

@@ -120,8 +120,7 @@ public abstract class AthleticEvent : MonoBehaviour {
 	internal void EventIsOverFinished(float performance, bool objectiveReached, bool recordBeaten) {
 		step = STEP.over;
 		isStopped = true;
-		if (GameManager.manager != null)
-			GameManager.manager.EventIsOver(performance, objectiveReached, recordBeaten);
+		GameManager.manager.EventIsOver(performance, objectiveReached, recordBeaten);
 	}
 
 	public virtual void MediaManagerIsReady() {
@@ -173,8 +172,6 @@ public abstract class AthleticEvent : MonoBehaviour {
 	/// </summary>
 	void Start() {
 		guiManager = vp_GUIManager.instance;
-		if (GameManager.manager == null || GameManager.manager.listChainEvents.Count == 0)
-			return;
 		eventSetup = GameManager.manager.listChainEvents[GameManager.manager.indexCurrEvent];
 		level = eventSetup.level;
 		int nObjectives = eventSetup.listObjectiveSetups.Count;
@@ -262,14 +259,13 @@ public abstract class AthleticEvent : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the HUD screen media and takes its gauge gaugeName, filled at startRatio of maxRatio. The
-	/// other values are the gauge's look and are not read.
+	/// Shows the HUD screen media and takes its gauge gaugeName. The other values are the gauge's fill
+	/// and look, and are not read.
 	/// </summary>
 	internal void ComputeGaugeLayout(string screenMedia, string gaugeName, bool flag1, bool flag2, int nSteps, float startRatio, float maxRatio, Color fillColor, Color backColor, bool flag3) {
 		GameObject screenGO = (GameObject)Instantiate(MediaManager.manager.GetMedia(screenMedia));
 		gaugeLayout = new GaugeLayout();
 		gaugeLayout.IN_OUT_CENTER_ccgnOBJ = screenGO.FindInChildren(gaugeName);
-		gaugeLayout.fillRatio = startRatio / maxRatio;
 	}
 
 	/// <summary>

@@ -97,6 +97,7 @@ public class FootballEvent : AthleticEvent {
 		timeOut = true;
 		// display final score
 		result.Set(racket.maxScore, false);
+		result.recordBeaten = racket.maxScore > persoRecord;
 		
 		// display admob banner / interstitial
 		AdManager.manager.RequestBanner();

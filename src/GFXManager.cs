@@ -79,7 +79,7 @@ public class GFXManager : MonoBehaviour {
 	/// A trail that follows parent, placed at its origin.
 	/// </summary>
 	public GameObject AddTrailAt(string prefabName, RAYER layer, Transform parent, bool local) {
-		return Add(prefabName, (int)layer, Vector3.zero, Quaternion.identity, parent, true);
+		return Add(prefabName, (int)layer, Vector3.zero, Quaternion.identity, parent, local);
 	}
 
 	/// <summary>

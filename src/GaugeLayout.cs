@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A gauge of the HUD screen: its object, holding the "Purple" marker, and its fill at the start.
+/// A gauge of the HUD screen: its object, holding the "Purple" marker.
 /// </summary>
 public class GaugeLayout {
 	public GameObject IN_OUT_CENTER_ccgnOBJ;
-	public float fillRatio;
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's progression: the arrow booster's coefficients and whether the level has ended.
+/// The level's progression: the arrow booster's coefficients and the level's end.
 /// </summary>
 public class LevelProgressionManager : MonoBehaviour {
 	public static LevelProgressionManager manager;
@@ -10,8 +10,6 @@ public class LevelProgressionManager : MonoBehaviour {
 	/// Coefficient of each arrow: the run speed it gives at the start, as a part of full speed.
 	/// </summary>
 	public float[] coefsOfArrow;
-	[HideInInspector]
-	public bool levelHasEnded;
 
 	void Awake () {
 		manager = this;
@@ -22,7 +20,6 @@ public class LevelProgressionManager : MonoBehaviour {
 	}
 
 	public void LevelHasEnded() {
-		levelHasEnded = true;
 		Debug.Log("level has ended");
 	}
 }

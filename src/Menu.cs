@@ -105,7 +105,7 @@ public class Menu : MonoBehaviour {
   }
   
   /// <summary>
-  /// Only Awake, the popup openers and the session starts of this class have bodies.
+  /// The country, link, music and swing-effect methods, Start and Update have empty bodies.
   /// </summary>
   public void AddScaleSwingEffectToTarget(Transform target, float pauseDuration, float swingDuration, float scaleCoef) {
   }

@@ -4,11 +4,7 @@ using UnityEngine;
 /// The bonus aiming sight; once stopped it gives its bonus or not.
 /// </summary>
 public class ViseurBonus : MonoBehaviour {
-	[HideInInspector]
-	public bool bonusGiven;
-
 	public void StopViseurBonus(bool giveBonus) {
-		bonusGiven = giveBonus;
 		enabled = false;
 		Debug.Log("ViseurBonus stopped, bonus " + giveBonus);
 	}

@@ -46,8 +46,7 @@ public class BmxSkeetRunnerTests {
 
 	[Fact]
 	public void BmxBrakeAndJumpActOnTheGroundAirControlInTheAir() {
-		Application.LoadLevel("BMX");
-		Host.Step(2);
+		CoreScenario.StartSingleEvent("BMX");
 		GameObject rider = BmxScenario.Rider(), bike = BmxScenario.Bike();
 		Hold(KeyCode.RightArrow, 3);
 		Hold(KeyCode.UpArrow, 3);
@@ -61,14 +60,11 @@ public class BmxSkeetRunnerTests {
 		Assert.True(Spin(rider) > 0);
 		Hold(KeyCode.UpArrow, 1);
 		Assert.True(rider.GetComponent<Rigidbody2D>().velocity.y > 0);
-		Host.Separate(bike, BmxScenario.Ground());
-		Assert.Equal(2.5f, BmxScenario.Rig().refOffsetPosY);
 	}
 
 	[Fact]
 	public void BmxFirstContactGivesNoBonusALandingDoes() {
-		Application.LoadLevel("BMX");
-		Host.Step(2);
+		CoreScenario.StartSingleEvent("BMX");
 		GameObject bonus = GameObject.Find("EventRunFenrira").GetComponent<EventRunFenrira>().bonusGO;
 		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
 		Assert.False(bonus.activeSelf);

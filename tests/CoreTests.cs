@@ -157,7 +157,8 @@ public class CoreTests {
 
 	[Fact]
 	public void C4_MediaRegistryAndEventStartOnceMediaAreReady() {
-		Host.Build(JavelinScenario.Build);
+		CoreScenario.Boot();
+		GameManager.manager.StartSingleEventSession(Setup("JavelinThrow"), 1);
 		Assert.False(AthleticEvent.manager.beginEvent);
 		Host.Step();
 		Assert.Equal("Prefab_Thrower", MediaManager.manager.GetMedia("Prefab_Thrower").name);
@@ -226,10 +227,9 @@ public class CoreTests {
 		Host.frameDeltaTime = frameDeltaTime;
 		Assert.Equal(60, FpsCounter.fps, 0);
 		Assert.Contains("gui: 60 FPS", Host.log);
-		Host.Build(SkeetGymScenario.BuildGroundGym);
-		AthleticEvent.manager.Invoke("CheckFPS", 0);
-		Host.Step();
-		Assert.Contains(Host.log, l => l.StartsWith("log: CheckFPS: "));
+		CoreScenario.StartSingleEvent("FootballJuggling");
+		Host.RunFor(8);
+		Assert.Contains("log: CheckFPS: 30.0 fps", Host.log);
 	}
 
 	[Fact]

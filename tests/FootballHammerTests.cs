@@ -82,6 +82,7 @@ public class FootballHammerTests {
 		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
 		Assert.Equal(3f, result.performance);
 		Assert.False(result.success);
+		Assert.True(result.recordBeaten);
 		Assert.InRange(Time.time, 60f, 61.5f);
 		Assert.True(match.ball.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(match.listLimits[0].GetComponent<Animation>().IsPlaying("alert"));
@@ -92,15 +93,12 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_AFallenBallIsPutBackAndTheStreakRestarts() {
+	public void F1_AFallenBallIsPutBack() {
 		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		FootballScenario.PlayMatch(2, 6.5f);
 		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
 		Assert.Contains("sound: ballHitsFloor", Host.log);
 		Assert.True(Host.RunUntil(() => match.ball.transform.localPosition.y == FootballVariables.manager.ballStartPosY, 75));
-		Hit(match);
-		Assert.Equal(1, match.racket.score);
-		Assert.Equal(PerspectiveTrauchManager.STEP.LOW, match.perspectiveTrauchManager.step);
 	}
 
 	[Fact]

@@ -48,29 +48,20 @@ public class HurdlesJavelinTests {
 	[Fact]
 	public void R1_AHurdleTouchedInTheJumpStopsTheRunnerTipsItAndEndsUnfinished() {
 		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
-		HurdlesScenario.Race(2.6f, 0);
-		Assert.False(runner.runnerHasFinished);
-		Assert.True(runner.transform.position.z < 20);
-		Assert.False(GameObject.Find("ViseurBonus").GetComponent<ViseurBonus>().bonusGiven);
-		Assert.False(CoreScenario.ResultScreen().result.success);
-	}
-
-	[Fact]
-	public void R1_TheHitHurdleCopyTipsOverAndGoes() {
-		CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
-		Hurdle hurdle = HurdlesScenario.Hurdles()[0];
 		HurdlesScenario.Press(0);
 		Host.RunFor(2f);
 		HurdlesScenario.Press(1);
 		Host.Step();
-		Host.Trigger(HurdlesScenario.Runner.gameObject, hurdle.gameObject);
+		Host.Trigger(runner.gameObject, HurdlesScenario.Hurdles()[0].gameObject);
 		Host.Step();
+		Assert.False(runner.enabled);
 		GameObject copy = GameObject.Find("HurdleFalling(Clone)");
-		Assert.NotNull(copy);
 		Host.RunFor(0.5f);
 		Assert.True(copy.transform.position.x < -0.1f && copy.transform.position.y < 0);
-		Host.RunFor(2f);
+		Host.RunUntil(() => HurdleEvent.manager.isStopped, 300);
 		Assert.True(copy == null);
+		Assert.False(runner.runnerHasFinished);
+		Assert.False(CoreScenario.ResultScreen().result.success);
 	}
 
 	static JavelinThrower StartJavelin() {

@@ -21,10 +21,6 @@ public class StoreKitManager {
 /// Calls into the store.
 /// </summary>
 public class StoreKitBinding {
-	public static bool canMakePayments() {
-		return true;
-	}
-
 	/// <summary>
 	/// Logs "store: purchase id xN"; on the next frame the store answers purchaseFailedEvent("unpaid").
 	/// </summary>

@@ -6,18 +6,14 @@ using System.Linq;
 
 namespace UnityEngine {
 	public class AnimationClip : Object {
-		public AnimationClip() { }
 		/// <summary>A clip the host names, with its length in seconds.</summary>
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 		public float length { get; set; } = 1f;
-		public WrapMode wrapMode { get; set; }
+		public WrapMode wrapMode { get; }
 	}
 
 
-	public class AnimationEvent {
-		public string functionName { get; set; }
-		public float time { get; set; }
-	}
+	public class AnimationEvent { }
 
 	public class AnimationState {
 		public string name { get; set; }
@@ -31,7 +27,6 @@ namespace UnityEngine {
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 		public void AddMixingTransform(Transform mix) { }
-		public void AddMixingTransform(Transform mix, bool recursive) { }
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 
 		internal void Advance(float dt, WrapMode fallback) {
@@ -58,29 +53,22 @@ namespace UnityEngine {
 	/// <summary>Holds states by clip name; Play enables a state, the player loop advances time by speed, Once/Default states stop at their end, Loop repeats, ClampForever stays.</summary>
 	public class Animation : Behaviour, IEnumerable {
 		List<AnimationState> states = new List<AnimationState>();
-		public AnimationClip clip { get; set; }
-		public WrapMode wrapMode { get; set; }
+		public WrapMode wrapMode { get; }
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-		public AnimationClip GetClip(string name) { var s = this[name]; return s != null ? s.clip : null; }
 
 		public void AddClip(AnimationClip clip, string newName) {
 			var old = this[newName];
 			if (old != null) states.Remove(old);
 			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default });
-			if (this.clip == null) this.clip = clip;
 		}
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-		public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
 		/// <summary>Host helper: a state with a new clip of the given length.</summary>
 		public AnimationState AddState(string name, float length) { AddClip(new AnimationClip(name, length), name); return this[name]; }
 
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { var s = this[name]; return s != null && s.enabled; }
 
-		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(PlayMode mode) { return Play(); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		public bool Play(string animation, PlayMode mode) {
 			var s = this[animation];
@@ -91,11 +79,6 @@ namespace UnityEngine {
 			s.weight = 1f;
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-		public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-		public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
 		public void Blend(string animation, float targetWeight, float fadeLength) {
 			var s = this[animation];
 			if (s == null) return;

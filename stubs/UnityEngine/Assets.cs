@@ -9,42 +9,32 @@ using System.Text;
 namespace UnityEngine {
 	public class TextAsset : Object {
 		byte[] _bytes;
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { _bytes = bytes ?? new byte[0]; }
 		public string text { get { return WWW.Decode(_bytes); } }
-		public byte[] bytes { get { return _bytes; } }
 		public override string ToString() { return text; }
 	}
 
 	/// <summary>Fetches at once when made: http(s):// with a web client, file:// and plain paths from disk. Done (isDone) from then on.</summary>
-	public class WWW : IDisposable {
+	public class WWW {
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		byte[] _bytes = new byte[0];
 		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get; private set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public byte[] bytes { get { return _bytes; } }
 		public string text { get { return Decode(_bytes); } }
-		public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
-		public WWW(string url) { Fetch(url, null, null); }
-		public WWW(string url, byte[] postData) { Fetch(url, postData ?? new byte[0], null); }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) { Fetch(url, postData ?? new byte[0], headers); }
+		public WWW(string url) { Fetch(url); }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
 
-		void Fetch(string address, byte[] post, Dictionary<string, string> headers) {
+		void Fetch(string address) {
 			url = address;
 			try {
 				if (address.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || address.StartsWith("https://", StringComparison.OrdinalIgnoreCase)) {
-					var req = new HttpRequestMessage(post != null ? HttpMethod.Post : HttpMethod.Get, address);
-					if (post != null) req.Content = new ByteArrayContent(post);
-					if (headers != null) foreach (var h in headers) if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null) req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+					var req = new HttpRequestMessage(HttpMethod.Get, address);
 					using (var resp = http.SendAsync(req).GetAwaiter().GetResult()) {
 						_bytes = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-						foreach (var h in resp.Headers.Concat(resp.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
 						if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
 					}
 				} else {
@@ -72,8 +62,6 @@ namespace UnityEngine {
 				return _bundle;
 			}
 		}
-		public Texture2D texture { get { return new Texture2D(64, 64) { name = Path.GetFileNameWithoutExtension(url) }; } }
-		public void Dispose() { }
 	}
 
 
@@ -92,7 +80,6 @@ namespace UnityEngine {
 			return names.FirstOrDefault(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase))
 				?? names.FirstOrDefault(n => string.Equals(Path.GetFileNameWithoutExtension(n), name, StringComparison.OrdinalIgnoreCase));
 		}
-		public bool Contains(string name) { return Match(name) != null; }
 
 		public Object Load(string name) { return Load(name, typeof(GameObject)); }
 		public Object Load(string name, Type type) {
@@ -111,29 +98,16 @@ namespace UnityEngine {
 			if (o != null) loaded[key] = o;
 			return o;
 		}
-		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-		public Object LoadAsset(string name) { return Load(name); }
-		public Object LoadAsset(string name, Type type) { return Load(name, type); }
-		public T LoadAsset<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-		public void Unload(bool unloadAllLoadedObjects) {
-			if (unloadAllLoadedObjects) foreach (var o in loaded.Values) Engine.DestroyNow(o, true);
-			loaded.Clear();
-			destroyed = true;
-		}
 	}
 
 	/// <summary>Nothing is ever cached.</summary>
 	public static class Caching {
-		public static bool enabled { get; set; } = true;
-		public static bool ready { get { return true; } }
 		public static bool IsVersionCached(string url, int version) { return false; }
-		public static bool CleanCache() { return true; }
 	}
 
 	/// <summary>Loads text assets from the Resources folder next to the program (path without extension; .xml, .txt, .json, .csv, .bytes).</summary>
 	public static class Resources {
 		static readonly string[] exts = { ".xml", ".txt", ".json", ".csv", ".bytes", ".html", ".htm", "" };
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type type) {
 			if (type != typeof(Object) && type != typeof(TextAsset)) return null;

@@ -5,20 +5,16 @@ namespace UnityEngine {
 	public class AudioClip : Object {
 		/// <summary>A clip the host names, with a length in seconds (0: unknown).</summary>
 		public AudioClip(string name, float length = 0f) { this.name = name; this.length = length; }
-		public AudioClip() { }
 		public float length { get; set; }
 	}
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
+		public float pitch { get; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public int priority { get; set; } = 128;
 		double playStart = -1;
 		bool playing, paused;
-		public float time { get { return playing ? (float)(Time.realtimeSinceStartup - playStart) * Math.Abs(pitch) : 0f; } set { playStart = Time.realtimeSinceStartup - value; } }
 		/// <summary>True from Play for the clip's length (scaled by pitch), or while looping; false for clips without a length.</summary>
 		public bool isPlaying {
 			get {
@@ -32,11 +28,9 @@ namespace UnityEngine {
 			playing = true; paused = false; playStart = Time.realtimeSinceStartup;
 			Host.Log("sound: " + clip.name);
 		}
-		public void Play(ulong delay) { Play(); }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) Host.Log("sound: " + c.name); }
 		public void Stop() { playing = false; paused = false; }
-		public void Pause() { paused = true; }
 	}
 
 }

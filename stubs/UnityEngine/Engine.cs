@@ -36,9 +36,6 @@ namespace UnityEngine {
 		}
 
 		internal static Component AddComponent(GameObject g, Type t) {
-			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var rt in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (rt != null && g.GetComponent(rt) == null) AddComponent(g, rt);
 			var c = CreateComponent(g, t);
 			if (building == 0 && g.alive) Wake(c);
 			return c;
@@ -146,12 +143,6 @@ namespace UnityEngine {
 			for (; t != null && t != typeof(Component); t = t.BaseType) if (t.Name == name || t.FullName == name) return true;
 			return false;
 		}
-		internal static T[] Typed<T>(List<Component> l, Type type) where T : class {
-			if (!typeof(T).IsAssignableFrom(type)) return l.Cast<T>().ToArray();
-			var arr = Array.CreateInstance(type, l.Count);
-			for (int i = 0; i < l.Count; i++) arr.SetValue(l[i], i);
-			return (T[])(object)arr;
-		}
 
 		// ---- messages ----
 		static Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
@@ -184,7 +175,6 @@ namespace UnityEngine {
 			return null;
 		}
 		internal static void Report(Exception e) {
-			Host.lastException = e;
 			string at = (e.StackTrace ?? "").Split('\n').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0) ?? "";
 			Host.Log("error: " + e.GetType().Name + ": " + e.Message + " " + at);
 			if (Host.echo) Console.Error.WriteLine(e);
@@ -195,7 +185,7 @@ namespace UnityEngine {
 			var m = FindMethod(c.GetType(), name, withArg);
 			if (m == null) return false;
 			var r = CallMethod(c, m, withArg ? arg : NoArg);
-			if (r is IEnumerator e && !mb.destroyed && mb.gameObject.activeInHierarchy) StartCoroutine(mb, e, name);
+			if (r is IEnumerator e && !mb.destroyed && mb.gameObject.activeInHierarchy) StartCoroutine(mb, e);
 			return true;
 		}
 		internal static bool Send(GameObject g, string name, object arg, SendMessageOptions options) {
@@ -212,8 +202,8 @@ namespace UnityEngine {
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName) {
-			var co = new Coroutine { owner = owner, root = routine, methodName = methodName };
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
+			var co = new Coroutine { owner = owner, root = routine };
 			if (routine == null) { co.done = true; return co; }
 			if (!owner.gameObject.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -309,7 +299,6 @@ namespace UnityEngine {
 			ForEach("OnGUI");
 			ProcessDestroyQueue();
 			Compact();
-			Input.EndFrame();
 		}
 
 		// ---- scenes ----
@@ -355,7 +344,7 @@ namespace UnityEngine {
 			return original is Component oc ? (Object)map[oc] : clone;
 		}
 		static GameObject CopyTree(GameObject s, Dictionary<object, object> map) {
-			var g = new GameObject(s.name) { layer = s.layer, tag = s.tag, isStatic = s.isStatic };
+			var g = new GameObject(s.name) { layer = s.layer, tag = s.tag };
 			g.activeSelfField = s.activeSelfField;
 			map[s] = g;
 			map[s.transform] = g.transform;
@@ -391,10 +380,17 @@ namespace UnityEngine {
 			if (vt.IsGenericType && copiedCollections.Contains(vt.GetGenericTypeDefinition())) {
 				if (v is IList list) {
 					var nl = (IList)Activator.CreateInstance(vt);
-					foreach (var e in list) nl.Add(e is Object ? Remap(e, map) : e);
+					foreach (var e in list) nl.Add(Remap(e, map));
 					return nl;
 				}
 				try { return Activator.CreateInstance(vt, v); } catch { return v; }
+			}
+			// a plain serializable class is copied with the component, as the engine serializes it
+			if (vt.IsClass && vt.IsSerializable && vt != typeof(string) && !(v is Delegate)) {
+				var copy = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt);
+				foreach (var f in vt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					f.SetValue(copy, Remap(f.GetValue(v), map));
+				return copy;
 			}
 			return v;
 		}

@@ -13,8 +13,6 @@ namespace UnityEngine {
 		public static float frameDeltaTime = 1f / 30f;
 		/// <summary>Raised once per frame after Update (for plug-in stand-ins).</summary>
 		public static event Action onFrame;
-		/// <summary>The last exception a script threw inside the loop (it is also logged as an "error: " line).</summary>
-		public static Exception lastException;
 
 		public static void Log(string line) {
 			log.Add(line);
@@ -26,7 +24,7 @@ namespace UnityEngine {
 			foreach (var g in Engine.objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			Engine.objects.Clear(); Engine.components.Clear(); Engine.destroyQueue.Clear();
 			Engine.coroutines.Clear(); Engine.invokes.Clear(); Engine.building = 0; Engine.loadedLevelName = "";
-			log.Clear(); lastException = null;
+			log.Clear();
 			Time.Reset(); Screen.Reset(); Application.Reset(); Input.Reset(); GUI.Reset();
 			Random.InitState(0);
 			Physics.gravity = new Vector3(0, -9.81f, 0); Physics2D.gravity = new Vector2(0, -9.81f);
@@ -59,7 +57,7 @@ namespace UnityEngine {
 		// input, effective from the next Step
 		public static void Touch(int fingerId, TouchPhase phase, Vector2 position) {
 			Input.pendingTouches.RemoveAll(t => t.fingerId == fingerId);
-			Input.pendingTouches.Add(new UnityEngine.Touch { fingerId = fingerId, phase = phase, position = position, tapCount = 1 });
+			Input.pendingTouches.Add(new UnityEngine.Touch { fingerId = fingerId, phase = phase, position = position });
 		}
 		/// <summary>A touch that begins on one frame and ends on the next (runs two Steps).</summary>
 		public static void Tap(Vector2 position) {
@@ -71,7 +69,6 @@ namespace UnityEngine {
 		public static void MouseMove(Vector3 position) { Input.pendingMouse = position; }
 		public static void MouseDown(int button) { Input.Press(KeyCode.Mouse0 + button, true); }
 		public static void MouseUp(int button) { Input.Press(KeyCode.Mouse0 + button, false); }
-		public static Vector3 acceleration { get { return Input.accel; } set { Input.accel = value; } }
 
 		// physics events
 		public static void Collide(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
@@ -86,22 +83,16 @@ namespace UnityEngine {
 		}
 		static Collider ColliderOf(GameObject g) { return g.GetComponent<Collider>() ?? g.AddComponent<BoxCollider>(); }
 		static void Contact(GameObject a, GameObject b, string message) {
-			Vector3 va = Vel(a), vb = Vel(b);
 			var point = (a.transform.position + b.transform.position) * 0.5f;
-			Deliver(a, b, message, point, vb - va);
-			Deliver(b, a, message, point, va - vb);
+			Deliver(a, b, message, point);
+			Deliver(b, a, message, point);
 		}
-		static Vector3 Vel(GameObject g) {
-			var r = g.GetComponent<Rigidbody>(); if (r != null) return r.velocity;
-			var r2 = g.GetComponent<Rigidbody2D>(); return r2 != null ? (Vector3)r2.velocity : Vector3.zero;
-		}
-		static void Deliver(GameObject self, GameObject other, string message, Vector3 point, Vector3 relVel) {
+		static void Deliver(GameObject self, GameObject other, string message, Vector3 point) {
 			if (self == null || other == null) return;
-			var normal = (self.transform.position - other.transform.position).normalized;
 			var col = other.GetComponent<Collider>();
 			var c = new Collision {
-				gameObject = other, collider = col, rigidbody = other.GetComponent<Rigidbody>(), relativeVelocity = relVel,
-				contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self.GetComponent<Collider>(), otherCollider = col } }
+				gameObject = other, collider = col,
+				contacts = new[] { new ContactPoint { point = point } }
 			};
 			Engine.SendAll(self, message, c);
 		}

@@ -2,46 +2,38 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, Engine.NoArg); }
 		public Coroutine StartCoroutine(string methodName, object value) {
 			var m = Engine.FindMethod(GetType(), methodName, value != Engine.NoArg);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			var r = Engine.CallMethod(this, m, value) as IEnumerator;
-			return r == null ? null : Engine.StartCoroutine(this, r, methodName);
+			return r == null ? null : Engine.StartCoroutine(this, r);
 		}
-		public void StopCoroutine(string methodName) { foreach (var c in Engine.coroutines) if (c.owner == this && c.methodName == methodName) c.done = true; }
 		public void StopCoroutine(IEnumerator routine) { foreach (var c in Engine.coroutines) if (c.owner == this && c.root == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true; }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.PendingInvoke { owner = this, name = methodName, at = Time.timeD + time, rate = -1f, frame = Time.frameCount }); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.PendingInvoke { owner = this, name = methodName, at = Time.timeD + time, rate = repeatRate, repeat = true, frame = Time.frameCount }); }
-		public void CancelInvoke() { foreach (var i in Engine.invokes) if (i.owner == this) i.cancelled = true; }
 		public void CancelInvoke(string methodName) { foreach (var i in Engine.invokes) if (i.owner == this && i.name == methodName) i.cancelled = true; }
-		public bool IsInvoking() { return Engine.invokes.Any(i => i.owner == this && !i.cancelled); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && !i.cancelled && i.name == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator root;
-		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal int waitFrame;
 		internal double waitUntil;
 		internal bool done;
 	}
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}

@@ -11,7 +11,6 @@ namespace UnityEngine {
 		string _name;
 
 		public virtual string name { get { return _name ?? ""; } set { _name = value; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (UnityEngine." + GetType().Name + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object other) {
@@ -34,21 +33,14 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Engine.Instantiate(original, position, rotation, parent); }
-		public static Object Instantiate(Object original, Transform parent) { return Engine.Instantiate(original, null, null, parent); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Instantiate(original, position, rotation, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Instantiate(original, null, null, parent); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) {
 			if (IsNull(obj)) return;
 			Engine.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj, true); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj, true); }
 
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;

@@ -8,11 +8,7 @@ namespace UnityEngine {
 		public bool enabled { get; set; } = true;
 		Material[] _materials = { new Material((Shader)null) };
 		public Material material { get { return _materials.Length > 0 ? _materials[0] : null; } set { SetFirst(value); } }
-		public Material sharedMaterial { get { return material; } set { SetFirst(value); } }
-		public Material[] materials { get { return (Material[])_materials.Clone(); } set { _materials = (Material[])value.Clone(); } }
 		void SetFirst(Material m) { if (_materials.Length == 0) _materials = new Material[1]; else _materials = (Material[])_materials.Clone(); _materials[0] = m; }
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		/// <summary>World bounds: the mesh's bounds (or a unit cube) scaled and placed by the transform.</summary>
 		public virtual Bounds bounds {
 			get {
@@ -23,38 +19,22 @@ namespace UnityEngine {
 		}
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer {
-		public Mesh sharedMesh { get; set; }
-	}
-	public class TrailRenderer : Renderer {
-		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public void Clear() { }
-	}
+	public class SkinnedMeshRenderer : Renderer { }
+	public class TrailRenderer : Renderer { }
 
-	public class Shader : Object {
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
+	public class Shader : Object { }
 	public class Material : Object {
 		Dictionary<string, object> props = new Dictionary<string, object>();
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(Shader shader) { }
 		public Material(Material source) {
 			if (source == null) return;
-			shader = source.shader; name = source.name;
+			name = source.name;
 			props = new Dictionary<string, object>(source.props);
 		}
-		public Material(string contents) { }
-		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get; set; }
-		public Vector2 mainTextureOffset { get; set; }
-		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		T Get<T>(string key, T def) { return props.TryGetValue(key, out var v) && v is T t ? t : def; }
 		public void SetColor(string name, Color c) { props[name] = c; }
 		public Color GetColor(string name) { return Get(name, Color.white); }
-		public void SetFloat(string name, float v) { props[name] = v; }
-		public float GetFloat(string name) { return Get(name, 0f); }
-		public int GetInt(string name) { return Get(name, 0); }
 		internal override Object CloneAsset() { var m = new Material(this); return m; }
 	}
 
@@ -63,49 +43,27 @@ namespace UnityEngine {
 		public virtual int height { get; set; } = 64;
 	}
 	public class Texture2D : Texture {
-		Color[] pixels;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		Color[] Pixels() { return pixels ?? (pixels = Enumerable.Repeat(Color.white, Math.Max(0, width * height)).ToArray()); }
-		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 	}
 
 	public class Mesh : Object {
 		Vector3[] _vertices = new Vector3[0], _normals = new Vector3[0];
-		Vector2[] _uv = new Vector2[0], _uv2 = new Vector2[0];
 		Color[] _colors = new Color[0];
 		int[] _triangles = new int[0];
 		public Mesh() { }
 		public Vector3[] vertices { get { return (Vector3[])_vertices.Clone(); } set { _vertices = (Vector3[])value.Clone(); } }
-		public Vector3[] normals { get { return (Vector3[])_normals.Clone(); } set { _normals = (Vector3[])value.Clone(); } }
-		public Vector2[] uv { get { return (Vector2[])_uv.Clone(); } set { _uv = (Vector2[])value.Clone(); } }
-		public Vector2[] uv2 { get { return (Vector2[])_uv2.Clone(); } set { _uv2 = (Vector2[])value.Clone(); } }
-		public Color[] colors { get { return (Color[])_colors.Clone(); } set { _colors = (Color[])value.Clone(); } }
+		public Vector3[] normals { set { _normals = (Vector3[])value.Clone(); } }
+		public Color[] colors { set { _colors = (Color[])value.Clone(); } }
 		public int[] triangles { get { return (int[])_triangles.Clone(); } set { _triangles = (int[])value.Clone(); } }
 		public Bounds bounds { get; set; }
-		public void Clear() { Clear(true); }
-		public void Clear(bool keepVertexLayout) {
-			_vertices = new Vector3[0]; _normals = new Vector3[0]; _uv = new Vector2[0]; _uv2 = new Vector2[0];
-		}
 		public void RecalculateBounds() {
 			if (_vertices.Length == 0) { bounds = new Bounds(); return; }
 			var b = new Bounds(_vertices[0], Vector3.zero);
 			foreach (var v in _vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-		public void RecalculateNormals() {
-			var n = new Vector3[_vertices.Length];
-			for (int i = 0; i + 2 < _triangles.Length; i += 3) {
-				int a = _triangles[i], b = _triangles[i + 1], c = _triangles[i + 2];
-				if (a >= n.Length || b >= n.Length || c >= n.Length) continue;
-				var f = Vector3.Cross(_vertices[b] - _vertices[a], _vertices[c] - _vertices[a]);
-				n[a] += f; n[b] += f; n[c] += f;
-			}
-			for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-			_normals = n;
-		}
 		internal override Object CloneAsset() {
-			var m = new Mesh { vertices = _vertices, normals = _normals, uv = _uv, uv2 = _uv2, colors = _colors, triangles = _triangles, bounds = bounds };
+			var m = new Mesh { vertices = _vertices, normals = _normals, colors = _colors, triangles = _triangles, bounds = bounds };
 			return m;
 		}
 	}
@@ -113,24 +71,20 @@ namespace UnityEngine {
 		Mesh _mesh;
 		/// <summary>The mesh; a new empty one is made on the first read when there is none.</summary>
 		public Mesh mesh { get { if (_mesh == null) _mesh = new Mesh { name = gameObject.name }; return _mesh; } set { _mesh = value; } }
-		public Mesh sharedMesh { get { return _mesh; } set { _mesh = value; } }
+		public Mesh sharedMesh { get { return _mesh; } }
 	}
 
 	public class Camera : Behaviour {
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float fieldOfView { get; set; } = 60f;
+		public float fieldOfView { get; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-		public float depth { get; set; }
+		public Rect rect { get; } = new Rect(0, 0, 1, 1);
 		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-		float? _aspect;
-		public float aspect { get { return _aspect ?? (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); } set { _aspect = value; } }
+		public float aspect { get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } }
 		public Rect pixelRect {
 			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
-			set { rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
 		}
 		public int pixelWidth { get { return (int)pixelRect.width; } }
 		public int pixelHeight { get { return (int)pixelRect.height; } }
@@ -142,7 +96,6 @@ namespace UnityEngine {
 				return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
 			}
 		}
-		public static Camera current { get { return main; } }
 		public static Camera[] allCameras { get { return Engine.components.OfType<Camera>().Where(c => !c.destroyed && c.enabled && c.gameObject.alive).ToArray(); } }
 
 		float HalfHeight(float z) { return orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * z; }
@@ -167,41 +120,27 @@ namespace UnityEngine {
 			return new Ray(o, orthographic ? transform.forward : o - transform.position);
 		}
 		public Ray ScreenPointToRay(Vector3 s) { return ViewportPointToRay(ScreenToViewportPoint(s)); }
-		public void Render() { }
 	}
 
-	public class Light : Behaviour {
-		public Color color { get; set; } = Color.white;
-		public float range { get; set; } = 10f;
-		public int cullingMask { get; set; } = -1;
-	}
+	public class Light : Behaviour { }
 	public class Projector : Behaviour {
-		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 10f;
-		public float fieldOfView { get; set; } = 30f;
-		public float nearClipPlane { get; set; } = 0.1f;
 		public float farClipPlane { get; set; } = 100f;
-		public Material material { get; set; }
 	}
 
 	/// <summary>The legacy particle emitter: emission settings and a particle count; Emit adds particles that live minEnergy..maxEnergy seconds.</summary>
 	public class ParticleEmitter : Component {
-		public bool enabled { get; set; } = true;
 		public bool emit { get; set; } = true;
 		public float minSize { get; set; } = 0.1f;
 		public float maxSize { get; set; } = 0.1f;
 		public float minEnergy { get; set; } = 3f;
 		public float maxEnergy { get; set; } = 3f;
 		public float minEmission { get; set; } = 50f;
-		public float maxEmission { get; set; } = 50f;
+		public float maxEmission { get; } = 50f;
 		public Vector3 localVelocity { get; set; }
-		public float angularVelocity { get; set; }
 		internal int count;
 		public int particleCount { get { return count; } }
 		public void Emit() { count += (int)Random.Range(minEmission, maxEmission); }
-		public void Emit(int n) { count += n; }
-		public void ClearParticles() { count = 0; }
-		public void Simulate(float deltaTime) { }
 	}
 
 
