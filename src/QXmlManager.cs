@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -7,13 +6,14 @@ using System.Xml;
 /// A missing key gives "", 0 or null.
 /// </summary>
 public class QXmlManager {
-	XMLNode root;
+	XMLNode root, none;
 
 	public QXmlManager(string xml) {
 		XmlDocument xmlDoc = new XmlDocument();
 		xmlDoc.XmlResolver = null;
 		xmlDoc.LoadXml(xml);
 		root = new XMLNode(xmlDoc.DocumentElement);
+		none = new XMLNode(xmlDoc.CreateElement("none"));
 	}
 
 	public XMLNode GetNode(string key) {
@@ -27,20 +27,26 @@ public class QXmlManager {
 	}
 
 	public string GetString(string key) {
-		int indexDot = key.LastIndexOf('.');
-		XMLNode node = GetNode(key.Substring(0, indexDot));
-		return node == null ? "" : node.GetString(key.Substring(indexDot + 1));
+		string valueName;
+		return Owner(key, out valueName).GetString(valueName);
 	}
 
 	public float GetFloat(string key) {
-		float value;
-		float.TryParse(GetString(key), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-		return value;
+		string valueName;
+		return Owner(key, out valueName).GetFloat(valueName);
 	}
 
 	public int GetInt(string key) {
-		int value;
-		int.TryParse(GetString(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
-		return value;
+		string valueName;
+		return Owner(key, out valueName).GetInt(valueName);
+	}
+
+	/// <summary>
+	/// The element that holds the value the key names (an empty one when missing), and the value's name.
+	/// </summary>
+	XMLNode Owner(string key, out string valueName) {
+		int indexDot = key.LastIndexOf('.');
+		valueName = key.Substring(indexDot + 1);
+		return GetNode(key.Substring(0, indexDot)) ?? none;
 	}
 }
