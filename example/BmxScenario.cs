@@ -73,10 +73,10 @@ public static class BmxScenario {
 	public static GameObject Ground() { return GameObject.Find("Landscape(Clone)/Ground"); }
 	public static BMXCameraFollow Rig() { return GameObject.Find("CamRig").GetComponent<BMXCameraFollow>(); }
 
+	public static bool airborne;
+	const float pace = 6;
 	/// <summary>The physics engine's part for one frame: the rider rolls on at its pace; on the track it is held at y 0;
 	/// leaving the track and landing on it are reported to the bike and the ground.</summary>
-	public static bool airborne;
-	public static float pace = 6;
 	public static void Ride(int frames) {
 		for (int i = 0; i < frames; i++) {
 			Rigidbody2D body = Rider().GetComponent<Rigidbody2D>();

@@ -197,10 +197,15 @@ public static class CoreScenario {
 			Application.LoadLevel("Boot");
 	}
 
+	/// <summary>The catalogue's setup of that event.</summary>
+	public static AthleticEventsSetup.EventSetup Setup(string eventName) {
+		return AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == eventName);
+	}
+
 	/// <summary>Starts a single-event session of that event at that level and steps until the event has started.</summary>
 	public static void StartSingleEvent(string eventName, int level = 1) {
 		Boot();
-		GameManager.manager.StartSingleEventSession(AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == eventName), level);
+		GameManager.manager.StartSingleEventSession(Setup(eventName), level);
 		WaitEventStart();
 	}
 
@@ -281,13 +286,18 @@ public static class CoreScenario {
 		AthleticEventsSetup.manager.SetAllEventsMediaAvailability(true);
 		Console.WriteLine("SetAllEventsMediaAvailability(true): " + AthleticEventsSetup.manager.listEventSetups.TrueForAll(e => e.mediaAssetBundleIsAvailable));
 		Console.WriteLine("an empty catalogue:");
+		Console.WriteLine("  events loaded: " + EmptyCatalogue().listEventSetups.Count);
+	}
+
+	/// <summary>An AthleticEventsSetup whose catalogue text is empty, loaded as a scene would load it.</summary>
+	public static AthleticEventsSetup EmptyCatalogue() {
 		AthleticEventsSetup empty = null;
 		Host.Build(() => {
 			empty = new GameObject("EmptySetup").AddComponent<AthleticEventsSetup>();
 			empty.listEventSetups = new List<AthleticEventsSetup.EventSetup>();
 			empty.xmlAthleticEventsSetup = new TextAsset("");
 		});
-		Console.WriteLine("  events loaded: " + empty.listEventSetups.Count);
+		return empty;
 	}
 
 	/// <summary>What the result screen shows once its animation is over: the elements grown to their size, and the medal.</summary>
@@ -354,7 +364,7 @@ public static class CoreScenario {
 	public static void MediaRegistry() {
 		Host.echo = false;
 		Boot();
-		GameManager.manager.StartSingleEventSession(AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == "JavelinThrow"), 1);
+		GameManager.manager.StartSingleEventSession(Setup("JavelinThrow"), 1);
 		Console.WriteLine("the JavelinThrow scene, before the first frame: event begun " + AthleticEvent.manager.beginEvent);
 		Host.Step();
 		Console.WriteLine("GetMedia(\"Prefab_Thrower\") = " + MediaManager.manager.GetMedia("Prefab_Thrower").name + ", the thrower's copy of it in the scene: " +
@@ -374,7 +384,7 @@ public static class CoreScenario {
 	[Scenario("levelup", "C6 the level notification shown when a session starts")]
 	public static void LevelUp() {
 		Boot();
-		GameManager.manager.StartSingleEventSession(AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == "GroundGym"), 2);
+		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), 2);
 		LevelNotification notification = UnityEngine.Object.FindObjectOfType<LevelNotification>();
 		Console.WriteLine("level notification for level " + notification.level + ", kept through the load: " + (notification != null));
 		for (int i = 0; i < 8 && notification != null; i++) {
@@ -489,8 +499,8 @@ public static class CoreScenario {
 		}
 	}
 
-	[Scenario("fps", "C7 the FPS counter, and the football event's CheckFPS invoked by name")]
-	public static void Fps() {
+	/// <summary>An FpsCounter shown in the top right corner, loaded as a scene would load it.</summary>
+	public static void BuildFpsCounter() {
 		Host.Build(() => {
 			FpsCounter counter = new GameObject("FpsCounter").AddComponent<FpsCounter>();
 			counter.updateInterval = 0.5f;
@@ -500,6 +510,11 @@ public static class CoreScenario {
 			counter.rectAlignment = TextAnchor.UpperRight;
 			counter.contentAlignment = TextAnchor.MiddleRight;
 		});
+	}
+
+	[Scenario("fps", "C7 the FPS counter, and the football event's CheckFPS invoked by name")]
+	public static void Fps() {
+		BuildFpsCounter();
 		float frameDeltaTime = Host.frameDeltaTime;
 		foreach (int rate in new int[] { 60, 20 }) {
 			Host.frameDeltaTime = 1f / rate;

@@ -31,11 +31,7 @@ public static class HammerScenario {
 		v.maxYDistWithHammer = 20;
 
 		GameObject orthoCamera = OrthoCamera(true);
-		GameObject cameraGO = new GameObject("MainCamera");
-		cameraGO.tag = "MainCamera";
-		cameraGO.AddComponent<Camera>();
-		cameraGO.transform.position = new Vector3(0, 3, -12);
-		HammerThrowCameraFollowsTarget cameraFollow = cameraGO.AddComponent<HammerThrowCameraFollowsTarget>();
+		HammerThrowCameraFollowsTarget cameraFollow = MainCamera(0, 3, -12).gameObject.AddComponent<HammerThrowCameraFollowsTarget>();
 		cameraFollow.targetName = "HammerThrower";
 
 		GameObject hurdlesGO = new GameObject("HurdlesManager");

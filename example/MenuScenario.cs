@@ -166,7 +166,7 @@ public static class MenuScenario {
 	}
 
 	/// <summary>What the screen shows: the popups open and what each displays.</summary>
-	public static string Shown() {
+	public static void Shown() {
 		List<string> parts = new List<string>();
 		foreach (MonoBehaviour popup in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()) {
 			if (popup is MenuHelp help)
@@ -182,9 +182,7 @@ public static class MenuScenario {
 			else if (popup is AnimatedPopup || popup is MenuPause)
 				parts.Add(popup.GetType().Name);
 		}
-		string shown = "  screen: menu" + (parts.Count > 0 ? " + " + string.Join(" + ", parts) : "");
-		Console.WriteLine(shown);
-		return shown;
+		Console.WriteLine("  screen: menu" + (parts.Count > 0 ? " + " + string.Join(" + ", parts) : ""));
 	}
 
 	static void TapAndShow(params string[] names) {

@@ -93,8 +93,8 @@ public static class RunnerScenario {
 		return 0;
 	}
 
-	/// <summary>The physics engine's part for some frames: the hero rolls on at pace; on the line it is held there.</summary>
 	public static float pace;
+	/// <summary>The physics engine's part for some frames: the hero rolls on at pace; on the line it is held there.</summary>
 	public static void Roll(int frames) {
 		for (int i = 0; i < frames; i++) {
 			GameObject hero = GameObject.Find("Hero");

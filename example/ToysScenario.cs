@@ -7,9 +7,7 @@ public static class ToysScenario {
 	[SceneBuilder("PhysicsToys")]
 	public static void Build() {
 		// an orthographic camera in the toys' plane, so a screen point maps onto that plane
-		GameObject cameraGO = new GameObject("Main Camera");
-		cameraGO.tag = "MainCamera";
-		Camera camera = cameraGO.AddComponent<Camera>();
+		Camera camera = CoreScenario.MainCamera(0, 0, 0);
 		camera.orthographic = true;
 		camera.orthographicSize = 5;
 		camera.nearClipPlane = -10;

@@ -162,7 +162,6 @@ public abstract class AthleticEvent : MonoBehaviour {
 
 	public void Awake() {
 		manager = this;
-		dicoAudios = new Dictionary<string, AudioSource>();
 	}
 
 	/// <summary>

@@ -31,7 +31,7 @@ public class AthleticEventsSetup : MonoBehaviour {
 		public int level;
 		public AthleticEventsSetup.EventSetup singleEventSetup;
 		public int medal;
-		public bool success { get { return victoryReached; } set { victoryReached = value; } }
+		public bool success { get { return victoryReached; } }
 	}
 	
 	public class Result
@@ -51,15 +51,10 @@ public class AthleticEventsSetup : MonoBehaviour {
 		/// 1 bronze, 2 silver, 3 gold.
 		/// </summary>
 		public int medal;
-		public bool success { get { return objectiveReached; } set { objectiveReached = value; } }
+		public bool success { get { return objectiveReached; } }
 
 		public void Set(float performance, bool success) {
 			this.performance = performance;
-			objectiveReached = success;
-		}
-
-		public void Set(string performance, bool success) {
-			float.TryParse(performance, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out this.performance);
 			objectiveReached = success;
 		}
 	}

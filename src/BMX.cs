@@ -84,7 +84,6 @@ public class BMX : MonoBehaviour {
 			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
 			camScript.BMXIsGrounded();
 			onGround = true;
-			lastOnGround = Time.timeSinceLevelLoad;
 						EventRunFenrira.manager.PlayerIsGroundedByAir();
 		} // END IF
 	}

@@ -42,7 +42,7 @@ public class BMXEvent : AthleticEvent {
 	internal override void ActionIsOver()
 	{
 		// The run's time, less the bonus, is the performance.
-		result.Set(clock.time*(1-bonus), false);
+		result.performance = clock.time*(1-bonus);
 		PlayerHasFinishedEvent(true);
 	}
 

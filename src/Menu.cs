@@ -75,7 +75,6 @@ public class Menu : MonoBehaviour {
   }
   
   public void GameModeHasBeenChosen(GameModesManager.GAME_MODES gameMode) {
-    GameModesManager.manager.currGameMode = gameMode;
     if (gameMode == GameModesManager.GAME_MODES.singleEvent && menuSingleEventGO == null)
       menuSingleEventGO = Instantiate(menuSingleEventGOPrefab) as GameObject;
     else if (gameMode == GameModesManager.GAME_MODES.challenge)

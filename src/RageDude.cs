@@ -29,8 +29,6 @@ public class RageDude : MonoBehaviour {
 			if (a.x <= transform.position.x && transform.position.x < b.x)
 				onGround = transform.position.y - Mathf.Lerp(a.y, b.y, (transform.position.x - a.x) / (b.x - a.x)) < 0.6f;
 		}
-		if (onGround)
-			lastOnGround = Time.timeSinceLevelLoad;
 		}
 
 	void FixedUpdate () {

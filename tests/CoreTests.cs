@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static CoreScenario;
 
 [Collection("engine")]
 public class CoreTests {
 	public CoreTests() {
 		Host.Reset();
 		Scenes.RegisterAll();
-	}
-
-	static AthleticEventsSetup.EventSetup Setup(string eventName) {
-		return AthleticEventsSetup.manager.listEventSetups.Find(e => e.eventName == eventName);
 	}
 
 	[Fact]
@@ -35,12 +32,7 @@ public class CoreTests {
 
 	[Fact]
 	public void EmptyCatalogueWarnsAndLoadsNothing() {
-		AthleticEventsSetup empty = null;
-		Host.Build(() => {
-			empty = new GameObject("EmptySetup").AddComponent<AthleticEventsSetup>();
-			empty.listEventSetups = new List<AthleticEventsSetup.EventSetup>();
-			empty.xmlAthleticEventsSetup = new TextAsset("");
-		});
+		AthleticEventsSetup empty = CoreScenario.EmptyCatalogue();
 		Assert.Contains("warning: AthleticEventsSetup: XML settings in event is EMPTY", Host.log);
 		Assert.Empty(empty.listEventSetups);
 	}
@@ -217,16 +209,11 @@ public class CoreTests {
 	public void C7_FpsCounterMeasuresTheFrameRateAndCheckFpsReadsIt() {
 		float frameDeltaTime = Host.frameDeltaTime;
 		Host.frameDeltaTime = 1f / 60;
-		Host.Build(() => {
-			FpsCounter counter = new GameObject("FpsCounter").AddComponent<FpsCounter>();
-			counter.updateInterval = 0.5f;
-			counter.showGUI = true;
-			counter.textPattern = "{0:F0} FPS";
-		});
+		CoreScenario.BuildFpsCounter();
 		Host.RunFor(1.2f);
 		Host.frameDeltaTime = frameDeltaTime;
 		Assert.Equal(60, FpsCounter.fps, 0);
-		Assert.Contains("gui: 60 FPS", Host.log);
+		Assert.Contains("gui: 60.0 FPS", Host.log);
 		CoreScenario.StartSingleEvent("FootballJuggling");
 		Host.RunFor(8);
 		Assert.Contains("log: CheckFPS: 30.0 fps", Host.log);

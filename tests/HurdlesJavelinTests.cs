@@ -64,11 +64,6 @@ public class HurdlesJavelinTests {
 		Assert.False(CoreScenario.ResultScreen().result.success);
 	}
 
-	static JavelinThrower StartJavelin() {
-		CoreScenario.StartSingleEvent("JavelinThrow");
-		return JavelinScenario.Thrower;
-	}
-
 	static void Aim(float markerY) {
 		JavelinScenario.GaugeMarker().localPosition = new Vector3(0, markerY, 0);
 		Host.Step();
@@ -76,7 +71,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void J1_ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
-		JavelinThrower thrower = StartJavelin();
+		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
 		List<JavelinThrower.STEP> steps = new List<JavelinThrower.STEP> { thrower.step };
 		System.Action record = () => { if (steps[steps.Count - 1] != thrower.step) steps.Add(thrower.step); };
 		Host.onFrame += record;
@@ -100,7 +95,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void J1_RunSpeedFollowsTheTapRateAboveTheMinimum() {
-		JavelinThrower thrower = StartJavelin();
+		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
 		Animation runRig = thrower.transform.parent.GetComponent<Animation>();
 		JavelinScenario.Touch(0, TouchPhase.Began);
 		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.run, 300);
@@ -127,7 +122,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void J1_TheGaugeAndTheArrowKeysSetTheAngleWithinItsRange() {
-		JavelinThrower thrower = StartJavelin();
+		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
 		JavelinScenario.StartAndRun(6);
 		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
 		Aim(0.1f);
@@ -148,7 +143,7 @@ public class HurdlesJavelinTests {
 
 	[Fact]
 	public void J1_AFingerLostWhileAimingFailsTheAttempt() {
-		JavelinThrower thrower = StartJavelin();
+		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
 		JavelinScenario.StartAndRun(6);
 		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
 		JavelinScenario.Touch(0, TouchPhase.Canceled);

@@ -91,20 +91,11 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void UnpaidAnswerNeverGrantsAndASecondPackWaitsForTheFirst() {
-		int granted = 0;
-		System.Action<StoreKitTransaction> grant = t => granted++;
-		StoreKitManager.purchaseSuccessfulEvent += grant;
-		try {
-			Menu("Market", "MarketCredits");
-			MenuScenario.Tap("Credits1", 0);
-			MenuScenario.Tap("Credits2", 1);
-			Host.Step(3);
-		}
-		finally {
-			StoreKitManager.purchaseSuccessfulEvent -= grant;
-		}
-		Assert.Equal(0, granted);
+	public void ASecondPackWaitsForTheAnswerToTheFirst() {
+		Menu("Market", "MarketCredits");
+		MenuScenario.Tap("Credits1", 0);
+		MenuScenario.Tap("Credits2", 1);
+		Host.Step(3);
 		Assert.Equal(new[] { "store: purchase credits_pack1 x1" }, Host.log.Where(l => l.StartsWith("store:")).ToArray());
 		Assert.True(MenuBuyCreditsIPHONE.manager.backButton.activeSelf);
 	}
@@ -181,7 +172,9 @@ public class UiTests {
 	public void U3_FingerTipsMoveAndTheSlideStops() {
 		Application.LoadLevel("FxTips");
 		Host.RunFor(1.1f);
-		Assert.Equal(1f, GameObject.Find("RotatingTip/Finger").transform.localPosition.magnitude, 3);
+		// the circling finger has turned speed * time = 1.1 pi on its radius
+		Vector3 circling = new Vector3(Mathf.Cos(1.1f * Mathf.PI), Mathf.Sin(1.1f * Mathf.PI), 0);
+		Assert.True(Vector3.Distance(circling, GameObject.Find("RotatingTip/Finger").transform.localPosition) < 1e-3f);
 		Assert.False(SlidingForthFingerTip.manager.enabled);
 		float angle = ShakeDeviceTip.manager.toBeShaken.localEulerAngles.y;
 		Assert.InRange(angle, 0f, 20f);

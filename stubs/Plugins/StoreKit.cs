@@ -32,8 +32,7 @@ public class StoreKitBinding {
 			if (Time.frameCount == frame)
 				return;
 			Host.onFrame -= answer;
-			// A frame count gone back means the engine was reset since: the old run's answer is dropped.
-			if (Time.frameCount >= frame && StoreKitManager.purchaseFailedEvent != null)
+			if (StoreKitManager.purchaseFailedEvent != null)
 				StoreKitManager.purchaseFailedEvent("unpaid");
 		};
 		Host.onFrame += answer;

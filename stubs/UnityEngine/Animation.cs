@@ -9,9 +9,7 @@ namespace UnityEngine {
 		/// <summary>A clip the host names, with its length in seconds.</summary>
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 		public float length { get; set; } = 1f;
-		public WrapMode wrapMode { get; }
 	}
-
 
 	public class AnimationEvent { }
 
@@ -29,13 +27,12 @@ namespace UnityEngine {
 		public void AddMixingTransform(Transform mix) { }
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 
-		internal void Advance(float dt, WrapMode fallback) {
+		internal void Advance(float dt) {
 			if (!enabled) return;
 			time += speed * dt;
 			float len = length;
-			var mode = wrapMode != WrapMode.Default ? wrapMode : fallback;
-			if (len <= 0f) { if (mode != WrapMode.Loop && mode != WrapMode.PingPong && mode != WrapMode.ClampForever) { enabled = false; time = 0f; } return; }
-			switch (mode) {
+			if (len <= 0f) { if (wrapMode != WrapMode.Loop && wrapMode != WrapMode.PingPong && wrapMode != WrapMode.ClampForever) { enabled = false; time = 0f; } return; }
+			switch (wrapMode) {
 				case WrapMode.Loop:
 				case WrapMode.PingPong:
 					break;
@@ -49,32 +46,28 @@ namespace UnityEngine {
 		}
 	}
 
-
 	/// <summary>Holds states by clip name; Play enables a state, the player loop advances time by speed, Once/Default states stop at their end, Loop repeats, ClampForever stays.</summary>
 	public class Animation : Behaviour, IEnumerable {
 		List<AnimationState> states = new List<AnimationState>();
-		public WrapMode wrapMode { get; }
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
-		public void AddClip(AnimationClip clip, string newName) {
-			var old = this[newName];
-			if (old != null) states.Remove(old);
-			states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip != null ? clip.wrapMode : WrapMode.Default });
-		}
 		/// <summary>Host helper: a state with a new clip of the given length.</summary>
-		public AnimationState AddState(string name, float length) { AddClip(new AnimationClip(name, length), name); return this[name]; }
+		public AnimationState AddState(string name, float length) {
+			var s = new AnimationState { name = name, clip = new AnimationClip(name, length) };
+			states.Add(s);
+			return s;
+		}
 
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { var s = this[name]; return s != null && s.enabled; }
 
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-		public bool Play(string animation, PlayMode mode) {
+		public bool Play(string animation) {
 			var s = this[animation];
 			if (s == null) { Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
 			foreach (var o in states)
-				if (o != s && o.enabled && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.time = 0f; }
+				if (o != s && o.enabled && o.layer == s.layer) { o.enabled = false; o.time = 0f; }
 			s.enabled = true;
 			s.weight = 1f;
 			return true;
@@ -92,7 +85,7 @@ namespace UnityEngine {
 		internal static void AdvanceAll(float dt) {
 			foreach (var c in Engine.components.ToArray())
 				if (c is Animation a && a.enabled && !a.destroyed && a.gameObject.alive)
-					foreach (var s in a.states.ToArray()) s.Advance(dt, a.wrapMode);
+					foreach (var s in a.states.ToArray()) s.Advance(dt);
 		}
 	}
 

@@ -15,14 +15,13 @@ namespace UnityEngine {
 		public override string ToString() { return text; }
 	}
 
-	/// <summary>Fetches at once when made: http(s):// with a web client, file:// and plain paths from disk. Done (isDone) from then on.</summary>
+	/// <summary>Fetches at once when made: http(s):// with a web client, file:// and plain paths from disk. Done (progress 1) from then on.</summary>
 	public class WWW {
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		byte[] _bytes = new byte[0];
 		public string url { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get; private set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
+		public float progress { get { return 1f; } }
 		public string text { get { return Decode(_bytes); } }
 
 		public WWW(string url) { Fetch(url); }
@@ -46,7 +45,6 @@ namespace UnityEngine {
 			} catch (Exception e) {
 				error = e.InnerException != null ? e.InnerException.Message : e.Message;
 			}
-			isDone = true;
 		}
 
 		internal static string Decode(byte[] b) {
@@ -64,11 +62,10 @@ namespace UnityEngine {
 		}
 	}
 
-
 	/// <summary>Lists asset names; loading one gives a blank placeholder of that name (a prefab template for GameObjects).</summary>
 	public class AssetBundle : Object {
 		List<string> names = new List<string>();
-		Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
 		internal static AssetBundle FromBytes(byte[] bytes, string name) {
 			var b = new AssetBundle { name = name };
 			b.names = WWW.Decode(bytes).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToList();
@@ -81,21 +78,12 @@ namespace UnityEngine {
 				?? names.FirstOrDefault(n => string.Equals(Path.GetFileNameWithoutExtension(n), name, StringComparison.OrdinalIgnoreCase));
 		}
 
-		public Object Load(string name) { return Load(name, typeof(GameObject)); }
-		public Object Load(string name, Type type) {
+		public Object Load(string name) {
 			var full = Match(name);
 			if (full == null) return null;
-			string key = full + "|" + type.Name;
-			if (loaded.TryGetValue(key, out var o) && o != null) return o;
-			string shortName = Path.GetFileNameWithoutExtension(full);
-			if (type == typeof(Object) || type == typeof(GameObject)) o = Host.Prefab(shortName);
-			else if (type == typeof(TextAsset)) o = new TextAsset("") { name = shortName };
-			else if (typeof(Texture).IsAssignableFrom(type)) o = new Texture2D(64, 64) { name = shortName };
-			else if (type == typeof(AudioClip)) o = new AudioClip(shortName);
-			else if (type == typeof(Material)) o = new Material((Shader)null) { name = shortName };
-			else if (type == typeof(AnimationClip)) o = new AnimationClip(shortName, 1f);
-			else if (typeof(Component).IsAssignableFrom(type)) o = Host.Prefab(shortName).AddComponent(type);
-			if (o != null) loaded[key] = o;
+			if (loaded.TryGetValue(full, out var o) && o != null) return o;
+			o = Host.Prefab(Path.GetFileNameWithoutExtension(full));
+			loaded[full] = o;
 			return o;
 		}
 	}
@@ -105,16 +93,14 @@ namespace UnityEngine {
 		public static bool IsVersionCached(string url, int version) { return false; }
 	}
 
-	/// <summary>Loads text assets from the Resources folder next to the program (path without extension; .xml, .txt, .json, .csv, .bytes).</summary>
+	/// <summary>Loads text assets from the Resources folder next to the program (path without extension; .xml, .txt).</summary>
 	public static class Resources {
-		static readonly string[] exts = { ".xml", ".txt", ".json", ".csv", ".bytes", ".html", ".htm", "" };
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path, Type type) {
-			if (type != typeof(Object) && type != typeof(TextAsset)) return null;
+		static readonly string[] exts = { ".xml", ".txt" };
+		public static T Load<T>(string path) where T : Object {
 			string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 			foreach (var e in exts) {
 				var f = Path.Combine(root, path + e);
-				if (File.Exists(f)) return new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileName(path) };
+				if (File.Exists(f)) return new TextAsset(File.ReadAllBytes(f)) { name = Path.GetFileName(path) } as T;
 			}
 			return null;
 		}

@@ -1,5 +1,4 @@
 // Plain stand-in of the engine API for running the game's scripts outside the engine: sounds are written to the host log ("sound: clip name").
-using System;
 
 namespace UnityEngine {
 	public class AudioClip : Object {
@@ -11,26 +10,25 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; } = 1f;
 		public bool loop { get; set; }
 		double playStart = -1;
-		bool playing, paused;
-		/// <summary>True from Play for the clip's length (scaled by pitch), or while looping; false for clips without a length.</summary>
+		bool playing;
+		/// <summary>True from Play for the clip's length, or while looping; false for clips without a length.</summary>
 		public bool isPlaying {
 			get {
-				if (!playing || paused || clip == null) return false;
+				if (!playing || clip == null) return false;
 				if (loop) return true;
-				return clip.length > 0f && (Time.realtimeSinceStartup - playStart) * Math.Abs(pitch == 0 ? 1 : pitch) < clip.length;
+				return clip.length > 0f && Time.realtimeSinceStartup - playStart < clip.length;
 			}
 		}
 		public void Play() {
 			if (clip == null) return;
-			playing = true; paused = false; playStart = Time.realtimeSinceStartup;
+			playing = true; playStart = Time.realtimeSinceStartup;
 			Host.Log("sound: " + clip.name);
 		}
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { if (c != null) Host.Log("sound: " + c.name); }
-		public void Stop() { playing = false; paused = false; }
+		public void Stop() { playing = false; }
 	}
 
 }

@@ -29,7 +29,6 @@ namespace UnityEngine {
 			Component c;
 			try { c = (Component)Activator.CreateInstance(t, true); }
 			finally { pendingOwner = prev; }
-			c._gameObject = g;
 			g.components.Add(c);
 			components.Add(c);
 			return c;
@@ -70,13 +69,13 @@ namespace UnityEngine {
 			else if (!b._enabled && b.enableSent) { b.enableSent = false; Message(b, "OnDisable"); }
 		}
 
-		internal static void DestroyNow(Object o, bool detach) {
+		internal static void DestroyNow(Object o) {
 			if ((object)o == null || o.destroyed) return;
 			if (o is GameObject g) {
 				DestroyTree(g);
-				if (detach && g.transform._parent != null) g.transform._parent.children.Remove(g.transform);
+				if (g.transform._parent != null) g.transform._parent.children.Remove(g.transform);
 			} else if (o is Transform tr) {
-				DestroyNow(tr.gameObject, detach);
+				DestroyNow(tr.gameObject);
 			} else if (o is Component c) {
 				if (c.enableSent) { c.enableSent = false; Message(c, "OnDisable"); }
 				if (c.awoken) Message(c, "OnDestroy");
@@ -91,9 +90,9 @@ namespace UnityEngine {
 			foreach (var t in g.transform.children.ToArray()) DestroyTree(t.gameObject);
 			g.destroyed = true;
 		}
-		internal static void DestroyAll(bool keepKept) {
+		internal static void DestroyAll() {
 			foreach (var g in objects.ToArray())
-				if (!g.destroyed && g.transform._parent == null && !(keepKept && (g.kept || g.isPrefabRoot))) DestroyNow(g, true);
+				if (!g.destroyed && g.transform._parent == null && !g.kept && !g.isPrefabRoot) DestroyNow(g);
 			Compact();
 		}
 		static void ProcessDestroyQueue() {
@@ -102,7 +101,7 @@ namespace UnityEngine {
 				var due = destroyQueue.Where(p => p.Value <= now).ToList();
 				if (due.Count == 0) return;
 				destroyQueue.RemoveAll(p => p.Value <= now);
-				foreach (var p in due) DestroyNow(p.Key, true);
+				foreach (var p in due) DestroyNow(p.Key);
 			}
 		}
 		internal static void Compact() {
@@ -119,7 +118,7 @@ namespace UnityEngine {
 			var parts = name.Split('/').Where(p => p.Length > 0).ToArray();
 			if (parts.Length == 0) return null;
 			string rest = string.Join("/", parts.Skip(1));
-			foreach (var g in objects.ToArray()) {
+			foreach (var g in objects) {
 				if (!g.alive || g.name != parts[0] || (rooted && g.transform.parent != null)) continue;
 				if (parts.Length == 1) return g;
 				var t = g.transform.Find(rest);
@@ -240,7 +239,6 @@ namespace UnityEngine {
 			if (Time.frameCount <= co.waitFrame) return false;
 			if (w is WaitForSeconds) return Time.timeD + 1e-5 >= co.waitUntil;
 			if (w is Coroutine c) return c.done;
-			if (w is WWW www) return www.isDone;
 			return true;
 		}
 		static void TickCoroutines() {
@@ -303,14 +301,12 @@ namespace UnityEngine {
 
 		// ---- scenes ----
 		internal static string loadedLevelName = "";
-		internal static void LoadScene(string name, bool additive) {
+		internal static void LoadScene(string name) {
 			if (!scenes.TryGetValue(name, out var build)) { Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings."); return; }
-			if (!additive) {
-				DestroyAll(true);
-				destroyQueue.RemoveAll(p => p.Key.destroyed);
-				loadedLevelName = name;
-				Time.levelLoadTime = Time.timeD;
-			}
+			DestroyAll();
+			destroyQueue.RemoveAll(p => p.Key.destroyed);
+			loadedLevelName = name;
+			Time.levelLoadTime = Time.timeD;
 			RunBuild(build);
 			int index = sceneOrder.IndexOf(name);
 			foreach (var g in objects.ToArray()) if (g.alive && g.kept) Send(g, "OnLevelWasLoaded", index, SendMessageOptions.DontRequireReceiver);
@@ -323,7 +319,7 @@ namespace UnityEngine {
 		}
 
 		// ---- Instantiate ----
-		internal static Object Instantiate(Object original, Vector3? pos, Quaternion? rot, Transform parent) {
+		internal static Object Instantiate(Object original, Vector3? pos, Quaternion? rot) {
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src == null) { var a = original.CloneAsset(); a.name = original.name + "(Clone)"; return a; }
@@ -336,10 +332,7 @@ namespace UnityEngine {
 				if (kv.Key is Component sc && !(sc is Transform)) ((Component)kv.Value).OnCloned(sc);
 			var ct = clone.transform;
 			ct.lp = src.transform.position; ct.lr = src.transform.rotation;
-			if (parent != null) {
-				if (pos.HasValue) { ct.SetParent(parent, true); ct.position = pos.Value; ct.rotation = rot.Value; }
-				else { ct.lp = src.transform.lp; ct.lr = src.transform.lr; ct._parent = parent; parent.children.Add(ct); }
-			} else if (pos.HasValue) { ct.lp = pos.Value; ct.lr = rot.Value; }
+			if (pos.HasValue) { ct.lp = pos.Value; ct.lr = rot.Value; }
 			if (building == 0 && clone.alive) WakeTree(clone);
 			return original is Component oc ? (Object)map[oc] : clone;
 		}

@@ -57,21 +57,21 @@ namespace UnityEngine {
 			foreach (var c in components) if (!c.destroyed && Engine.IsTypeNamed(c.GetType(), type)) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() { return Collect(typeof(T), false, false).Cast<T>().ToArray(); }
-		public Component GetComponentInChildren(Type type) { return Collect(type, true, false).FirstOrDefault(); }
-		public T GetComponentInChildren<T>() { return Collect(typeof(T), true, false).Cast<T>().FirstOrDefault(); }
-		public T[] GetComponentsInChildren<T>() { return Collect(typeof(T), true, false).Cast<T>().ToArray(); }
+		public T[] GetComponents<T>() { return Collect(typeof(T), false).Cast<T>().ToArray(); }
+		public Component GetComponentInChildren(Type type) { return Collect(type, true).FirstOrDefault(); }
+		public T GetComponentInChildren<T>() { return Collect(typeof(T), true).Cast<T>().FirstOrDefault(); }
+		public T[] GetComponentsInChildren<T>() { return Collect(typeof(T), true).Cast<T>().ToArray(); }
 
-		// children: the object itself first, then its hierarchy depth-first; inactive ones only when asked (the object itself always)
-		internal List<Component> Collect(Type type, bool children, bool includeInactive) {
+		// children: the object itself first, then its active hierarchy depth-first (the object itself always)
+		List<Component> Collect(Type type, bool children) {
 			var l = new List<Component>();
-			Walk(this, type, children, includeInactive, l, true);
+			Walk(this, type, children, l, true);
 			return l;
 		}
-		static void Walk(GameObject g, Type type, bool children, bool inactive, List<Component> l, bool first) {
-			if (!first && !inactive && !g.activeSelf) return;
+		static void Walk(GameObject g, Type type, bool children, List<Component> l, bool first) {
+			if (!first && !g.activeSelf) return;
 			foreach (var c in g.components) if (!c.destroyed && type.IsInstanceOfType(c)) l.Add(c);
-			if (children) foreach (var t in g.transform.children.ToArray()) Walk(t.gameObject, type, true, inactive, l, false);
+			if (children) foreach (var t in g.transform.children.ToArray()) Walk(t.gameObject, type, true, l, false);
 		}
 
 		public void SendMessage(string methodName) { Engine.Send(this, methodName, Engine.NoArg, SendMessageOptions.RequireReceiver); }

@@ -15,7 +15,6 @@ namespace UnityEngine {
 		}
 	}
 
-
 	public struct Rect {
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
@@ -59,12 +58,9 @@ namespace UnityEngine {
 		public override string ToString() { return "Origin: " + _origin + ", Dir: " + _direction; }
 	}
 
-
-
-
 	public struct Keyframe {
-		public float time, value, inTangent, outTangent;
-		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0; }
+		public float time, value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
 	}
 
 	[Serializable]
@@ -72,7 +68,7 @@ namespace UnityEngine {
 		Keyframe[] _keys;
 		public AnimationCurve(params Keyframe[] keys) { _keys = keys ?? new Keyframe[0]; Sort(); }
 		void Sort() { Array.Sort(_keys, (a, b) => a.time.CompareTo(b.time)); }
-		/// <summary>The value at a time: Hermite between keys using their tangents, clamped at the ends.</summary>
+		/// <summary>The value at a time: Hermite between keys with flat tangents, clamped at the ends.</summary>
 		public float Evaluate(float time) {
 			if (_keys.Length == 0) return 0f;
 			if (time <= _keys[0].time) return _keys[0].value;
@@ -84,8 +80,7 @@ namespace UnityEngine {
 				float dt = b.time - a.time;
 				if (dt <= 0f) return b.value;
 				float t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
-				if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value;
-				return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
+				return (2 * t3 - 3 * t2 + 1) * a.value + (-2 * t3 + 3 * t2) * b.value;
 			}
 			return last.value;
 		}

@@ -24,7 +24,7 @@ namespace UnityEngine {
 			foreach (var g in Engine.objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
 			Engine.objects.Clear(); Engine.components.Clear(); Engine.destroyQueue.Clear();
 			Engine.coroutines.Clear(); Engine.invokes.Clear(); Engine.building = 0; Engine.loadedLevelName = "";
-			log.Clear();
+			log.Clear(); onFrame = null;
 			Time.Reset(); Screen.Reset(); Application.Reset(); Input.Reset(); GUI.Reset();
 			Random.InitState(0);
 			Physics.gravity = new Vector3(0, -9.81f, 0); Physics2D.gravity = new Vector2(0, -9.81f);
@@ -71,8 +71,8 @@ namespace UnityEngine {
 		public static void MouseUp(int button) { Input.Press(KeyCode.Mouse0 + button, false); }
 
 		// physics events
-		public static void Collide(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
 		/// <summary>OnCollisionEnter(Collision) on every script of both objects.</summary>
+		public static void Collide(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
 		public static void Separate(GameObject a, GameObject b) { Contact(a, b, "OnCollisionExit"); }
 		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none).</summary>
 		public static void Trigger(GameObject a, GameObject b) {

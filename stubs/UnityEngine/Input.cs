@@ -18,8 +18,6 @@ namespace UnityEngine {
 		static Vector3 mouse;
 		internal static Vector3? pendingMouse;
 
-		public static bool simulateMouseWithTouches { get; } = true;
-
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
@@ -50,7 +48,8 @@ namespace UnityEngine {
 				else heldFingers[t.fingerId] = t.position;
 			}
 			current = list.OrderBy(t => t.fingerId).ToArray();
-			if (simulateMouseWithTouches && !mouseGiven && current.Length > 0) {
+			// the first touch moves and presses the mouse, unless the host gave the mouse
+			if (!mouseGiven && current.Length > 0) {
 				var t0 = current[0];
 				mouse = t0.position;
 				if (t0.phase == TouchPhase.Began) pendingKeys.Add(new KeyValuePair<KeyCode, bool>(KeyCode.Mouse0, true));

@@ -27,14 +27,14 @@ namespace UnityEngine {
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
-		internal virtual Object CloneAsset() {
+		internal Object CloneAsset() {
 			var c = (Object)MemberwiseClone();
 			c.id = nextId++;
 			return c;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Instantiate(original, position, rotation, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Instantiate(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) {
@@ -62,6 +62,5 @@ namespace UnityEngine {
 			return (Object[])arr;
 		}
 	}
-
 
 }

@@ -43,23 +43,18 @@ namespace UnityEngine {
 		public float distance { get; set; }
 	}
 
-
 	public class Rigidbody : Component {
 		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
 		public float mass { get; } = 1f;
-		public float drag { get; }
 		public float angularDrag { get; } = 0.05f;
 		public float maxAngularVelocity { get; } = 7f;
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
-		public bool freezeRotation { get; }
 		public Vector3 position { get { return transform.position; } }
-		bool sleeping;
-		Vector3 accel, angAccel;
+		Vector3 accel;
 
 		public void AddForce(Vector3 force, ForceMode mode) {
-			sleeping = false;
 			switch (mode) {
 				case ForceMode.Force: accel += force / mass; break;
 				case ForceMode.Acceleration: accel += force; break;
@@ -74,19 +69,18 @@ namespace UnityEngine {
 			float falloff = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
 			AddForce(dir.normalized * explosionForce * falloff, mode);
 		}
-		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
+		/// <summary>A body never sleeps here.</summary>
+		public void WakeUp() { }
+		public bool IsSleeping() { return false; }
 
 		internal void Integrate(float dt) {
-			if (isKinematic || sleeping) { accel = angAccel = Vector3.zero; return; }
+			if (isKinematic) { accel = Vector3.zero; return; }
 			var v = velocity + (accel + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
-			v *= Mathf.Clamp01(1f - drag * dt);
 			velocity = v;
-			var w = (angularVelocity + angAccel * dt) * Mathf.Clamp01(1f - angularDrag * dt);
-			if (freezeRotation) w = Vector3.zero;
+			var w = angularVelocity * Mathf.Clamp01(1f - angularDrag * dt);
 			if (w.magnitude > maxAngularVelocity) w = w.normalized * maxAngularVelocity;
 			angularVelocity = w;
-			accel = angAccel = Vector3.zero;
+			accel = Vector3.zero;
 			transform.position += v * dt;
 			if (w.sqrMagnitude > 0f) transform.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * transform.rotation;
 		}
@@ -98,24 +92,17 @@ namespace UnityEngine {
 		public float angularVelocity { get; set; }
 		public float mass { get; } = 1f;
 		public float inertia { get; set; } = 1f;
-		public float drag { get; }
 		public float angularDrag { get; } = 0.05f;
 		public float gravityScale { get; set; } = 1f;
-		public bool isKinematic { get; }
-		public bool fixedAngle { get; }
-		public bool simulated { get; } = true;
-		bool sleeping;
 		Vector2 accel;
 		float angAccel;
 
-		public void AddForce(Vector2 force) { sleeping = false; accel += force / mass; }
-		public void AddTorque(float torque) { sleeping = false; angAccel += torque / inertia * Mathf.Rad2Deg; }
+		public void AddForce(Vector2 force) { accel += force / mass; }
+		public void AddTorque(float torque) { angAccel += torque / inertia * Mathf.Rad2Deg; }
 
 		internal void Integrate(float dt) {
-			if (isKinematic || sleeping || !simulated) { accel = Vector2.zero; angAccel = 0; return; }
-			var v = velocity + (accel + Physics2D.gravity * gravityScale) * dt;
-			velocity = v * Mathf.Clamp01(1f - drag * dt);
-			angularVelocity = fixedAngle ? 0f : (angularVelocity + angAccel * dt) * Mathf.Clamp01(1f - angularDrag * dt);
+			velocity = velocity + (accel + Physics2D.gravity * gravityScale) * dt;
+			angularVelocity = (angularVelocity + angAccel * dt) * Mathf.Clamp01(1f - angularDrag * dt);
 			accel = Vector2.zero; angAccel = 0;
 			transform.position += (Vector3)(velocity * dt);
 			if (angularVelocity != 0f) transform.Rotate(0, 0, angularVelocity * dt, Space.World);
@@ -134,14 +121,12 @@ namespace UnityEngine {
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(transform.lossyScale, size))); } }
 	}
 	public class SphereCollider : Collider {
-		public Vector3 center { get; }
 		public float radius { get; set; } = 0.5f;
 		public override Bounds bounds {
-			get { var s = Abs(transform.lossyScale); float r = radius * Math.Max(s.x, Math.Max(s.y, s.z)); return new Bounds(transform.TransformPoint(center), Vector3.one * 2f * r); }
+			get { var s = Abs(transform.lossyScale); float r = radius * Math.Max(s.x, Math.Max(s.y, s.z)); return new Bounds(transform.position, Vector3.one * 2f * r); }
 		}
 	}
 	public class CapsuleCollider : Collider {
-		public Vector3 center { get; }
 		public float radius { get; set; } = 0.5f;
 		public float height { get; set; } = 2f;
 		public int direction { get; set; } = 1;
@@ -149,20 +134,11 @@ namespace UnityEngine {
 			get {
 				var size = Vector3.one * 2f * radius;
 				size[direction] = Math.Max(height, 2f * radius);
-				return new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(transform.lossyScale, size)));
+				return new Bounds(transform.position, Abs(Vector3.Scale(transform.lossyScale, size)));
 			}
 		}
 	}
-	public class MeshCollider : Collider {
-		public Mesh sharedMesh { get; }
-		public override Bounds bounds {
-			get {
-				if (sharedMesh == null) return base.bounds;
-				var b = sharedMesh.bounds;
-				return new Bounds(transform.TransformPoint(b.center), Abs(Vector3.Scale(transform.lossyScale, b.size)));
-			}
-		}
-	}
+	public class MeshCollider : Collider { }
 
 	public class BoxCollider2D : Behaviour { }
 	public class CircleCollider2D : Behaviour { }

@@ -1,14 +1,11 @@
 // Plain stand-in of the engine API for running the game's scripts outside the engine: renderers, materials, meshes, textures, cameras, lights and particles hold data; nothing is drawn.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled { get; set; } = true;
-		Material[] _materials = { new Material((Shader)null) };
-		public Material material { get { return _materials.Length > 0 ? _materials[0] : null; } set { SetFirst(value); } }
-		void SetFirst(Material m) { if (_materials.Length == 0) _materials = new Material[1]; else _materials = (Material[])_materials.Clone(); _materials[0] = m; }
+		public Material material { get; set; } = new Material((Shader)null);
 		/// <summary>World bounds: the mesh's bounds (or a unit cube) scaled and placed by the transform.</summary>
 		public virtual Bounds bounds {
 			get {
@@ -24,18 +21,8 @@ namespace UnityEngine {
 
 	public class Shader : Object { }
 	public class Material : Object {
-		Dictionary<string, object> props = new Dictionary<string, object>();
 		public Material(Shader shader) { }
-		public Material(Material source) {
-			if (source == null) return;
-			name = source.name;
-			props = new Dictionary<string, object>(source.props);
-		}
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		T Get<T>(string key, T def) { return props.TryGetValue(key, out var v) && v is T t ? t : def; }
-		public void SetColor(string name, Color c) { props[name] = c; }
-		public Color GetColor(string name) { return Get(name, Color.white); }
-		internal override Object CloneAsset() { var m = new Material(this); return m; }
+		public Color color { get; set; } = Color.white;
 	}
 
 	public class Texture : Object {
@@ -62,10 +49,6 @@ namespace UnityEngine {
 			foreach (var v in _vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-		internal override Object CloneAsset() {
-			var m = new Mesh { vertices = _vertices, normals = _normals, colors = _colors, triangles = _triangles, bounds = bounds };
-			return m;
-		}
 	}
 	public class MeshFilter : Component {
 		Mesh _mesh;
@@ -80,23 +63,17 @@ namespace UnityEngine {
 		public float fieldOfView { get; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
-		public Rect rect { get; } = new Rect(0, 0, 1, 1);
 		public int cullingMask { get; set; } = -1;
-		public float aspect { get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } }
-		public Rect pixelRect {
-			get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
-		}
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
+		/// <summary>The camera covers the whole screen.</summary>
+		public float aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; } }
 
 		/// <summary>The first enabled camera tagged MainCamera, else the first enabled camera.</summary>
 		public static Camera main {
 			get {
-				var all = allCameras;
+				var all = Engine.components.OfType<Camera>().Where(c => !c.destroyed && c.enabled && c.gameObject.alive).ToArray();
 				return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
 			}
 		}
-		public static Camera[] allCameras { get { return Engine.components.OfType<Camera>().Where(c => !c.destroyed && c.enabled && c.gameObject.alive).ToArray(); } }
 
 		float HalfHeight(float z) { return orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f) * z; }
 		Vector3 Local(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }
@@ -111,8 +88,8 @@ namespace UnityEngine {
 			var l = new Vector3((v.x - 0.5f) * 2f * h * aspect, (v.y - 0.5f) * 2f * h, v.z);
 			return transform.position + transform.rotation * l;
 		}
-		public Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
-		public Vector3 ScreenToViewportPoint(Vector3 s) { var r = pixelRect; return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z); }
+		public Vector3 ViewportToScreenPoint(Vector3 v) { return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
+		public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
 		public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
 		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
 		public Ray ViewportPointToRay(Vector3 v) {
@@ -142,6 +119,5 @@ namespace UnityEngine {
 		public int particleCount { get { return count; } }
 		public void Emit() { count += (int)Random.Range(minEmission, maxEmission); }
 	}
-
 
 }

@@ -37,16 +37,14 @@ namespace UnityEngine {
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsEditor;
 		public static string dataPath { get; set; } = AppContext.BaseDirectory;
 		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
-		public static void LoadLevel(string name) { Engine.LoadScene(name, false); }
+		public static void LoadLevel(string name) { Engine.LoadScene(name); }
 		internal static void Reset() { platform = RuntimePlatform.WindowsEditor; dataPath = AppContext.BaseDirectory; }
 	}
-
 
 	public static class Debug {
 		public static void Log(object message) { Host.Log("log: " + message); }
 		public static void LogWarning(object message) { Host.Log("warning: " + message); }
 		public static void LogError(object message) { Host.Log("error: " + message); }
 	}
-
 
 }

@@ -11,8 +11,9 @@ namespace UnityEngine {
 		internal Transform _parent;
 		internal List<Transform> children = new List<Transform>();
 
-		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public void SetParent(Transform p, bool worldPositionStays) {
+		/// <summary>Setting it keeps the world position, rotation and scale.</summary>
+		public Transform parent { get { return _parent; } set { SetParent(value); } }
+		void SetParent(Transform p) {
 			if (p == _parent) return;
 			for (var t = p; t != null; t = t._parent) if (t == this) return;
 			bool was = gameObject.alive;
@@ -20,11 +21,9 @@ namespace UnityEngine {
 			if (_parent != null) _parent.children.Remove(this);
 			_parent = p;
 			if (p != null) p.children.Add(this);
-			if (worldPositionStays) {
-				position = wp; rotation = wr;
-				Vector3 ps = p != null ? p.lossyScale : Vector3.one;
-				ls = new Vector3(Div(wsc.x, ps.x), Div(wsc.y, ps.y), Div(wsc.z, ps.z));
-			}
+			position = wp; rotation = wr;
+			Vector3 ps = p != null ? p.lossyScale : Vector3.one;
+			ls = new Vector3(Div(wsc.x, ps.x), Div(wsc.y, ps.y), Div(wsc.z, ps.z));
 			Engine.AliveChanged(gameObject, was);
 		}
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
