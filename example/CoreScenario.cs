@@ -255,6 +255,15 @@ public static class CoreScenario {
 		Host.Tap(new Vector2(240, 160));
 	}
 
+	/// <summary>Closes the result screen once it has played and replays from the session screen once it has played.</summary>
+	public static void Replay() {
+		Host.RunFor(4);
+		TapTwice();
+		Host.RunFor(4);
+		SessionScreen().SendMessage("ReplayButtonHasBeenHit");
+		WaitEventStart();
+	}
+
 	static void PrintResult(AthleticEventsSetup.Result r) {
 		Console.WriteLine("  result: level " + r.level + ", performance " + r.performance + ", objective " + r.objective + ", reached " + r.success +
 			", record " + r.recordBeaten + ", points " + r.objectivePts + " + first time " + r.objectiveFirstTimePts + " + record " + r.recordBeatenPts + ", medal " + r.medal);

@@ -152,12 +152,13 @@ public static class FootballScenario {
 		return null;
 	}
 
-	/// <summary>Plays until the result screen shows (or maxSeconds), following the ball for the first followJuggles juggles.</summary>
-	public static void PlayMatch(int followJuggles, float maxSeconds = 70) {
+	/// <summary>Plays until the result screen shows (or 70 s), following the ball for the first followJuggles juggles, then for
+	/// againJuggles more once the ball is first put back.</summary>
+	public static void PlayMatch(int followJuggles, int againJuggles = 0) {
 		int juggles = 0;
 		bool onGround = false;
 		Host.MouseDown(0);
-		for (int frame = 0; frame < maxSeconds / Host.frameDeltaTime && CoreScenario.ResultScreen() == null; frame++) {
+		for (int frame = 0; frame < 70 / Host.frameDeltaTime && CoreScenario.ResultScreen() == null; frame++) {
 			float y = Event.ball.transform.position.y;
 			string contact = Frame(juggles < followJuggles);
 			string t = "  t " + Time.time.ToString("F1") + " s: ";
@@ -170,6 +171,8 @@ public static class FootballScenario {
 			if (Event.ball.transform.position.y - y > 5) {
 				Console.WriteLine(t + "the ball is put back at x " + Event.ball.transform.position.x.ToString("F2"));
 				onGround = false;
+				followJuggles = juggles + againJuggles;
+				againJuggles = 0;
 			}
 		}
 		Host.MouseUp(0);
@@ -197,13 +200,9 @@ public static class FootballScenario {
 		Console.WriteLine("the player follows the ball with the finger:");
 		PlayMatch(100);
 		PrintEnd();
-		Console.WriteLine("closing the result screen and replaying; this time the player stops after 4 juggles:");
-		Host.RunFor(4);
-		CoreScenario.TapTwice();
-		Host.RunFor(4);
-		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
-		CoreScenario.WaitEventStart();
-		PlayMatch(4);
+		Console.WriteLine("closing the result screen and replaying; this time the player lets the ball fall after 4 juggles, then juggles 2:");
+		CoreScenario.Replay();
+		PlayMatch(4, 2);
 		PrintEnd();
 	}
 }

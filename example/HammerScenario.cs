@@ -136,11 +136,7 @@ public static class HammerScenario {
 		FlyUntilLanding();
 		PrintEnd();
 		Console.WriteLine("replay: the finger lets go facing 90 deg, outside the field:");
-		Host.RunFor(4);
-		CoreScenario.TapTwice();
-		Host.RunFor(4);
-		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
-		CoreScenario.WaitEventStart();
+		CoreScenario.Replay();
 		SpinAndRelease(3, 90);
 		FlyUntilLanding();
 		PrintEnd();

@@ -14,7 +14,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_JugglingTheObjectiveInARowWinsTheMatch() {
+	public void F1_JugglingTheObjectiveInARowWinsTheMatchAndTimeOutLosesItWithTheBestStreak() {
 		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		Assert.True(match.beginEvent);
 		FootballScenario.PlayMatch(100);
@@ -27,6 +27,22 @@ public class FootballHammerTests {
 		Assert.True(FootballPlayer.manager.animationPlayer.IsPlaying("victory"));
 		Assert.Contains("sound: winLevel", Host.log);
 		Assert.Equal(2, match.listTrailsLimitsGO.Count);
+		CoreScenario.Replay();
+		match = FootballEvent.manager;
+		float start = Time.time;
+		FootballScenario.PlayMatch(4, 2);
+		result = CoreScenario.ResultScreen().result;
+		Assert.Equal(2, match.racket.score);
+		Assert.Equal(4f, result.performance);
+		Assert.False(result.success || result.recordBeaten);
+		Assert.InRange(Time.time - start, 60f, 61.5f);
+		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
+		Assert.True(match.ball.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(match.listLimits[0].GetComponent<Animation>().IsPlaying("alert"));
+		Assert.True(FootballPlayer.manager.animationPlayer.IsPlaying("failure"));
+		Assert.Contains("ad: RequestInterstitial", Host.log);
+		Assert.Contains("sound: looseLevel", Host.log);
+		Assert.Contains("sound: ballHitsFloor", Host.log);
 	}
 
 	[Fact]
@@ -76,33 +92,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_TimeOutEndsTheMatchLostWithTheBestStreak() {
-		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
-		FootballScenario.PlayMatch(3);
-		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
-		Assert.Equal(3f, result.performance);
-		Assert.False(result.success);
-		Assert.True(result.recordBeaten);
-		Assert.InRange(Time.time, 60f, 61.5f);
-		Assert.True(match.ball.GetComponent<Rigidbody>().isKinematic);
-		Assert.True(match.listLimits[0].GetComponent<Animation>().IsPlaying("alert"));
-		Assert.True(FootballPlayer.manager.animationPlayer.IsPlaying("failure"));
-		Assert.Contains("ad: RequestInterstitial", Host.log);
-		Assert.Contains("sound: looseLevel", Host.log);
-		Assert.DoesNotContain("sound: winLevel", Host.log);
-	}
-
-	[Fact]
-	public void F1_AFallenBallIsPutBack() {
-		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
-		FootballScenario.PlayMatch(2, 6.5f);
-		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
-		Assert.Contains("sound: ballHitsFloor", Host.log);
-		Assert.True(Host.RunUntil(() => match.ball.transform.localPosition.y == FootballVariables.manager.ballStartPosY, 75));
-	}
-
-	[Fact]
-	public void H1_SpinThrowAndLandingGiveTheDistanceOnTheResultScreen() {
+	public void H1_SpinThrowAndLandingGiveTheDistanceOnTheResultScreenAndNoneOutsideTheField() {
 		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		HammerScenario.SpinAndRelease(3, 0);
 		Assert.Equal(HammerThrower.STEP.throwing, thrower.step);
@@ -119,6 +109,15 @@ public class FootballHammerTests {
 		Assert.True(result.success);
 		Assert.True(HammerThrowEvent.manager.isStopped);
 		Assert.Contains("ad: RequestBanner", Host.log);
+		CoreScenario.Replay();
+		thrower = HammerThrower.manager;
+		HammerScenario.SpinAndRelease(3, 90);
+		HammerScenario.FlyUntilLanding();
+		Assert.Equal(HammerThrower.STEP.failed, thrower.step);
+		Host.RunFor(0.9f);
+		result = CoreScenario.ResultScreen().result;
+		Assert.Equal(0f, result.performance);
+		Assert.False(result.success);
 	}
 
 	[Fact]
@@ -150,17 +149,5 @@ public class FootballHammerTests {
 		Assert.Equal(HammerThrower.STEP.turn, thrower.step);
 		Assert.True(thrower.hammer.GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal(0.1f, thrower.jaugeVitesse.localScale.x, 3);
-	}
-
-	[Fact]
-	public void H1_AHammerLandingOutsideTheFieldAngleFailsTheThrow() {
-		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
-		HammerScenario.SpinAndRelease(3, 90);
-		HammerScenario.FlyUntilLanding();
-		Assert.Equal(HammerThrower.STEP.failed, thrower.step);
-		Host.RunFor(0.9f);
-		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
-		Assert.Equal(0f, result.performance);
-		Assert.False(result.success);
 	}
 }
