@@ -82,9 +82,11 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void StartChallengeSession() {
-		GameModesManager.manager.currGameMode = GameModesManager.GAME_MODES.challenge;
 		int[] nEvents = GameModesManager.manager.dicoGameModes[GameModesManager.GAME_MODES.challenge].nEvents;
 		PrepareNewListChainEvents(nEvents[Mathf.Min(level, nEvents.Length) - 1]);
+		if (listChainEvents.Count == 0)
+			return;
+		GameModesManager.manager.currGameMode = GameModesManager.GAME_MODES.challenge;
 		foreach (AthleticEventsSetup.EventSetup eventSetup in listChainEvents)
 			eventSetup.level = level;
 		resultSession = new AthleticEventsSetup.ResultSession();
@@ -103,7 +105,7 @@ public class GameManager : MonoBehaviour {
 		eventLoadingScreenGO = (GameObject)Instantiate(IsPortrait(eventSetup) ? eventLoadingScreenVerticalGOPrefab : eventLoadingScreenHorizontalGOPrefab);
 		if (notifyLevel) {
 			LevelNotification levelNotification = eventLoadingScreenGO.GetComponentInChildren<LevelNotification>();
-			levelNotification.level = eventSetup.level;
+			levelNotification.level = Mathf.Min(eventSetup.level, levelNotification.medalsGO.Length);
 			levelNotification.transform.parent = null;
 			DontDestroyOnLoad(levelNotification.gameObject);
 		}

@@ -151,7 +151,7 @@ public class MediaAssetBundleManagement : MonoBehaviour {
         continue;
       }
       if (wwwMediaFile.error != null) {
-        debugStr = "ERROR for " + wwwMediaFile.assetBundle.name + " : " + wwwMediaFile.error;
+        debugStr = "ERROR for " + xmlNodeMedia.SelectSingleNode("name").InnerText + " : " + wwwMediaFile.error;
         
         AbortFetchMediaInfo();
         
