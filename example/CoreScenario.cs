@@ -266,7 +266,7 @@ public static class CoreScenario {
 	}
 
 	static void PrintEvent(AthleticEventsSetup.EventSetup e) {
-		Console.WriteLine(e.eventName.PadRight(17) + "scene " + e.sceneName.PadRight(17) + e.screenOrientation.ToString().PadRight(14) + "record " +
+		Console.WriteLine(e.eventName.PadRight(17) + "scene " + e.sceneName.PadRight(17) + e.screenOrientation.ToString().PadRight(19) + "record " +
 			e.recordType.ToString().PadRight(9) + "countdown " + e.countdownPosition.ToString().PadRight(7) + "media " + e.mediaAssetBundleIsAvailable);
 		foreach (AthleticEventsSetup.ObjectiveSetup o in e.listObjectiveSetups)
 			Console.WriteLine("    objective " + o.objective + (o.limitedTime > 0 ? " in " + o.limitedTime + " s" : "") + ", points " +
@@ -312,6 +312,11 @@ public static class CoreScenario {
 	[Scenario("single", "C2 a single-event session, single [event] [level] (HammerThrow 2): event, result screen, session screen, replay")]
 	public static void Single(string[] args) {
 		string eventName = args.Length > 0 ? args[0] : "HammerThrow";
+		Boot();
+		if (Setup(eventName) == null) {
+			Console.WriteLine("unknown event: " + eventName + "; the catalogue's events: " + string.Join(", ", AthleticEventsSetup.manager.listEventSetups.ConvertAll(e => e.eventName)));
+			return;
+		}
 		StartSingleEvent(eventName, args.Length > 1 ? int.Parse(args[1]) : 2);
 		for (int play = 1; play <= 2; play++) {
 			Console.WriteLine("event " + AthleticEvent.manager.name + " started at level " + GameManager.manager.listChainEvents[0].level + ", chain index " + GameManager.manager.indexCurrEvent);
@@ -339,6 +344,9 @@ public static class CoreScenario {
 	public static void Challenge() {
 		Host.echo = false;
 		Boot();
+		GameManager.manager.StartChallengeSession();
+		Console.WriteLine("no event has its media: the challenge draws " + GameManager.manager.listChainEvents.Count + " events, game mode " +
+			GameModesManager.manager.currGameMode + ", scene " + Application.loadedLevelName);
 		string[] withMedia = { "FootballJuggling", "HammerThrow", "Hurdles110m" };
 		foreach (string eventName in withMedia)
 			AthleticEventsSetup.manager.SetEventMediaAvailability(eventName, true);
@@ -373,18 +381,16 @@ public static class CoreScenario {
 		Console.WriteLine("event begun: " + AthleticEvent.manager.beginEvent);
 		Host.Build(() => GlobalMedia(Host.Prefab("prop_sparks")));
 		Console.WriteLine("GFXManager.AddPropAt(\"prop_sparks\") from GlobalMediaManager: " + GFXManager.manager.AddPropAt("prop_sparks", GFXManager.RAYER.gfx3D, Vector3.zero, Quaternion.identity).name);
-		MediaManager.manager.listMedias.Add(MediaManager.manager.listMedias[0]);
-		try {
-			MediaManager.manager.MediaManagerIsReady();
-		} catch (ArgumentException e) {
-			Console.WriteLine("a media listed twice: " + e.Message);
-		}
+		GameObject twice = Host.Prefab("prop_twice");
+		Host.Build(() => Media(twice, twice));
+		Host.Step();
+		Console.WriteLine("a scene that lists one media twice, on its first frame: " + Host.log.FindLast(l => l.StartsWith("error: ")).Split(" at ")[0]);
 	}
 
-	[Scenario("levelup", "C6 the level notification shown when a session starts")]
-	public static void LevelUp() {
+	[Scenario("levelup", "C6 the level notification shown when a session starts, levelup [level] (2)")]
+	public static void LevelUp(string[] args) {
 		Boot();
-		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), 2);
+		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), args.Length > 0 ? int.Parse(args[0]) : 2);
 		LevelNotification notification = UnityEngine.Object.FindObjectOfType<LevelNotification>();
 		Console.WriteLine("level notification for level " + notification.level + ", kept through the load: " + (notification != null));
 		for (int i = 0; i < 8 && notification != null; i++) {
@@ -479,20 +485,22 @@ public static class CoreScenario {
 		return debugTexts;
 	}
 
-	[Scenario("media", "C5 the media download: config from the media server, bundles into MediaManager, error node, default config")]
+	[Scenario("media", "C5 the media download: config from the media server, bundles into MediaManager, error node, default config, unreachable server")]
 	public static void MediaDownload() {
 		AthleticEventsSetup.STACK_NUMBER = 1;
 		AthleticEventsSetup.EVENT_NUMBER = 3;
 		AthleticEventsSetup.LEVEL_INDEX = 2;
-		foreach (string mode in new string[] { "ok", "error", "missing" }) {
+		foreach (string mode in new string[] { "ok", "error", "missing", "unreachable" }) {
 			Host.Reset();
 			using (MediaServer server = new MediaServer(mode)) {
+				if (mode == "unreachable")
+					server.Dispose();
 				Console.WriteLine("media server " + server.url + " answers the config: " + mode);
 				List<string> debugTexts = FetchMedia(server, true);
 				lock (server.requests)
 					Console.WriteLine("  requests: " + string.Join(", ", server.requests));
 				foreach (string text in debugTexts)
-					if (text.StartsWith("xmlNodeListConfigError"))
+					if (text.StartsWith("xmlNodeListConfigError") || text.StartsWith("xmlDocMediaConfig"))
 						Console.WriteLine("  debug text: " + text);
 				Console.WriteLine("  MediaManager: " + string.Join(", ", MediaManager.manager.listMedias.ConvertAll(m => m.name)));
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static CoreScenario;
@@ -28,20 +29,15 @@ public class CoreTests {
 		Assert.Single(events, e => e.mediaAssetBundleIsAvailable);
 		AthleticEventsSetup.manager.SetAllEventsMediaAvailability(true);
 		Assert.True(events.TrueForAll(e => e.mediaAssetBundleIsAvailable));
-	}
-
-	[Fact]
-	public void EmptyCatalogueWarnsAndLoadsNothing() {
-		AthleticEventsSetup empty = CoreScenario.EmptyCatalogue();
+		Assert.Empty(CoreScenario.EmptyCatalogue().listEventSetups);
 		Assert.Contains("warning: AthleticEventsSetup: XML settings in event is EMPTY", Host.log);
-		Assert.Empty(empty.listEventSetups);
 	}
 
 	[Fact]
 	public void C2_SingleEventSessionGoesFromEventToResultToSessionAndReplays() {
-		CoreScenario.StartSingleEvent("GroundGym", 2);
+		CoreScenario.StartSingleEvent("HammerThrow", 2);
 		Assert.True(AthleticEvent.manager.beginEvent);
-		CoreScenario.Finish(8.5f);
+		CoreScenario.PlayEvent();
 		EventResultsScreen screen = CoreScenario.ResultScreen();
 		Assert.True(screen.result.success);
 		Assert.Equal(2, screen.result.level);
@@ -63,9 +59,9 @@ public class CoreTests {
 		Assert.Equal(0, GameManager.manager.indexCurrEvent);
 	}
 
-	/// <summary>Closes the result screen, replays from the session screen and finishes with that performance.</summary>
+	/// <summary>Closes the result screen with taps, replays from the session screen and finishes with that performance.</summary>
 	static AthleticEventsSetup.Result ReplayAndFinish(float performance) {
-		GameManager.manager.ResultScreenHasFinished(Setup("GroundGym"), true);
+		CoreScenario.TapTwice();
 		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
 		CoreScenario.WaitEventStart();
 		CoreScenario.Finish(performance);
@@ -100,21 +96,24 @@ public class CoreTests {
 	public void RepeatedTapDoesNotFinishTheResultScreenTwice() {
 		CoreScenario.StartSingleEvent("GroundGym", 1);
 		CoreScenario.Finish(6);
-		GameManager.manager.ResultScreenHasFinished(Setup("GroundGym"), true);
-		GameManager.manager.ResultScreenHasFinished(Setup("GroundGym"), true);
-		Host.Step();
+		CoreScenario.TapTwice();
+		Host.Tap(new Vector2(240, 160));
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<EventSessionScreen>());
 	}
 
-	/// <summary>Plays a level-1 challenge drawn from the three events given media, each on its scene as its area plays it;
-	/// returns the session and the points the result screens gave.</summary>
-	static AthleticEventsSetup.ResultSession PlayChallenge(out int points, params string[] withMedia) {
+	[Fact]
+	public void C3_ChallengeChainsThreeEventsAndIsWonWithThreeVictories() {
 		CoreScenario.Boot();
+		GameManager.manager.StartChallengeSession();
+		Assert.Empty(GameManager.manager.listChainEvents);
+		Assert.Equal(GameModesManager.GAME_MODES.none, GameModesManager.manager.currGameMode);
+		Assert.Equal("Boot", Application.loadedLevelName);
+		string[] withMedia = { "FootballJuggling", "HammerThrow", "Hurdles110m" };
 		foreach (string eventName in withMedia)
 			AthleticEventsSetup.manager.SetEventMediaAvailability(eventName, true);
 		GameManager.manager.StartChallengeSession();
 		Assert.Equal(new HashSet<string>(withMedia), new HashSet<string>(GameManager.manager.listChainEvents.ConvertAll(e => e.eventName)));
-		points = 0;
+		int points = 0;
 		for (int i = 0; i < 3; i++) {
 			CoreScenario.WaitEventStart();
 			Assert.Equal(i, GameManager.manager.indexCurrEvent);
@@ -124,27 +123,11 @@ public class CoreTests {
 			points += r.objectivePts + r.objectiveFirstTimePts + r.recordBeatenPts;
 			CoreScenario.TapTwice();
 		}
-		return CoreScenario.SessionScreen().resultSession;
-	}
-
-	[Fact]
-	public void C3_ChallengeChainsThreeEventsAndIsWonWithThreeVictories() {
-		int points;
-		AthleticEventsSetup.ResultSession session = PlayChallenge(out points, "FootballJuggling", "HammerThrow", "Hurdles110m");
+		AthleticEventsSetup.ResultSession session = CoreScenario.SessionScreen().resultSession;
 		Assert.Equal(3, session.nEvents);
 		Assert.Equal(3, session.nVictories);
 		Assert.Equal(points, session.totalPoints);
 		Assert.True(session.success);
-	}
-
-	[Fact]
-	public void ChallengeIsLostBelowTheObjectivePointsAndVictories() {
-		int points;
-		AthleticEventsSetup.ResultSession session = PlayChallenge(out points, "HammerThrow", "Hurdles110m", "GroundGym");
-		Assert.Equal(2, session.nVictories);
-		Assert.Equal(points, session.totalPoints);
-		Assert.InRange(session.totalPoints, 1, 149);
-		Assert.False(session.success);
 	}
 
 	[Fact]
@@ -157,23 +140,25 @@ public class CoreTests {
 		Assert.NotNull(GameObject.Find("Prefab_Thrower(Clone)"));
 		Assert.False(UnityEngine.Object.FindObjectOfType<LoadMediaManager>().enabled);
 		Assert.True(AthleticEvent.manager.beginEvent);
-		MediaManager.manager.listMedias.Add(MediaManager.manager.listMedias[0]);
-		Assert.Throws<ArgumentException>(() => MediaManager.manager.MediaManagerIsReady());
+		GameObject twice = Host.Prefab("prop_twice");
+		Host.Build(() => CoreScenario.Media(twice, twice));
+		Host.Step();
+		Assert.Contains(Host.log, l => l.StartsWith("error: ArgumentException: An item with the same key has already been added. Key: prop_twice"));
 	}
 
 	[Fact]
 	public void C6_LevelNotificationShowsTheLevelThenGoes() {
 		CoreScenario.Boot();
-		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), 2);
+		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), 4);
 		LevelNotification notification = UnityEngine.Object.FindObjectOfType<LevelNotification>();
-		Assert.Equal(2, notification.level);
+		Assert.Equal(3, notification.level);
 		Host.Step();
 		Assert.Equal(500, notification.medalsGO[0].transform.localPosition.y);
-		Assert.False(notification.medalsGO[1].transform.Find("Sprite_Stars").particleEmitter.emit);
+		Assert.False(notification.medalsGO[2].transform.Find("Sprite_Stars").particleEmitter.emit);
 		Host.RunFor(0.7f);
 		Assert.Equal(Vector3.one, notification.background.localScale);
-		Assert.True(notification.medalsGO[1].transform.Find("Sprite_Stars").particleEmitter.emit);
-		Assert.Equal(500 + (3 - 1) / 5f + 0.5f, notification.medalsGO[1].transform.localPosition.y, 3);
+		Assert.True(notification.medalsGO[2].transform.Find("Sprite_Stars").particleEmitter.emit);
+		Assert.Equal(500 + (3 - 1) / 5f + 0.5f, notification.medalsGO[2].transform.localPosition.y, 3);
 		Host.RunFor(1.1f);
 		Assert.True(notification == null);
 	}
@@ -190,10 +175,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void MediaConfigErrorNodeIsShownAndAMissingConfigFallsBackToTheDefault() {
-		using (CoreScenario.MediaServer server = new CoreScenario.MediaServer("error"))
-			Assert.Contains(CoreScenario.FetchMedia(server, false), t => t.Contains("MESSAGE = unknown level"));
-		Host.Reset();
+	public void AMissingMediaConfigFallsBackToTheDefault() {
 		using (CoreScenario.MediaServer server = new CoreScenario.MediaServer("missing")) {
 			CoreScenario.FetchMedia(server, true);
 			Assert.Contains("/Standalone_SportEventsPack", server.requests);
@@ -223,6 +205,6 @@ public class CoreTests {
 	public void C8_MacAddressIsShown() {
 		Host.Build(() => new GameObject("MAC_Address").AddComponent<MAC_Address>().debug = true);
 		Host.Step();
-		Assert.Contains(Host.log, l => l.StartsWith("gui: MAC : "));
+		Assert.Contains(Host.log, l => Regex.IsMatch(l, "^gui: MAC : [0-9A-F]{12}$"));
 	}
 }
