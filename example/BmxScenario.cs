@@ -1,5 +1,5 @@
 // BMX area of the start: the BMX scene (what its scene file holds) and the BMX scenario. The start stands in for the
-// physics engine: the track is flat at y 0, the start holds the rider on it, moves it along at its rolling pace, and
+// physics engine: the track is flat at y 0, the start holds the rider on it, rolls it along by its spin, and
 // reports the bike leaving the track (OnCollisionExit) and landing on it (OnCollisionEnter) and crossing the finish.
 using System;
 using UnityEngine;
@@ -16,6 +16,7 @@ public static class BmxScenario {
 		Rigidbody2D riderBody = riderGO.AddComponent<Rigidbody2D>();
 		riderBody.gravityScale = 0;
 		riderBody.inertia = 20;
+		riderGO.AddComponent<BoxCollider>();
 		bmxEvent.rider = riderGO.AddComponent<BMXRider>();
 		GameObject bikeGO = Child(riderGO, "Bike");
 		bikeGO.layer = 15;
@@ -74,9 +75,9 @@ public static class BmxScenario {
 	public static BMXCameraFollow Rig() { return GameObject.Find("CamRig").GetComponent<BMXCameraFollow>(); }
 
 	public static bool airborne;
-	const float pace = 6;
-	/// <summary>The physics engine's part for one frame: the rider rolls on at its pace; on the track it is held at y 0;
-	/// leaving the track and landing on it are reported to the bike and the ground.</summary>
+	const float wheelRadius = 0.3f;
+	/// <summary>The physics engine's part for one frame: on the track the rider is held at y 0 and rolls at its spin times
+	/// the wheels' radius; leaving the track and landing on it are reported to the bike and the ground.</summary>
 	public static void Ride(int frames) {
 		for (int i = 0; i < frames; i++) {
 			Rigidbody2D body = Rider().GetComponent<Rigidbody2D>();
@@ -90,10 +91,18 @@ public static class BmxScenario {
 			}
 			if (!airborne) {
 				Rider().transform.position = new Vector3(p.x, 0, p.z);
-				body.velocity = new Vector2(pace, Mathf.Max(body.velocity.y, 0));
+				body.velocity = new Vector2(body.angularVelocity * Mathf.Deg2Rad * wheelRadius, Mathf.Max(body.velocity.y, 0));
 			}
 			Host.Step();
 		}
+	}
+
+	/// <summary>The player's jump: up held for two frames, then the ride until the landing.</summary>
+	public static bool Jump() {
+		Host.KeyDown(KeyCode.UpArrow);
+		Ride(2);
+		Host.KeyUp(KeyCode.UpArrow);
+		return Host.RunUntil(() => { Ride(1); return !airborne; }, 120);
 	}
 
 	static int shown;
@@ -156,11 +165,19 @@ public static class BmxScenario {
 		Console.WriteLine("bonus object shown: " + GameObject.Find("Bonus").activeSelf + ", star 0 pushed to " + GameObject.Find("Bonus/Star0").GetComponent<Rigidbody>().velocity);
 		Ride(30);
 		State("riding on");
+		for (int i = 0; i < 10; i++)
+			Jump();
+		State("ten more jumps landed");
 		Host.RunUntil(() => { Ride(1); return Rider().transform.position.x >= 40; }, 600);
 		State("at the finish line");
 		Host.Trigger(Bike(), GameObject.Find("Arrival"));
+		Host.Step();
+		Show();
+		Console.WriteLine("the rider's body enters the finish too");
+		Host.Trigger(Rider(), GameObject.Find("Arrival"));
 		Host.RunFor(3);
 		Show();
+		Console.WriteLine("result screens " + UnityEngine.Object.FindObjectsOfType<EventResultsScreen>().Length);
 		EventResultsScreen screen = CoreScenario.ResultScreen();
 		AthleticEventsSetup.Result r = screen.result;
 		Console.WriteLine("result screen: performance " + r.performance.ToString("F2") + " s (run " + AthleticEvent.manager.clock.time.ToString("F2") +

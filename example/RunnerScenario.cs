@@ -1,6 +1,6 @@
 // Rolling runner of the start: the RollingRunner scene (the hero, the endless landscape strips, the score, the camera,
 // the parallax and rolling props, the wobbling splines) and its scenario. The start stands in for the physics engine:
-// it holds the hero on the landscape line while it touches it, rolls it on at its pace, and reports the crash.
+// it holds the hero on the landscape line while it touches it, rolls it there by its spin, and reports the crash.
 using System;
 using UnityEngine;
 
@@ -77,8 +77,10 @@ public static class RunnerScenario {
 		shake.maxFrameGap = 4;
 		shake.easing = 0.1f;
 
+		// the rock stands as high as the landscape ranges, so the hero meets it on any ground
 		GameObject rock = new GameObject("Rock");
 		rock.transform.position = new Vector3(60, 0, 0);
+		rock.transform.localScale = new Vector3(1, 10, 1);
 		rock.AddComponent<BoxCollider2D>();
 	}
 
@@ -93,19 +95,19 @@ public static class RunnerScenario {
 		return 0;
 	}
 
-	public static float pace;
-	/// <summary>The physics engine's part for some frames: the hero rolls on at pace; on the line it is held there.</summary>
+	const float radius = 0.5f;
+	/// <summary>The physics engine's part for some frames: on the line the hero is held there and rolls at its spin times its
+	/// radius; in the air it flies on.</summary>
 	public static void Roll(int frames) {
 		for (int i = 0; i < frames; i++) {
 			GameObject hero = GameObject.Find("Hero");
 			Rigidbody2D body = hero.GetComponent<Rigidbody2D>();
 			Vector3 p = hero.transform.position;
-			float groundY = GroundY(p.x) + 0.5f;
+			float groundY = GroundY(p.x) + radius;
 			if (p.y <= groundY && body.velocity.y <= 0) {
 				hero.transform.position = new Vector3(p.x, groundY, p.z);
-				body.velocity = new Vector2(pace, 0);
-			} else
-				body.velocity = new Vector2(pace, body.velocity.y);
+				body.velocity = new Vector2(body.angularVelocity * Mathf.Deg2Rad * radius, 0);
+			}
 			Host.Step();
 		}
 	}
@@ -138,7 +140,6 @@ public static class RunnerScenario {
 	[Scenario("runner", "X1 rolling runner: keys, distance score, endless terrain, camera, parallax, spline wobble, crash")]
 	public static void Run() {
 		Host.echo = false;
-		pace = 0;
 		Application.LoadLevel("RollingRunner");
 		GameObject hero = GameObject.Find("Hero");
 		hero.transform.position = new Vector3(0, 5, 0);
@@ -166,17 +167,18 @@ public static class RunnerScenario {
 		Roll(1);
 		Show("a touch jumps");
 		Roll(40);
-		Console.WriteLine("the hero rolls on at 8 m/s");
-		pace = 8;
+		Console.WriteLine("the right arrow held: the hero rolls on");
+		Host.KeyDown(KeyCode.RightArrow);
 		for (int i = 0; i < 4; i++) {
 			Roll(30);
 			Show("rolling");
 			Console.WriteLine("  landscape: " + Points("Landscape") + ", colliders " + GameObject.Find("Landscape").GetComponents<PolygonCollider2D>().Length);
 		}
 		Host.RunUntil(() => { Roll(1); return hero.transform.position.x >= 59; });
-		Console.WriteLine("the hero hits the rock");
+		Console.WriteLine("the hero hits the rock at " + hero.transform.position);
 		Host.Collide(hero, GameObject.Find("Rock"));
 		Roll(60);
+		Host.KeyUp(KeyCode.RightArrow);
 		Show("after the crash");
 		Console.WriteLine("  landscape: " + Points("Landscape"));
 		Console.WriteLine("the game's log besides the score text: " + Host.log.FindAll(line => !line.StartsWith("text: Score")).Count + " lines");

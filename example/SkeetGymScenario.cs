@@ -110,6 +110,9 @@ public static class SkeetGymScenario {
 		Host.Tap(new Vector2(20, 300));
 		Console.WriteLine("a tap with no ammo left: ammo " + Ammos());
 		End();
+		int thrown = Skeets().Count;
+		Host.RunFor(3);
+		Console.WriteLine("3 s on the result screen: skeets thrown " + (Skeets().Count - thrown) + ", shooter enabled " + shooter.enabled);
 	}
 
 	/// <summary>Runs to the end of the limited time and prints the last seconds shown and the result screen.</summary>

@@ -9,12 +9,12 @@ public class BMXEvent : AthleticEvent {
 	float bonus;
 	
 	/// <summary>
-	/// Each call adds 0.1, so three calls give 0.3. Float addition makes that only approximately
+	/// Each call adds 0.1 up to 0.3, the third plateau. Float addition makes that only approximately
 	/// 0.3.
 	/// </summary>
 	internal void IncreaseBonus()
 	{
-		bonus+=0.1f; // 10% premier plateau, 20% 2e plateau, 30%
+		bonus=Mathf.Min(bonus+0.1f, 0.3f); // 10% premier plateau, 20% 2e plateau, 30%
 		// This needs EventRunFenrira.manager.bonusGO to carry an ExplosionObjects.
 		EventRunFenrira.manager.bonusGO.GetComponent<ExplosionObjects>().Explode();
 	}
@@ -41,6 +41,7 @@ public class BMXEvent : AthleticEvent {
 	
 	internal override void ActionIsOver()
 	{
+		if (isStopped) return; // the run ends once; a later pass of the finish changes nothing
 		// The run's time, less the bonus, is the performance.
 		result.performance = clock.time*(1-bonus);
 		PlayerHasFinishedEvent(true);

@@ -43,6 +43,11 @@ public class SkeetEvent : AthleticEvent {
 	/// At the end of the limited time the skeets hit are the performance.
 	/// </summary>
 	internal override void SomeActionToPerformWhenTimeOut () {
+		// stop throwing and lock every skeet shooter
+		SkeetThrower.manager.CancelInvoke("ThrowSkeet");
+		foreach(GameObject skeetShooterGO in skeetShooterList) {
+			(skeetShooterGO.GetComponent(typeof(SkeetShooter)) as SkeetShooter).enabled = false;
+		}
 		result.Set(result.performance, result.performance >= objective);
 		result.recordBeaten = result.performance > persoRecord;
 	}

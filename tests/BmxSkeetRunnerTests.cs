@@ -20,10 +20,13 @@ public class BmxSkeetRunnerTests {
 	}
 
 	[Fact]
-	public void BmxRunEndsWithTheTimeLessTheBonusOnTheResultScreen() {
+	public void BmxRunEndsOnceWithTheTimeLessTheBonusOnTheResultScreen() {
 		BmxScenario.airborne = false;
 		CoreScenario.StartSingleEvent("BMX");
+		GameObject bonus = EventRunFenrira.manager.bonusGO;
 		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
+		Assert.False(bonus.activeSelf);
+		Host.KeyDown(KeyCode.LeftArrow);
 		BmxScenario.Ride(5);
 		Host.KeyDown(KeyCode.UpArrow);
 		BmxScenario.Ride(2);
@@ -32,20 +35,28 @@ public class BmxSkeetRunnerTests {
 		Assert.Equal(2.5f, BmxScenario.Rig().refOffsetPosY);
 		Assert.True(Host.RunUntil(() => { BmxScenario.Ride(1); return !BmxScenario.airborne; }, 120));
 		Assert.Equal(2.3f, BmxScenario.Rig().refOffsetPosY);
-		BmxScenario.Ride(30);
+		Assert.True(bonus.activeSelf);
+		BmxScenario.Ride(1);
+		Assert.NotEqual(Vector3.zero, bonus.transform.Find("Star0").GetComponent<Rigidbody>().velocity);
+		for (int i = 0; i < 3; i++)
+			Assert.True(BmxScenario.Jump());
+		Assert.True(Host.RunUntil(() => { BmxScenario.Ride(1); return BmxScenario.Rider().transform.position.x >= 40; }, 600));
 		Assert.True(BmxScenario.Rig().transform.position.x > BmxScenario.Rider().transform.position.x);
 		float time = AthleticEvent.manager.clock.time;
 		Host.Trigger(BmxScenario.Bike(), GameObject.Find("Arrival"));
 		Host.Step();
+		Host.Trigger(BmxScenario.Rider(), GameObject.Find("Arrival"));
+		Host.Step();
 		Assert.Contains("log: Player has arrived", Host.log);
 		Assert.False(BmxScenario.Rig().enabled);
+		Assert.Single(Object.FindObjectsOfType<EventResultsScreen>());
 		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
-		Assert.Equal(time * 0.9f, result.performance, 3);
+		Assert.Equal(time * 0.7f, result.performance, 3);
 		Assert.True(result.success);
 	}
 
 	[Fact]
-	public void BmxBrakeAndJumpActOnTheGroundAirControlInTheAir() {
+	public void BmxBrakeActsOnTheGroundAirControlAndNoJumpInTheAir() {
 		CoreScenario.StartSingleEvent("BMX");
 		GameObject rider = BmxScenario.Rider(), bike = BmxScenario.Bike();
 		Hold(KeyCode.RightArrow, 3);
@@ -58,21 +69,6 @@ public class BmxSkeetRunnerTests {
 		Hold(KeyCode.RightArrow, 1);
 		Assert.True(Spin(bike) < 0);
 		Assert.True(Spin(rider) > 0);
-		Hold(KeyCode.UpArrow, 1);
-		Assert.True(rider.GetComponent<Rigidbody2D>().velocity.y > 0);
-	}
-
-	[Fact]
-	public void BmxFirstContactGivesNoBonusALandingDoes() {
-		CoreScenario.StartSingleEvent("BMX");
-		GameObject bonus = GameObject.Find("EventRunFenrira").GetComponent<EventRunFenrira>().bonusGO;
-		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
-		Assert.False(bonus.activeSelf);
-		Host.Separate(BmxScenario.Bike(), BmxScenario.Ground());
-		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
-		Assert.True(bonus.activeSelf);
-		Host.Step();
-		Assert.NotEqual(Vector3.zero, bonus.transform.Find("Star0").GetComponent<Rigidbody>().velocity);
 	}
 
 	[Fact]
@@ -94,6 +90,11 @@ public class BmxSkeetRunnerTests {
 		Assert.True(Host.RunUntil(() => CoreScenario.ResultScreen() != null, 2000));
 		Assert.Equal(1, CoreScenario.ResultScreen().result.performance);
 		Assert.False(CoreScenario.ResultScreen().result.success);
+		int count = SkeetGymScenario.Skeets().Count;
+		Host.RunFor(3);
+		Host.Tap(new Vector2(240, 160));
+		Assert.Equal(count, SkeetGymScenario.Skeets().Count);
+		Assert.Equal(4, SkeetGymScenario.Ammos());
 	}
 
 	[Fact]
@@ -151,13 +152,13 @@ public class BmxSkeetRunnerTests {
 
 	[Fact]
 	public void RunnerScoresTheDistanceAndACrashFreezesScoreAndTerrain() {
-		RunnerScenario.pace = 8;
 		Application.LoadLevel("RollingRunner");
 		GameObject hero = GameObject.Find("Hero");
-		Host.RunUntil(() => { RunnerScenario.Roll(1); return hero.transform.position.x >= 30; });
+		Host.KeyDown(KeyCode.RightArrow);
+		Host.RunUntil(() => { RunnerScenario.Roll(1); return hero.transform.position.x >= 59; });
 		GUIText score = GameObject.Find("Score").GetComponent<GUIText>();
 		Assert.Equal(hero.transform.position.x.ToString("F1") + " m", score.text);
-		Assert.True(Camera.main.transform.position.x > 29);
+		Assert.True(Camera.main.transform.position.x > 58);
 		Assert.Equal(Camera.main.transform.position.x / 2, GameObject.Find("Parallax1").transform.position.x, 3);
 		string frozen = score.text;
 		Host.Collide(hero, GameObject.Find("Rock"));
