@@ -157,6 +157,7 @@ public static class CoreScenario {
 	public static void BuildBoot() {
 		GameObject go = new GameObject("Managers");
 		GameManager gameManager = go.AddComponent<GameManager>();
+		gameManager.nEventsPerColumn = 5;
 		gameManager.eventLoadingScreenHorizontalGOPrefab = LoadingScreenPrefab("LoadingScreenHorizontal");
 		gameManager.eventLoadingScreenVerticalGOPrefab = LoadingScreenPrefab("LoadingScreenVertical");
 		gameManager.eventResultScreenHorizontalGOPrefab = ResultScreenPrefab("ResultScreenHorizontal");

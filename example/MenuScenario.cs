@@ -16,12 +16,11 @@ public static class MenuScenario {
 		return go;
 	}
 
-	/// <summary>Makes go a button whose ProxyButton sends message with parameter to to.</summary>
-	static GameObject Proxy(GameObject go, string message, Transform to, object parameter) {
+	/// <summary>Makes go a button whose ProxyButton sends message to to; the popup hands it its item.</summary>
+	static GameObject Proxy(GameObject go, string message, Transform to) {
 		ProxyButton proxy = go.AddComponent<ProxyButton>();
 		proxy.messageToSend = message;
 		proxy.objectToSendMessageTo = to;
-		proxy.parameter = parameter;
 		UIButton button = go.AddComponent<UIButton>();
 		button.scriptWithMethodToInvoke = proxy;
 		button.methodToInvoke = "ButtonHasBeenHit";
@@ -36,7 +35,7 @@ public static class MenuScenario {
 			MenuGameModes.GameModeButton b = new MenuGameModes.GameModeButton();
 			b.gameMode = mode;
 			modes.listGameModeButtons.Add(b);
-			Proxy(Child(popup, "Mode_" + mode), "GameModeButtonHasBeenHit", popup.transform, b);
+			Proxy(Child(popup, "Mode_" + mode), "GameModeButtonHasBeenHit", popup.transform);
 		}
 		modes.backButton = Button(popup, "ModesBack", modes, "BackButtonHasBeenHit");
 		return popup;
@@ -47,7 +46,7 @@ public static class MenuScenario {
 		MenuSingleEvent single = popup.AddComponent<MenuSingleEvent>();
 		single.scrollListEventsTop = Child(popup, "ListTop").AddComponent<UIScrollList>();
 		single.scrollListEventsBottom = Child(popup, "ListBottom").AddComponent<UIScrollList>();
-		single.listEventItemPrefab = Proxy(Host.Prefab("EventItem"), "EventButtonHasBeenHit", null, null);
+		single.listEventItemPrefab = Proxy(Host.Prefab("EventItem"), "EventButtonHasBeenHit", null);
 		Button(popup, "SingleBack", single, "BackButtonHasBeenHit");
 		return popup;
 	}
@@ -79,7 +78,7 @@ public static class MenuScenario {
 			item.inApp = "pack" + i;
 			item.descriptionPrefab = Host.Prefab("DescriptionPack" + i);
 			market.listInApppItems.Add(item);
-			Proxy(Child(popup, "Item" + i), "InAppItemButtonHasBeenHit", popup.transform, item);
+			Proxy(Child(popup, "Item" + i), "InAppItemButtonHasBeenHit", popup.transform);
 		}
 		market.itemDescriptionsEmptyGO = Child(popup, "ItemDescriptions");
 		Button(popup, "MarketCredits", market, "CreditsButtonHasBeenHit");

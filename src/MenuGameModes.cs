@@ -48,6 +48,9 @@ public class MenuGameModes : AnimatedPopup {
   
   void Start () {
     currGameModeButton = listGameModeButtons[0];
+    ProxyButton[] proxyButtons = GetComponentsInChildren<ProxyButton>();
+    for (int i = 0; i < proxyButtons.Length; i++)
+      proxyButtons[i].parameter = listGameModeButtons[i];
   }
   
   void BackButtonHasBeenHit() {

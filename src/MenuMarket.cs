@@ -43,6 +43,9 @@ public class MenuMarket : AnimatedPopup {
   }
   
   void Start () {
+    ProxyButton[] proxyButtons = GetComponentsInChildren<ProxyButton>();
+    for (int i = 0; i < proxyButtons.Length; i++)
+      proxyButtons[i].parameter = listInApppItems[i];
     InAppItemButtonHasBeenHit(listInApppItems[0]);
   }
   

@@ -56,6 +56,7 @@ public class UiTests {
 	[Fact]
 	public void M3_MarketShowsTheDescriptionOfTheItemTapped() {
 		Menu("Market");
+		Assert.Equal(MenuMarket.manager.listInApppItems, All<ProxyButton>().Select(p => p.parameter));
 		Assert.Equal("DescriptionPack1(Clone)", MenuMarket.manager.itemDescriptionsGO.name);
 		MenuScenario.Tap("Item3");
 		Assert.Equal(new[] { "DescriptionPack3(Clone)" }, Named("DescriptionPack"));
@@ -114,7 +115,7 @@ public class UiTests {
 	public void M6_SessionsStartFromTheMenus() {
 		CoreScenario.Boot();
 		Menu("Play", "Mode_singleEvent");
-		Assert.Equal(GameManager.manager.nEventsPerColumn, GameObject.Find("ListTop").transform.childCount);
+		Assert.Equal(new[] { 5, 4 }, new[] { "ListTop", "ListBottom" }.Select(n => GameObject.Find(n).transform.childCount));
 		Assert.Equal(9, All<UIButton>().Count(b => b.Data != null));
 		MenuScenario.Tap("Hurdles110m");
 		CoreScenario.WaitEventStart();
