@@ -177,9 +177,9 @@ public class UiTests {
 		Vector3 circling = new Vector3(Mathf.Cos(1.1f * Mathf.PI), Mathf.Sin(1.1f * Mathf.PI), 0);
 		Assert.True(Vector3.Distance(circling, GameObject.Find("RotatingTip/Finger").transform.localPosition) < 1e-3f);
 		Assert.False(SlidingForthFingerTip.manager.enabled);
-		float angle = ShakeDeviceTip.manager.toBeShaken.localEulerAngles.y;
-		Assert.InRange(angle, 0f, 20f);
-		Assert.InRange(ShakeDeviceTip.manager.rotatingPoint.localPosition.magnitude, 0f, 0.0071f);
+		// the device rocks 20 * Sin01(3 t) degrees about its up axis, on a pivot jittered off centre by at most 0.005 an axis
+		Assert.Equal(10f + 10f * Mathf.Sin(3f * Time.time), ShakeDeviceTip.manager.toBeShaken.localEulerAngles.y, 1);
+		Assert.InRange(ShakeDeviceTip.manager.rotatingPoint.localPosition.magnitude, 0.001f, 0.0071f);
 	}
 
 	[Fact]
@@ -223,5 +223,8 @@ public class UiTests {
 		UICamera.lastHit = new RaycastHit { collider = sprite.GetComponent<Collider>() };
 		sprite.GetComponent<UIButtonMessage>().OnClick();
 		Assert.Contains("warning: pressedButton: Sprite", Host.log);
+		Host.Step();
+		// the tap sets the target, and the carousel leaves its position: the first button grows off minScale
+		Assert.InRange(buttons[0].transform.Find("Sprite").localScale.x, 0.51f, 0.52f);
 	}
 }
