@@ -80,8 +80,9 @@ public class UiTests {
 	public void M5_BuyingCreditsIsRefusedAndTheScreenComesBack() {
 		Menu("Market", "MarketCredits");
 		MenuScenario.Tap("Credits3", 1);
+		MenuScenario.Tap("Credits1", 0);
 		MenuBuyCreditsIPHONE buy = MenuBuyCreditsIPHONE.manager;
-		Assert.Contains("store: purchase credits_pack3 x1", Host.log);
+		Assert.Equal(new[] { "store: purchase credits_pack3 x1" }, Host.log.Where(l => l.StartsWith("store:")).ToArray());
 		Assert.False(buy.backButton.activeSelf);
 		Assert.Single(Named("PleaseWaitMessage"));
 		Host.Step();
@@ -89,21 +90,7 @@ public class UiTests {
 		Assert.Empty(Named("PleaseWaitMessage"));
 		MenuScenario.Tap("BuyBack");
 		Assert.Empty(All<MenuBuyCreditsIPHONE>());
-	}
-
-	[Fact]
-	public void ASecondPackWaitsForTheAnswerToTheFirst() {
-		Menu("Market", "MarketCredits");
-		MenuScenario.Tap("Credits1", 0);
-		MenuScenario.Tap("Credits2", 1);
-		Host.Step(3);
-		Assert.Equal(new[] { "store: purchase credits_pack1 x1" }, Host.log.Where(l => l.StartsWith("store:")).ToArray());
-		Assert.True(MenuBuyCreditsIPHONE.manager.backButton.activeSelf);
-	}
-
-	[Fact]
-	public void PauseOnAPortraitScreenOpensTheVerticalStoreWithoutHome() {
-		Application.platform = RuntimePlatform.IPhonePlayer;
+		// an event's pause menu on a portrait screen: no Home, the vertical store at once
 		Host.SetScreen(640, 960);
 		Object.Instantiate(MenuScenario.PausePrefab());
 		Host.Step();
