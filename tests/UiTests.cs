@@ -56,6 +56,7 @@ public class UiTests {
 	[Fact]
 	public void M3_MarketShowsTheDescriptionOfTheItemTapped() {
 		Menu("Market");
+		Assert.Equal(MenuMarket.manager.listInApppItems, All<ProxyButton>().Select(p => p.parameter));
 		Assert.Equal("DescriptionPack1(Clone)", MenuMarket.manager.itemDescriptionsGO.name);
 		MenuScenario.Tap("Item3");
 		Assert.Equal(new[] { "DescriptionPack3(Clone)" }, Named("DescriptionPack"));
@@ -79,8 +80,9 @@ public class UiTests {
 	public void M5_BuyingCreditsIsRefusedAndTheScreenComesBack() {
 		Menu("Market", "MarketCredits");
 		MenuScenario.Tap("Credits3", 1);
+		MenuScenario.Tap("Credits1", 0);
 		MenuBuyCreditsIPHONE buy = MenuBuyCreditsIPHONE.manager;
-		Assert.Contains("store: purchase credits_pack3 x1", Host.log);
+		Assert.Equal(new[] { "store: purchase credits_pack3 x1" }, Host.log.Where(l => l.StartsWith("store:")).ToArray());
 		Assert.False(buy.backButton.activeSelf);
 		Assert.Single(Named("PleaseWaitMessage"));
 		Host.Step();
@@ -88,21 +90,7 @@ public class UiTests {
 		Assert.Empty(Named("PleaseWaitMessage"));
 		MenuScenario.Tap("BuyBack");
 		Assert.Empty(All<MenuBuyCreditsIPHONE>());
-	}
-
-	[Fact]
-	public void ASecondPackWaitsForTheAnswerToTheFirst() {
-		Menu("Market", "MarketCredits");
-		MenuScenario.Tap("Credits1", 0);
-		MenuScenario.Tap("Credits2", 1);
-		Host.Step(3);
-		Assert.Equal(new[] { "store: purchase credits_pack1 x1" }, Host.log.Where(l => l.StartsWith("store:")).ToArray());
-		Assert.True(MenuBuyCreditsIPHONE.manager.backButton.activeSelf);
-	}
-
-	[Fact]
-	public void PauseOnAPortraitScreenOpensTheVerticalStoreWithoutHome() {
-		Application.platform = RuntimePlatform.IPhonePlayer;
+		// an event's pause menu on a portrait screen: no Home, the vertical store at once
 		Host.SetScreen(640, 960);
 		Object.Instantiate(MenuScenario.PausePrefab());
 		Host.Step();
@@ -114,7 +102,7 @@ public class UiTests {
 	public void M6_SessionsStartFromTheMenus() {
 		CoreScenario.Boot();
 		Menu("Play", "Mode_singleEvent");
-		Assert.Equal(GameManager.manager.nEventsPerColumn, GameObject.Find("ListTop").transform.childCount);
+		Assert.Equal(new[] { 5, 4 }, new[] { "ListTop", "ListBottom" }.Select(n => GameObject.Find(n).transform.childCount));
 		Assert.Equal(9, All<UIButton>().Count(b => b.Data != null));
 		MenuScenario.Tap("Hurdles110m");
 		CoreScenario.WaitEventStart();
@@ -176,9 +164,9 @@ public class UiTests {
 		Vector3 circling = new Vector3(Mathf.Cos(1.1f * Mathf.PI), Mathf.Sin(1.1f * Mathf.PI), 0);
 		Assert.True(Vector3.Distance(circling, GameObject.Find("RotatingTip/Finger").transform.localPosition) < 1e-3f);
 		Assert.False(SlidingForthFingerTip.manager.enabled);
-		float angle = ShakeDeviceTip.manager.toBeShaken.localEulerAngles.y;
-		Assert.InRange(angle, 0f, 20f);
-		Assert.InRange(ShakeDeviceTip.manager.rotatingPoint.localPosition.magnitude, 0f, 0.0071f);
+		// the device rocks 20 * Sin01(3 t) degrees about its up axis, on a pivot jittered off centre by at most 0.005 an axis
+		Assert.Equal(10f + 10f * Mathf.Sin(3f * Time.time), ShakeDeviceTip.manager.toBeShaken.localEulerAngles.y, 1);
+		Assert.InRange(ShakeDeviceTip.manager.rotatingPoint.localPosition.magnitude, 0.001f, 0.0071f);
 	}
 
 	[Fact]
@@ -222,5 +210,8 @@ public class UiTests {
 		UICamera.lastHit = new RaycastHit { collider = sprite.GetComponent<Collider>() };
 		sprite.GetComponent<UIButtonMessage>().OnClick();
 		Assert.Contains("warning: pressedButton: Sprite", Host.log);
+		Host.Step();
+		// the tap sets the target, and the carousel leaves its position: the first button grows off minScale
+		Assert.InRange(buttons[0].transform.Find("Sprite").localScale.x, 0.51f, 0.52f);
 	}
 }
