@@ -71,13 +71,14 @@ namespace UnityEngine {
 		public static void MouseUp(int button) { Input.Press(KeyCode.Mouse0 + button, false); }
 
 		// physics events
-		/// <summary>OnCollisionEnter(Collision) on every script of both objects.</summary>
-		public static void Collide(GameObject a, GameObject b) { Contact(a, b, "OnCollisionEnter"); }
+		/// <summary>OnCollisionEnter(Collision) on every script of both objects, when both are active with their colliders enabled.</summary>
+		public static void Collide(GameObject a, GameObject b) { if (Live(a) && Live(b)) Contact(a, b, "OnCollisionEnter"); }
 		public static void Separate(GameObject a, GameObject b) { Contact(a, b, "OnCollisionExit"); }
-		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none).</summary>
+		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none), when both are active with their colliders enabled.</summary>
 		public static void Trigger(GameObject a, GameObject b) {
-			Trig(a, b); Trig(b, a);
+			if (Live(a) && Live(b)) { Trig(a, b); Trig(b, a); }
 		}
+		static bool Live(GameObject g) { return g != null && g.activeInHierarchy && (g.GetComponent<Collider>() == null || g.GetComponent<Collider>().enabled); }
 		static void Trig(GameObject self, GameObject other) {
 			Engine.SendAll(self, "OnTriggerEnter", ColliderOf(other));
 		}
