@@ -1,6 +1,6 @@
 // Table tennis and pole vault areas of the start: the PingPong and PoleVault scenes (what their scene files hold) and
 // their scenarios. The player touches a pattern point to set up a serve and swipes up to strike; the start reports the
-// racket's contact with the ball, as the physics engine would, when the ball reaches the racket.
+// racket's contact with the ball, as the physics engine would, when the ball's collider meets the racket's.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -53,9 +53,11 @@ public static class PingPongScenario {
 			Child(fxRally, "fxRally_0" + i, default(Vector3), false);
 		Child(pingPongGO, "Table").AddComponent<BoxCollider>().size = new Vector3(1.5f, 0.05f, 2.7f);
 		manager.targetEnemySide = Child(pingPongGO, "TargetEnemySide", new Vector3(0.3f, 0.15f, 1)).transform;
-		manager.targetPlayerSide = Child(pingPongGO, "TargetPlayerSide", new Vector3(0.3f, 0.15f, -1.1f)).transform;
+		// the player's racket stands at (1.47, 0.07, -1) once InstantiateGFX has placed the player: the ball comes back to
+		// the back of the racket and is served from just above it
+		manager.targetPlayerSide = Child(pingPongGO, "TargetPlayerSide", new Vector3(1.47f, 0.07f, -1.1f)).transform;
 
-		GameObject ballGO = Child(Child(pingPongGO, "ServeSpot", new Vector3(0.3f, 0.25f, -0.9f)), "Ball");
+		GameObject ballGO = Child(Child(pingPongGO, "ServeSpot", new Vector3(1.47f, 0.2f, -1.05f)), "Ball");
 		PingPongBall ball = manager.ball = ballGO.AddComponent<PingPongBall>();
 		ball.offsetYWaitingForService = 0.05f;
 		ball.trail = ballGO.AddComponent<TrailRenderer>();
@@ -72,6 +74,7 @@ public static class PingPongScenario {
 		racketPlayer.racketName = "racket";
 		racketPlayer.boxCollider = racketGO.AddComponent<BoxCollider>();
 		racketPlayer.boxCollider.isTrigger = true;
+		racketPlayer.boxCollider.size = new Vector3(0.2f, 0.2f, 0.2f);
 		racketGO.AddComponent<PingPongRacketEventRelay>().racketToRelay = racketPlayer;
 		GameObject pongisteGO = Child(playerGO, "Pongiste");
 		racketPlayer.animationPongiste = Clips(pongisteGO, "left_idle", 1f, "left_move", 0.5f, "left_serve", 1.2f, "left_shot01", 0.8f, "left_shot02", 0.8f,
@@ -180,16 +183,27 @@ public static class PingPongScenario {
 		Host.Tap(new Vector2(screen.x, screen.y));
 	}
 
-	/// <summary>The finger swipes up at that speed (pixels per second); the ball meets the racket on the way.</summary>
+	/// <summary>The finger swipes up at that speed (pixels per second) until the ball's collider meets the racket's (2 s at
+	/// most); the start reports that contact.</summary>
 	public static void Stroke(float speed) {
+		GameObject racket = Manager.racketPlayer.racket.gameObject, ball = Manager.ball.transform.Find("ball_mesh").gameObject;
 		Vector2 pos = new Vector2(Screen.width * 0.7f, Screen.height * 0.6f);
 		Host.Touch(1, TouchPhase.Began, pos);
 		Host.Step();
-		Host.Touch(1, TouchPhase.Moved, pos + new Vector2(0, speed * Host.frameDeltaTime));
+		for (int i = 0; i == 0 || (i < 60 && !Meet(racket, ball)); i++) {
+			pos.y += speed * Host.frameDeltaTime;
+			Host.Touch(1, TouchPhase.Moved, pos);
+			Host.Step();
+		}
+		if (Meet(racket, ball))
+			Host.Trigger(racket, ball);
+		Host.Touch(1, TouchPhase.Ended, pos);
 		Host.Step();
-		Host.Trigger(Manager.racketPlayer.racket.gameObject, Manager.ball.transform.Find("ball_mesh").gameObject);
-		Host.Touch(1, TouchPhase.Ended, pos + new Vector2(0, speed * Host.frameDeltaTime));
-		Host.Step();
+	}
+
+	static bool Meet(GameObject a, GameObject b) {
+		Bounds p = a.GetComponent<Collider>().bounds, q = b.GetComponent<Collider>().bounds;
+		return p.min.x <= q.max.x && q.min.x <= p.max.x && p.min.y <= q.max.y && q.min.y <= p.max.y && p.min.z <= q.max.z && q.min.z <= p.max.z;
 	}
 
 	/// <summary>Waits for the enemy's return, then strokes when the ball is half-way back.</summary>
@@ -283,10 +297,6 @@ public static class PingPongScenario {
 		Print("match over, event step " + AthleticEvent.manager.step);
 		AthleticEventsSetup.Result r = CoreScenario.ResultScreen().result;
 		Console.WriteLine("result screen: points won " + r.performance + ", objective " + r.objective + ", reached " + r.success + ", medal " + r.medal + ", record " + r.recordBeaten);
-		AthleticEvent.manager.SendMessage("TimeIsOut");
-		AthleticEvent.manager.SendMessage("ActionIsOver");
-		Host.Step();
-		Console.WriteLine("a late time-out and end once the match is over change nothing: result screens " + UnityEngine.Object.FindObjectsOfType(typeof(EventResultsScreen)).Length);
 	}
 
 	[Scenario("polevault", "P2 pole vault: the success trigger is set by the jumper, not by another collider")]

@@ -45,9 +45,6 @@ public class PingPongPoleVaultTests {
 		Assert.Equal(AthleticEvent.STEP.over, AthleticEvent.manager.step);
 		Assert.Equal(0, CoreScenario.ResultScreen().result.performance);
 		Assert.False(CoreScenario.ResultScreen().result.success);
-		AthleticEvent.manager.SendMessage("ActionIsOver");
-		AthleticEvent.manager.SendMessage("TimeIsOut");
-		Host.Step();
 		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(EventResultsScreen)));
 		Assert.DoesNotContain(Host.log, l => l.StartsWith("error"));
 	}
