@@ -107,7 +107,8 @@ public static class PingPongScenario {
 		racketEnemy.racketLerpSpeed = 0.2f;
 
 		PingPongVariables variables = new GameObject("PingPongVariables").AddComponent<PingPongVariables>();
-		variables.VARIABLES = Resources.Load<TextAsset>("PingPongVariables").text;
+		// the scene's own tuning: a later line of the text wins over the inspector value that Init writes in
+		variables.VARIABLES = Resources.Load<TextAsset>("PingPongVariables").text + "coefSpeedRacketFollowFinger = 3 // tuned in the scene\n";
 		variables.booster1Coef1 = 1.5f;
 		variables.booster1Coef2 = 1.2f;
 		variables.booster2Coef1 = 2;
@@ -221,6 +222,12 @@ public static class PingPongScenario {
 		Stroke(speed);
 	}
 
+	/// <summary>The name of the pattern PatternManager loaded for the session.</summary>
+	public static string Pattern() {
+		System.Xml.XmlDocument pattern = (System.Xml.XmlDocument)typeof(PatternManager).GetField("pattern", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(PatternManager.manager);
+		return pattern.DocumentElement.GetAttribute("name");
+	}
+
 	public static string Markers() {
 		string s = "";
 		for (int i = 1; i <= 8; i++)
@@ -245,10 +252,10 @@ public static class PingPongScenario {
 		CoreScenario.StartSingleEvent("PingPong");
 		PingPongVariables variables = PingPongVariables.manager;
 		Console.WriteLine("tuning text after Init:\n  " + variables.VARIABLES.TrimEnd().Replace("\n", "\n  "));
+		Console.WriteLine("the scene's line wins: coefSpeedRacketFollowFinger " + variables.coefSpeedRacketFollowFinger);
 		Console.WriteLine("enemy positions " + Manager.nEnemyPositions + ", enemy at " + Manager.racketEnemy.transform.localPosition + ", player at " + Manager.racketPlayer.transform.localPosition);
-		System.Xml.XmlDocument pattern = (System.Xml.XmlDocument)typeof(PatternManager).GetField("pattern", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(PatternManager.manager);
 		GameObject cameraGUI = PatternManager.manager.cameraGUI.gameObject;
-		Console.WriteLine("session level " + PlayerManager.manager.sessionLevel + ": pattern " + pattern.DocumentElement.GetAttribute("name") + "; GUI camera fitting " + cameraGUI.GetComponent<PixelPerfectGUICamera>().enabled +
+		Console.WriteLine("session level " + PlayerManager.manager.sessionLevel + ": pattern " + Pattern() + "; GUI camera fitting " + cameraGUI.GetComponent<PixelPerfectGUICamera>().enabled +
 			", FOV " + cameraGUI.GetComponent<PixelPerfectGUICamera>().yFOVAtReferenceDistance + ", extra behaviours enabled " + cameraGUI.GetComponent<ScreenRatioManager>().enabled);
 		Print("started, ball shown " + Manager.ball.gameObject.activeSelf);
 

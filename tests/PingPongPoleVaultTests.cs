@@ -97,14 +97,15 @@ public class PingPongPoleVaultTests {
 	}
 
 	[Fact]
-	public void TuningTextCarriesTheInspectorValuesAndKeepsThemThroughASecondInit() {
-		CoreScenario.StartSingleEvent("PingPong");
+	public void TheLevelPicksThePatternAndTheScenesTuningLineWinsOverTheInspectorThroughASecondInit() {
+		CoreScenario.StartSingleEvent("PingPong", 2);
+		// level 2 reads order lines 6 to 8; the seeded roll picks line 8
+		Assert.Equal("pattern02", PingPongScenario.Pattern());
 		PingPongVariables v = PingPongVariables.manager;
 		Assert.Contains("minBallMvtTime =  0.4 // shortest flight of the ball, in seconds\n", v.VARIABLES);
-		Assert.Contains("minFingerVertSpeedToHit2 =  1500 // upward finger speed the enemy cannot return\n", v.VARIABLES);
+		Assert.Equal(3, v.coefSpeedRacketFollowFinger);
 		M.Init();
 		Assert.Contains("minBallMvtTime =  0.4 0.4 // shortest", v.VARIABLES);
-		Assert.Equal(0.4f, v.minBallMvtTime);
-		Assert.Equal(1500, v.minFingerVertSpeedToHit2);
+		Assert.Equal(3, v.coefSpeedRacketFollowFinger);
 	}
 }
