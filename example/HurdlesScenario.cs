@@ -122,10 +122,10 @@ public static class HurdlesScenario {
 
 	/// <summary>
 	/// Runs the race as the player and the physics engine: finger 0 held from the start, finger 1 tapped when the next
-	/// hurdle is jumpLead metres ahead (a late tap for the hurdle at index lateAt); a runner crossing a hurdle lower
+	/// hurdle is jumpLead metres ahead (no tap for the hurdle at index noJumpAt); a runner crossing a hurdle lower
 	/// than its height touches it, and the finish line is touched at 110 m. Runs until the event is over.
 	/// </summary>
-	public static void Race(float jumpLead, int lateAt = -1) {
+	public static void Race(float jumpLead, int noJumpAt = -1) {
 		List<Hurdle> hurdles = Hurdles();
 		float height = HurdleEvent.manager.eventVariables.hurdleHeight;
 		Press(0);
@@ -139,8 +139,7 @@ public static class HurdlesScenario {
 				continue;
 			if (next < hurdles.Count) {
 				float hurdleZ = hurdles[next].transform.position.z;
-				float lead = next == lateAt ? 0.5f : jumpLead;
-				if (z < hurdleZ - lead && runner.position.z >= hurdleZ - lead) {
+				if (next != noJumpAt && z < hurdleZ - jumpLead && runner.position.z >= hurdleZ - jumpLead) {
 					Press(1);
 					Host.Step();
 					Lift(1);
@@ -181,7 +180,7 @@ public static class HurdlesScenario {
 		EventResultsScreen screen = CoreScenario.ResultScreen();
 		Console.WriteLine("result screen: performance " + screen.result.performance.ToString("F2") + " s, objective " + screen.result.objective + " s, reached " + screen.result.success + ", medal " + screen.result.medal);
 
-		Console.WriteLine("second race, a late jump at the third hurdle:");
+		Console.WriteLine("second race, no jump at the third hurdle:");
 		CoreScenario.StartSingleEvent("Hurdles110m");
 		Host.echo = true;
 		Race(2.6f, 2);

@@ -383,12 +383,10 @@ public class Runner110Hurdles : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter (Collider col) {
 		if(col.collider.tag == "Obstacle") {
-			if(step == STEP.jump) {
-				StartCoroutine("StopRunnerWall");
-				col.SendMessage("HurdleWasHit", relSpeed, SendMessageOptions.DontRequireReceiver);
-				
-				GameObject.Find("ViseurBonus").GetComponent<ViseurBonus>().StopViseurBonus(false);
-			}
+			StartCoroutine("StopRunnerWall");
+			col.SendMessage("HurdleWasHit", relSpeed, SendMessageOptions.DontRequireReceiver);
+			
+			GameObject.Find("ViseurBonus").GetComponent<ViseurBonus>().StopViseurBonus(false);
 			
 			// stupid, but we don't know which of the two colliders (level & runner) is detected first
 			Runner110Hurdles.manager.enabled = false;
@@ -421,7 +419,7 @@ public class Runner110Hurdles : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The runner smashed into a hurdle while jumping: the hit clip plays, the trail and the run loop
+	/// The runner smashed into a hurdle: the hit clip plays, the trail and the run loop
 	/// stop, and once the clip is over the race ends unfinished.
 	/// </summary>
 	IEnumerator StopRunnerWall () {

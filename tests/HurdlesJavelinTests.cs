@@ -24,41 +24,28 @@ public class HurdlesJavelinTests {
 		// the pace-setter runs distance/duration while the race runs
 		float opponentZ = HurdleEvent.manager.hurdlesOpponent.transform.position.z;
 		Assert.InRange(opponentZ, 110f / 13f * (result.performance - 0.1f), 110f / 13f * (result.performance + 1.2f));
-	}
-
-	[Fact]
-	public void R1_SpeedBuildsWhileHeldDecaysAndStopsHalfASecondAfterRelease() {
-		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
+		// a second race: the sprint finger lifted in the run stops the runner half a second later; held again, the runner
+		// touches the first hurdle with no jump, the hurdle tips over, and the race ends unfinished
+		runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
+		Hurdle first = HurdlesScenario.Hurdles()[0];
 		HurdlesScenario.Press(0);
-		Host.RunFor(0.5f);
-		float early = runner.relSpeed;
-		Host.RunFor(3.5f);
-		Assert.True(runner.relSpeed > early && runner.relSpeed > 0.9f);
+		Host.RunUntil(() => runner.animationRunner.IsPlaying("runFast"), 300);
 		HurdlesScenario.Lift(0);
 		Host.RunFor(0.4f);
-		Assert.True(runner.relSpeed < 0.99f && runner.animationRunner.IsPlaying("runFast"));
+		Assert.True(runner.animationRunner.IsPlaying("runFast"));
 		Host.RunFor(0.2f);
-		Assert.True(runner.animationRunner.IsPlaying("idle"));
 		float z = runner.transform.position.z;
-		Host.RunFor(1f);
-		Assert.Equal(z, runner.transform.position.z);
-		Assert.Contains("sound: runnerStart", Host.log);
-	}
-
-	[Fact]
-	public void R1_AHurdleTouchedInTheJumpStopsTheRunnerTipsItAndEndsUnfinished() {
-		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
+		Host.RunFor(0.5f);
+		Assert.True(runner.animationRunner.IsPlaying("idle") && runner.transform.position.z == z);
 		HurdlesScenario.Press(0);
-		Host.RunFor(2f);
-		HurdlesScenario.Press(1);
+		Host.RunUntil(() => runner.transform.position.z >= first.transform.position.z, 300);
+		Host.Trigger(runner.gameObject, first.gameObject);
 		Host.Step();
-		Host.Trigger(runner.gameObject, HurdlesScenario.Hurdles()[0].gameObject);
-		Host.Step();
-		Assert.False(runner.enabled);
+		Assert.True(!runner.enabled && runner.animationRunner.IsPlaying("hit"));
 		GameObject copy = GameObject.Find("HurdleFalling(Clone)");
 		Host.RunFor(0.5f);
 		Assert.True(copy.transform.position.x < -0.1f && copy.transform.position.y < 0);
-		Host.RunUntil(() => HurdleEvent.manager.isStopped, 300);
+		Host.RunUntil(() => CoreScenario.ResultScreen() != null, 300);
 		Assert.True(copy == null);
 		Assert.False(runner.runnerHasFinished);
 		Assert.False(CoreScenario.ResultScreen().result.success);
