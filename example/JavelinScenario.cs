@@ -138,11 +138,11 @@ public static class JavelinScenario {
 		Console.WriteLine("result screen: performance " + screen.result.performance.ToString("F2") + " m, objective " + screen.result.objective + ", reached " + screen.result.success + ", medal " + screen.result.medal);
 	}
 
-	[Scenario("javelin", "J1 javelin: start, tapped run-up, throw, aim by the gauge, flight, landing and result; then a lost finger")]
-	public static void Run() {
-		Host.echo = false;
-		CoreScenario.StartSingleEvent("JavelinThrow");
-		Console.WriteLine("JavelinThrow started: thrower " + Thrower.step + ", field rings " + (GameObject.Find("cell_2") != null) + ", border lines " + GameObject.Find("lines_borders").transform.childCount);
+	/// <summary>
+	/// A throw as the player plays it: the run-up tapped 6 times a second, the gauge's marker raised until the angle is 40
+	/// degrees, the finger lifted; the flight, the landing and the result screen.
+	/// </summary>
+	static void Throw() {
 		Host.echo = true;
 		StartAndRun(6);
 		Console.WriteLine("run-up over at " + Time.timeSinceLevelLoad.ToString("F2") + " s: tap rate " + AthleticEvent.manager.currentTapFrequency.ToString("F1") + "/s, run score " + VARIABLES.currTotalScore[5] + ", step " + Thrower.step);
@@ -163,8 +163,21 @@ public static class JavelinScenario {
 		Host.echo = false;
 		Console.WriteLine("landed at " + Thrower.javelin.transform.position + ", event step " + AthleticEvent.manager.step);
 		PrintResult();
+	}
 
-		Console.WriteLine("second attempt, the finger is lost while aiming:");
+	[Scenario("javelin", "J1 javelin: start, tapped run-up, throw, aim by the gauge, flight, landing and result; then a lost finger")]
+	public static void Run() {
+		Host.echo = false;
+		CoreScenario.StartSingleEvent("JavelinThrow");
+		Console.WriteLine("JavelinThrow started: thrower " + Thrower.step + ", field rings " + (GameObject.Find("cell_2") != null) + ", border lines " + GameObject.Find("lines_borders").transform.childCount);
+		Throw();
+
+		Console.WriteLine("the same throw a minute later:");
+		Host.RunFor(60);
+		CoreScenario.StartSingleEvent("JavelinThrow");
+		Throw();
+
+		Console.WriteLine("third attempt, the finger is lost while aiming:");
 		CoreScenario.StartSingleEvent("JavelinThrow");
 		StartAndRun(6);
 		Host.RunUntil(() => Thrower.step == JavelinThrower.STEP.animThrown, 300);

@@ -19,6 +19,7 @@ public partial class JavelinThrower {
         StepAdvance();
         if (Input.touchCount > 0) {
           fingerID = Input.GetTouch(0).fingerId;
+          timeFingerStart = Time.time;
         }
       }
     } else
@@ -63,6 +64,7 @@ public partial class JavelinThrower {
         step = STEP.animThrow;
         break;
       case STEP.animThrow:
+        angleThrow = JavelinVariables.manager.minJavelinAngle;
         step = STEP.animThrown;
         break;
       case STEP.animThrown:

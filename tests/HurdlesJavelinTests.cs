@@ -56,15 +56,36 @@ public class HurdlesJavelinTests {
 		Host.Step();
 	}
 
-	[Fact]
-	public void J1_ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
+	/// <summary>
+	/// A throw from the start, checked on the way: a run-up tapped 6 times a second, the left arrow held from the first
+	/// aiming frame, the gauge swept, the finger lifted at 40 degrees; returns the distance on the result screen.
+	/// </summary>
+	static float Throw() {
 		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
 		List<JavelinThrower.STEP> steps = new List<JavelinThrower.STEP> { thrower.step };
 		System.Action record = () => { if (steps[steps.Count - 1] != thrower.step) steps.Add(thrower.step); };
 		Host.onFrame += record;
 		JavelinScenario.StartAndRun(6);
+		// the run clip follows the tap rate above the minimum: start + (run - start) * refVelocity, over 4
+		float rate = AthleticEvent.manager.currentTapFrequency;
+		Assert.InRange(rate, 4f, 8f);
+		Assert.Equal(((8 - 2) * (rate - 2) / ((AthleticEvent.MAX_TAP_FREQUENCY_TO_ACCELERATE - 2) / 2f) + 2) / 4f, thrower.transform.parent.GetComponent<Animation>()["run"].speed, 3);
+		Assert.True(VARIABLES.currTotalScore[5] > 0);
 		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
+		// the arrow keys count from the lowest angle up to the highest; the gauge sets the angle within its range
+		Host.KeyDown(KeyCode.LeftArrow);
+		Host.Step(10);
+		Assert.Equal(30f, thrower.angleThrow);
+		Host.Step(30);
+		Host.KeyUp(KeyCode.LeftArrow);
+		Assert.Equal(50f, thrower.angleThrow);
+		Aim(0.1f);
+		Assert.Equal(20f, thrower.angleThrow);
+		Aim(3f);
+		Assert.Equal(50f, thrower.angleThrow);
 		Aim(1.4f);
+		Assert.Equal(20f + 30f * (7f - 1f) / 9f, thrower.angleThrow, 3);
+		Assert.Equal(thrower.angleThrow, thrower.javelin.transform.eulerAngles.x, 2);
 		JavelinScenario.Touch(0, TouchPhase.Ended);
 		Host.Step();
 		Vector3 from = thrower.javelin.throwPosition;
@@ -74,64 +95,25 @@ public class HurdlesJavelinTests {
 		landing.y = 0;
 		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
 		Assert.Equal(landing.magnitude, result.performance, 3);
-		Assert.InRange(result.performance, 30f, 90f);
 		Assert.Equal(AthleticEvent.STEP.end, AthleticEvent.manager.step);
 		Assert.Equal(new[] { JavelinThrower.STEP.starter, JavelinThrower.STEP.animStart, JavelinThrower.STEP.run, JavelinThrower.STEP.animThrow,
 			JavelinThrower.STEP.animThrown, JavelinThrower.STEP.animReaction }, steps.ToArray());
+		return result.performance;
 	}
 
 	[Fact]
-	public void J1_RunSpeedFollowsTheTapRateAboveTheMinimum() {
+	public void J1_ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
+		float distance = Throw();
+		Assert.InRange(distance, 30f, 90f);
+		// the same throw a minute later lands at the same distance
+		Host.RunFor(60f);
+		Assert.Equal(distance, Throw(), 3);
+		// a run-up with no taps keeps the start speed and scores nothing; the finger lost while aiming fails the attempt
 		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
-		Animation runRig = thrower.transform.parent.GetComponent<Animation>();
 		JavelinScenario.Touch(0, TouchPhase.Began);
-		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.run, 300);
-		Host.RunFor(0.5f);
-		// no taps: the start velocity 2 over the reference 4, and no run score
-		Assert.Equal(0.5f, runRig["run"].speed, 3);
+		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrow, 600);
+		Assert.Equal(0.5f, thrower.transform.parent.GetComponent<Animation>()["run"].speed, 3);
 		Assert.Equal(0f, VARIABLES.currTotalScore[5]);
-		for (int i = 0; i < 10; i++) {
-			JavelinScenario.Touch(1, TouchPhase.Began);
-			Host.Step();
-			JavelinScenario.Touch(1, TouchPhase.Ended);
-			Host.Step(4);
-		}
-		// the clip speed follows the rate of this frame or the one before: start + (run - start) * refVelocity, over 4
-		float before = AthleticEvent.manager.currentTapFrequency;
-		Host.Step();
-		float rate = AthleticEvent.manager.currentTapFrequency;
-		Assert.InRange(rate, 4f, 8f);
-		Assert.Equal(JavelinThrower.STEP.run, thrower.step);
-		float half = (AthleticEvent.MAX_TAP_FREQUENCY_TO_ACCELERATE - 2) / 2f;
-		Assert.InRange(runRig["run"].speed, ((8 - 2) * (rate - 2) / half + 2) / 4f - 0.001f, ((8 - 2) * (before - 2) / half + 2) / 4f + 0.001f);
-		Assert.True(VARIABLES.currTotalScore[5] > 0);
-	}
-
-	[Fact]
-	public void J1_TheGaugeAndTheArrowKeysSetTheAngleWithinItsRange() {
-		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
-		JavelinScenario.StartAndRun(6);
-		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
-		Aim(0.1f);
-		Assert.Equal(20f, thrower.angleThrow);
-		Aim(1.1f);
-		Assert.Equal(20f + 30f * (5.5f - 1f) / 9f, thrower.angleThrow, 3);
-		Assert.Equal(thrower.angleThrow, thrower.javelin.transform.eulerAngles.x, 2);
-		Aim(3f);
-		Assert.Equal(50f, thrower.angleThrow);
-		Aim(0.1f);
-		Host.KeyDown(KeyCode.LeftArrow);
-		Host.Step(10);
-		Assert.Equal(30f, thrower.angleThrow);
-		Host.Step(30);
-		Assert.Equal(50f, thrower.angleThrow);
-		Host.KeyUp(KeyCode.LeftArrow);
-	}
-
-	[Fact]
-	public void J1_AFingerLostWhileAimingFailsTheAttempt() {
-		JavelinThrower thrower = CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
-		JavelinScenario.StartAndRun(6);
 		Host.RunUntil(() => thrower.step == JavelinThrower.STEP.animThrown, 300);
 		JavelinScenario.Touch(0, TouchPhase.Canceled);
 		Host.Step(2);
