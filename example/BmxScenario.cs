@@ -25,7 +25,7 @@ public static class BmxScenario {
 		BMX bmx = bikeGO.AddComponent<BMX>();
 		bmx.maxMoveForce = 100;
 		bmx.coefIncRelMoveForce = 0.9f;
-		bmx.coefDecRelMoveForce = 0.9f;
+		bmx.coefDecRelMoveForce = 0.99f;
 		bmx.jumpForce = 300;
 		bmx.gravity = 9.8f;
 		bmx.airControlTorque = 5;

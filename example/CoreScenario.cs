@@ -146,6 +146,7 @@ public static class CoreScenario {
 		session.listGUIAnimsFail = new List<EventSessionScreen.GUIAnimationEvent> { SessionGroup(screen, "ScreenTitle", "result_title"),
 			SessionGroup(screen, "ScoreBox", "result_total_points") };
 		session.medalsGO = Medals(screen);
+		MenuScenario.Button(screen, "Replay", session, "ReplayButtonHasBeenHit");
 		session.logoSizeCoef = 0.8f;
 		session.durationSwing = 0.3f;
 		session.durationPauseBetweenSwings = 0.2f;
@@ -235,13 +236,6 @@ public static class CoreScenario {
 		Host.RunUntil(() => ResultScreen() != null, 3000);
 	}
 
-	/// <summary>Ends the event in play as its player finishing with that performance.</summary>
-	public static void Finish(float performance) {
-		AthleticEvent.manager.result.Set(performance, false);
-		AthleticEvent.manager.PlayerHasFinishedEvent(true);
-		Host.Step();
-	}
-
 	public static EventResultsScreen ResultScreen() {
 		return UnityEngine.Object.FindObjectOfType<EventResultsScreen>();
 	}
@@ -261,7 +255,7 @@ public static class CoreScenario {
 		Host.RunFor(4);
 		TapTwice();
 		Host.RunFor(4);
-		SessionScreen().SendMessage("ReplayButtonHasBeenHit");
+		MenuScenario.Tap("Replay");
 		WaitEventStart();
 	}
 
@@ -344,7 +338,7 @@ public static class CoreScenario {
 			Host.RunFor(4);
 			if (play == 1) {
 				Console.WriteLine("replay");
-				SessionScreen().SendMessage("ReplayButtonHasBeenHit");
+				MenuScenario.Tap("Replay");
 				WaitEventStart();
 			}
 		}

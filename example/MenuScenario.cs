@@ -8,7 +8,7 @@ using static CoreScenario;
 
 public static class MenuScenario {
 	/// <summary>A button that calls method on target when tapped (EZ GUI invokes by name).</summary>
-	static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method) {
+	public static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method) {
 		GameObject go = Child(parent, name);
 		UIButton button = go.AddComponent<UIButton>();
 		button.scriptWithMethodToInvoke = target;

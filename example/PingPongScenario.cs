@@ -168,11 +168,22 @@ public static class PingPongScenario {
 		jumperGO.AddComponent<PoleVaultJumper>();
 		jumperGO.AddComponent<CapsuleCollider>();
 		jumperGO.AddComponent<PoleVaultDetectJumperCollision>();
+		// the pole the jumper carries, a plain collider that goes over the bar with him
+		Child(jumperGO, "Pole").AddComponent<CapsuleCollider>();
 		PoleVaultEvent poleVaultEvent = new GameObject("PoleVaultEvent").AddComponent<PoleVaultEvent>();
 		poleVaultEvent.barManager = barManager;
-		// the landing mat, a plain collider the jumper also goes through
-		new GameObject("Mat").AddComponent<BoxCollider>().size = new Vector3(5, 0.5f, 5);
 		Media();
+	}
+
+	/// <summary>The vault's clip carries the jumper and his pole to the top, inside the success trigger; the physics
+	/// engine reports the pole entering it, then the jumper.</summary>
+	public static void VaultTop(System.Action afterPole) {
+		PoleVaultSuccessCollider success = PoleVaultSuccessCollider.manager;
+		GameObject jumper = GameObject.Find("Jumper");
+		jumper.transform.position = success.transform.position;
+		Host.Trigger(success.gameObject, GameObject.Find("Jumper/Pole"));
+		afterPole();
+		Host.Trigger(success.gameObject, jumper);
 	}
 
 	public static PingPongManager Manager { get { return PingPongManager.manager; } }
@@ -312,9 +323,7 @@ public static class PingPongScenario {
 		CoreScenario.StartSingleEvent("PoleVault");
 		PoleVaultSuccessCollider success = PoleVaultSuccessCollider.manager;
 		Console.WriteLine("PoleVault started: success collider " + success.name + ", jumper entered " + success.jumperEnteredCollider);
-		Host.Trigger(success.gameObject, GameObject.Find("Mat"));
-		Console.WriteLine("the landing mat enters the trigger: jumper entered " + success.jumperEnteredCollider);
-		Host.Trigger(success.gameObject, GameObject.Find("Jumper"));
+		VaultTop(() => Console.WriteLine("the pole enters the trigger: jumper entered " + success.jumperEnteredCollider));
 		Console.WriteLine("the jumper enters the trigger: jumper entered " + success.jumperEnteredCollider);
 	}
 }

@@ -196,11 +196,7 @@ public class GameManager : MonoBehaviour {
 	/// Called from EventResultsScreen on the second finished tap after the screen was skipped.
 	/// </summary>
 	public void ResultScreenHasFinished(AthleticEventsSetup.EventSetup eventSetup, bool objectiveReached) {
-		// Later taps on the same screen find it gone.
-		if (eventResultScreenGO == null)
-			return;
 		Destroy(eventResultScreenGO);
-		eventResultScreenGO = null;
 		if (GameModesManager.manager.currGameMode == GameModesManager.GAME_MODES.singleEvent) {
 			SingleEventSessionIsOver(eventSetup);
 			return;

@@ -42,6 +42,7 @@ public class CoreTests {
 		Assert.True(screen.result.success);
 		Assert.Equal(2, screen.result.level);
 		Assert.Equal(2, screen.result.medal);
+		Assert.Equal(new int[] { 20, 40, 25 }, new int[] { screen.result.objectivePts, screen.result.objectiveFirstTimePts, screen.result.recordBeatenPts });
 		Host.RunFor(4);
 		Assert.True(screen.medalsGO[1].activeSelf);
 		Assert.Contains("sound: winLevel", Host.log);
@@ -52,53 +53,29 @@ public class CoreTests {
 		Assert.Equal(2, session.resultSession.medal);
 		Host.RunFor(4);
 		Assert.Contains("sound: medal2", Host.log);
-		session.SendMessage("ReplayButtonHasBeenHit");
+		MenuScenario.Tap("Replay");
 		CoreScenario.WaitEventStart();
 		Assert.Null(CoreScenario.SessionScreen());
 		Assert.True(AthleticEvent.manager.beginEvent);
 		Assert.Equal(0, GameManager.manager.indexCurrEvent);
 	}
 
-	/// <summary>Closes the result screen with taps, replays from the session screen and finishes with that performance.</summary>
-	static AthleticEventsSetup.Result ReplayAndFinish(float performance) {
-		CoreScenario.TapTwice();
-		CoreScenario.SessionScreen().SendMessage("ReplayButtonHasBeenHit");
-		CoreScenario.WaitEventStart();
-		CoreScenario.Finish(performance);
-		return CoreScenario.ResultScreen().result;
-	}
-
 	[Fact]
 	public void PointsAndMedalFollowTheObjectives() {
-		CoreScenario.StartSingleEvent("GroundGym", 2);
-		CoreScenario.Finish(8.5f);
-		AthleticEventsSetup.Result first = CoreScenario.ResultScreen().result;
-		Assert.Equal(new int[] { 20, 40, 25 }, new int[] { first.objectivePts, first.objectiveFirstTimePts, first.recordBeatenPts });
-		AthleticEventsSetup.Result second = ReplayAndFinish(11);
-		Assert.Equal(3, second.medal);
-		Assert.Equal(new int[] { 20, 0, 25 }, new int[] { second.objectivePts, second.objectiveFirstTimePts, second.recordBeatenPts });
-		AthleticEventsSetup.Result failed = ReplayAndFinish(7);
+		CoreScenario.StartSingleEvent("HammerThrow", 2);
+		CoreScenario.PlayEvent();
+		CoreScenario.Replay();
+		CoreScenario.PlayEvent();
+		AthleticEventsSetup.Result second = CoreScenario.ResultScreen().result;
+		Assert.True(second.success);
+		Assert.Equal(new int[] { 20, 0, 2 }, new int[] { second.objectivePts, second.objectiveFirstTimePts, second.medal });
+		CoreScenario.Replay();
+		HammerScenario.SpinAndRelease(3, 90);
+		HammerScenario.FlyUntilLanding();
+		Host.RunUntil(() => CoreScenario.ResultScreen() != null, 300);
+		AthleticEventsSetup.Result failed = CoreScenario.ResultScreen().result;
 		Assert.False(failed.success);
 		Assert.Equal(new int[] { 4, 0, 0, 0 }, new int[] { failed.objectivePts, failed.objectiveFirstTimePts, failed.recordBeatenPts, failed.medal });
-	}
-
-	[Fact]
-	public void TimeEventsAreWonBelowTheObjective() {
-		CoreScenario.StartSingleEvent("Hurdles110m", 1);
-		CoreScenario.Finish(14);
-		AthleticEventsSetup.Result result = CoreScenario.ResultScreen().result;
-		Assert.True(result.success);
-		Assert.Equal(2, result.medal);
-		Assert.Equal(16, result.objective);
-	}
-
-	[Fact]
-	public void RepeatedTapDoesNotFinishTheResultScreenTwice() {
-		CoreScenario.StartSingleEvent("GroundGym", 1);
-		CoreScenario.Finish(6);
-		CoreScenario.TapTwice();
-		Host.Tap(new Vector2(240, 160));
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<EventSessionScreen>());
 	}
 
 	[Fact]

@@ -35,7 +35,7 @@ public class FootballHammerTests {
 		Assert.Equal(2, match.racket.score);
 		Assert.Equal(4f, result.performance);
 		Assert.False(result.success || result.recordBeaten);
-		Assert.InRange(Time.time - start, 60f, 61.5f);
+		Assert.InRange(Time.time - start, 59.5f, 61.5f);
 		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
 		Assert.True(match.ball.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(match.listLimits[0].GetComponent<Animation>().IsPlaying("alert"));

@@ -21,6 +21,7 @@ public class HurdlesJavelinTests {
 		Assert.Equal(HurdleEvent.manager.result.performance, result.performance);
 		Assert.InRange(result.performance, 11f, 16f);
 		Assert.True(result.success);
+		Assert.Equal(1, result.medal);
 		// the pace-setter runs distance/duration while the race runs
 		float opponentZ = HurdleEvent.manager.hurdlesOpponent.transform.position.z;
 		Assert.InRange(opponentZ, 110f / 13f * (result.performance - 0.1f), 110f / 13f * (result.performance + 1.2f));

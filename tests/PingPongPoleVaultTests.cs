@@ -53,9 +53,7 @@ public class PingPongPoleVaultTests {
 	public void P2_OnlyTheJumperSetsTheSuccessFlag() {
 		CoreScenario.StartSingleEvent("PoleVault");
 		PoleVaultSuccessCollider success = PoleVaultSuccessCollider.manager;
-		Host.Trigger(success.gameObject, GameObject.Find("Mat"));
-		Assert.False(success.jumperEnteredCollider);
-		Host.Trigger(success.gameObject, GameObject.Find("Jumper"));
+		PingPongScenario.VaultTop(() => Assert.False(success.jumperEnteredCollider));
 		Assert.True(success.jumperEnteredCollider);
 	}
 
