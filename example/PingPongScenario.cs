@@ -317,7 +317,7 @@ public static class PingPongScenario {
 		Console.WriteLine("result screen: points won " + r.performance + ", objective " + r.objective + ", reached " + r.success + ", medal " + r.medal + ", record " + r.recordBeaten);
 	}
 
-	[Scenario("polevault", "P2 pole vault: the success trigger is set by the jumper, not by another collider")]
+	[Scenario("polevault", "P2 pole vault: the success trigger is set by the jumper, not by his pole")]
 	public static void RunPoleVault() {
 		Host.echo = false;
 		CoreScenario.StartSingleEvent("PoleVault");

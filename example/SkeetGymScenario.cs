@@ -77,7 +77,7 @@ public static class SkeetGymScenario {
 		Console.WriteLine("result screen: performance " + r.performance + ", objective " + r.objective + ", reached " + r.success + ", medal " + r.medal + ", points " + r.objectivePts);
 	}
 
-	[Scenario("skeet", "K1 skeet: countdown, skeets thrown, taps shoot, the limited time ends, result")]
+	[Scenario("skeet", "K1 skeet: countdown, skeets thrown, taps shoot, the limited time ends throwing and shooting, result")]
 	public static void Skeet() {
 		CoreScenario.StartSingleEvent("Skeet");
 		SkeetShooter shooter = UnityEngine.Object.FindObjectOfType<SkeetShooter>();

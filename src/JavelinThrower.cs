@@ -227,6 +227,7 @@ public partial class JavelinThrower : MonoBehaviour {
             if (fingerID == -1) {
               // Stores the touch's finger id as the tracked finger.
               fingerID = touch.fingerId;
+              timeFingerStart = Time.time;
               break;
             }
           }
