@@ -154,41 +154,39 @@ public class BmxSkeetRunnerTests {
 	public void RunnerScoresTheDistanceAndACrashFreezesScoreAndTerrain() {
 		Application.LoadLevel("RollingRunner");
 		GameObject hero = GameObject.Find("Hero");
+		IRageSpline ground = GameObject.Find("Landscape").GetComponent<RageSpline>();
+		Host.Step();
+		float end = ground.GetPoint(11).x;
+		int rebuilds = 0;
 		Host.KeyDown(KeyCode.RightArrow);
-		Host.RunUntil(() => { RunnerScenario.Roll(1); return hero.transform.position.x >= 59; });
+		Host.RunUntil(() => {
+			RunnerScenario.Roll(1);
+			if (ground.GetPoint(11).x != end) {
+				// each rebuild starts at the old end, with its points evenly spaced within the range
+				Assert.Equal(end, ground.GetPoint(0).x);
+				end = ground.GetPoint(11).x;
+				for (int i = 1; i < 11; i++) {
+					Assert.Equal(ground.GetPoint(0).x + (end - ground.GetPoint(0).x) / 10 * i, ground.GetPoint(i).x, 3);
+					Assert.InRange(ground.GetPoint(i).y, -3, 1);
+				}
+				Assert.Single(GameObject.Find("Landscape").GetComponents<PolygonCollider2D>());
+				rebuilds++;
+			}
+			return hero.transform.position.x >= 59;
+		});
+		Assert.True(rebuilds > 0);
+		Assert.Equal(4, GameObject.Find("LandscapeBack").GetComponent<RageSpline>().GetPoint(10).y, 3);
 		GUIText score = GameObject.Find("Score").GetComponent<GUIText>();
 		Assert.Equal(hero.transform.position.x.ToString("F1") + " m", score.text);
 		Assert.True(Camera.main.transform.position.x > 58);
 		Assert.Equal(Camera.main.transform.position.x / 2, GameObject.Find("Parallax1").transform.position.x, 3);
 		string frozen = score.text;
 		Host.Collide(hero, GameObject.Find("Rock"));
-		IRageSpline ground = GameObject.Find("Landscape").GetComponent<RageSpline>();
-		float end = ground.GetPoint(11).x;
+		end = ground.GetPoint(11).x;
 		RunnerScenario.Roll(150);
 		Assert.Equal(frozen, score.text);
 		Assert.Equal(end, ground.GetPoint(11).x);
 		Assert.DoesNotContain(Host.log, line => line.StartsWith("error"));
-	}
-
-	[Fact]
-	public void RunnerTerrainRebuildsFromTheOldEndWithPointsInRangeAndItsCollider() {
-		Application.LoadLevel("RollingRunner");
-		Host.Step();
-		Camera.main.GetComponent<CameraFollow2>().enabled = false;
-		Camera.main.transform.position = new Vector3(19, 2, -250);
-		Host.Step(2);
-		GameObject strip = GameObject.Find("Landscape");
-		IRageSpline ground = strip.GetComponent<RageSpline>();
-		Assert.Equal(12, ground.PointCount);
-		Assert.Equal(20, ground.GetPoint(0).x);
-		Assert.Equal(44, ground.GetPoint(11).x);
-		for (int i = 1; i < 11; i++) {
-			Assert.Equal(20 + 2.4f * i, ground.GetPoint(i).x, 3);
-			Assert.InRange(ground.GetPoint(i).y, -3, 1);
-		}
-		Assert.Single(strip.GetComponents<PolygonCollider2D>());
-		IRageSpline back = GameObject.Find("LandscapeBack").GetComponent<RageSpline>();
-		Assert.Equal(4, back.GetPoint(10).y, 3);
 	}
 
 	[Fact]
