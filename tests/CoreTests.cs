@@ -179,6 +179,25 @@ public class CoreTests {
 	}
 
 	[Fact]
+	public void Md5GivesTheStandardDigestOfInputFedInParts() {
+		string[][] vectors = { new[] { "", "d41d8cd98f00b204e9800998ecf8427e" }, new[] { "message digest", "f96b697d7cb7938d525a2f31aaf161d0" },
+			new[] { "12345678901234567890123456789012345678901234567890123456789012345678901234567890", "57edf4a22be3c955ac49da2e2107b67a" } };
+		foreach (string[] v in vectors) {
+			MD5.MD5 md5 = new MD5.MD5();
+			md5.init();
+			int half = v[0].Length / 2;
+			md5.update(v[0].Substring(0, half).ToCharArray(), (ulong)half);
+			md5.update(v[0].Substring(half).ToCharArray(), (ulong)(v[0].Length - half));
+			md5.md5final();
+			ulong[] state = (ulong[])typeof(MD5.MD5).GetField("lngState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(md5);
+			string digest = "";
+			for (int i = 0; i < 16; i++)
+				digest += ((state[i / 4] >> (8 * (i % 4))) & 0xff).ToString("x2");
+			Assert.Equal(v[1], digest);
+		}
+	}
+
+	[Fact]
 	public void C8_MacAddressIsShown() {
 		Host.Build(() => new GameObject("MAC_Address").AddComponent<MAC_Address>().debug = true);
 		Host.Step();

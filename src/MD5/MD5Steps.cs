@@ -10,19 +10,19 @@ namespace MD5 {
      return ((x << (int)s) | (x >> (32 - (int)s))) & 0xffffffff;
    }
 
-   static void FF(ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
+   static void FF(ref ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
      a = RotateLeft(a + ((b & c) | (~b & d)) + x + ac, s) + b;
    }
 
-   static void GG(ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
+   static void GG(ref ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
      a = RotateLeft(a + ((b & d) | (c & ~d)) + x + ac, s) + b;
    }
 
-   static void HH(ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
+   static void HH(ref ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
      a = RotateLeft(a + (b ^ c ^ d) + x + ac, s) + b;
    }
 
-   static void II(ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
+   static void II(ref ulong a, ulong b, ulong c, ulong d, ulong x, ulong s, ulong ac) {
      a = RotateLeft(a + (c ^ (b | ~d)) + x + ac, s) + b;
    }
 
