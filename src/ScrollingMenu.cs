@@ -92,7 +92,7 @@ public class ScrollingMenu : MonoBehaviour {
 	
     void Update()
     {
-		if(Mathf.Abs(currLinearPos - targetLinearPos) > 0.005f) {
+		if(Mathf.Abs(Mathf.Repeat(currLinearPos - targetLinearPos + 0.5f, 1.0f) - 0.5f) > 0.005f) {
 			float fractionalCurrScroll = currLinearPos - Mathf.FloorToInt(currLinearPos);
 			float fractionalTargetScroll = targetLinearPos - Mathf.FloorToInt(targetLinearPos);
 			if(fractionalCurrScroll < 0.0f) { // actuall test is definitely too complicated...
@@ -108,6 +108,9 @@ public class ScrollingMenu : MonoBehaviour {
 				if(distFractionalScroll > 0.0f) {
 					distFractionalScroll -= 1.0f;
 				}
+				else {
+					distFractionalScroll += 1.0f;
+				}
 			}
 			if(Mathf.Abs(distFractionalScroll) < 0.1f) {
 				// A minimum step of 0.1 keeps the approach from slowing to a crawl near the
@@ -118,7 +121,7 @@ public class ScrollingMenu : MonoBehaviour {
 			currLinearPos += distFractionalScroll * 5.0f * Time.deltaTime;
 		}
 		else {
-			// Snaps once within 0.005 so the scroll settles exactly.
+			// Snaps once within 0.005 of the target, modulo 1 as the approach, so the scroll settles exactly.
 			currLinearPos = targetLinearPos;
 		}
 		

@@ -210,8 +210,10 @@ public class UiTests {
 		UICamera.lastHit = new RaycastHit { collider = sprite.GetComponent<Collider>() };
 		sprite.GetComponent<UIButtonMessage>().OnClick();
 		Assert.Contains("warning: pressedButton: Sprite", Host.log);
-		Host.Step();
-		// the tap sets the target, and the carousel leaves its position: the first button grows off minScale
-		Assert.InRange(buttons[0].transform.Find("Sprite").localScale.x, 0.51f, 0.52f);
+		// the tap sets the target two whole buttons on, where the carousel settles at once: every button stays at minScale
+		for (int n = 0; n < 3; n++) {
+			Host.Step();
+			Assert.All(buttons, b => Assert.Equal(0.5f, b.transform.Find("Sprite").localScale.x));
+		}
 	}
 }
