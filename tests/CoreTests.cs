@@ -53,6 +53,7 @@ public class CoreTests {
 		Assert.Equal(2, session.resultSession.medal);
 		Host.RunFor(4);
 		Assert.Contains("sound: medal2", Host.log);
+		Assert.True(session.transform.Find("ScoreBox").gameObject.activeSelf);
 		MenuScenario.Tap("Replay");
 		CoreScenario.WaitEventStart();
 		Assert.Null(CoreScenario.SessionScreen());
