@@ -18,10 +18,10 @@ public class MAC_Address : MonoBehaviour {
   
   void Awake () {
     manager = this;
-    // && binds more tightly than ||, so the Up status is only checked for wireless adapters. With
-    // no matching adapter, FirstOrDefault returns null and the call after it throws.
-    mac = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n => n.NetworkInterfaceType == NetworkInterfaceType.Ethernet || n.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 && n.OperationalStatus == OperationalStatus.Up)
-                                                                                                                      .GetPhysicalAddress().ToString();
+    // The first ethernet or wireless adapter that is up. With no matching adapter, FirstOrDefault
+    // returns null and mac stays null.
+    mac = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n => (n.NetworkInterfaceType == NetworkInterfaceType.Ethernet || n.NetworkInterfaceType == NetworkInterfaceType.Wireless80211) && n.OperationalStatus == OperationalStatus.Up)
+                                                                                                                      ?.GetPhysicalAddress().ToString();
   }
 
 }

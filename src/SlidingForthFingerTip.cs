@@ -27,7 +27,8 @@ using UnityEngine;
 		}
 
 		void OnEnable () {
-			// Each enable schedules its own shutdown, so re-enabling restarts the timer.
+			// Each enable drops the pending shutdown and schedules its own, so re-enabling restarts the timer.
+			StopAllCoroutines();
 			StartCoroutine(MiscHelper.ExecuteAfterTime(Disactivate, 0.5f * duration));
 		}
 	
