@@ -36,7 +36,6 @@ public class HammerThrowerHammer : MonoBehaviour {
 	
 	public void Init() {
 		InstantiateBooster();
-		InstantiateGFX();
 	}
 	
 	private bool moleHasBeenPositioned = true;
@@ -52,8 +51,8 @@ public class HammerThrowerHammer : MonoBehaviour {
 		
 		boulet.gameObject.SetActive(true);
 		
-		moleAndHoleGO = GameObject.Find("xGround_" + Formatting.FormatMoney(100).Substring(0, Formatting.FormatMoney(100).Length - 1) + "cm/x100Im-ground-4Cliche-1-Cache/PropMole/");
-		moleAndHoleGO.transform.parent = HurdlesManager.manager.transform.Find(BouletName);
+		moleAndHoleGO = GameObject.Find(boulet.name + "/x100Im-ground-4Cliche-1-Cache/PropMole/");
+		moleAndHoleGO.transform.parent = boulet;
 		moleAndHoleGO.SetActive(true);
 		
 		moleHasBeenPositioned = false;

@@ -121,6 +121,27 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
+	public void H1_AThrowOnAFieldMarkedOnlyByTheFallbackGroundShowsTheMoleOnIt() {
+		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
+		Transform mark = HurdlesManager.manager.transform.Find("xGround_100cm");
+		mark.name = "xGround_0cm";
+		GameObject mole = mark.Find("x100Im-ground-4Cliche-1-Cache/PropMole").gameObject;
+		HammerScenario.SpinAndRelease(3, 0);
+		Assert.Null(thrower.hammer.transform.parent);
+		Assert.Equal(mark, mole.transform.parent);
+		Assert.True(mole.activeInHierarchy);
+	}
+
+	[Fact]
+	public void H1_InitOnTheAwakenedHammerAddsNoSecondHammerOrTrail() {
+		HammerThrowerHammer hammer = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow").hammer;
+		int children = hammer.transform.childCount;
+		hammer.Init();
+		Host.Step(3);
+		Assert.Equal(children, hammer.transform.childCount);
+	}
+
+	[Fact]
 	public void H1_TurningTheFingerSpinsUpWithSweatAndHoldingStillSlowsDown() {
 		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		Camera camera = Camera.main;
