@@ -93,6 +93,8 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
     // rotate base element production
     MeshFilter.Destroy(lineBase.GetComponent<MeshFilter>());
     MeshRenderer.Destroy(lineBase.GetComponent<MeshRenderer>());
+    // The template keeps no mesh now, so the record line builds its own.
+    lineBase = null;
     borderLineGO.transform.parent = JavelinEnvironmentManager.manager.transform;
     borderLineGO.transform.localPosition = new Vector3(-offsetGlobalPos, 0.0f, 0.0f);
     borderLineGO.transform.localRotation = Quaternion.Euler(new Vector3(0.0f, finalRotationAroundY, 0.0f));
@@ -108,7 +110,8 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
     Vector3 pos;    
     Vector3[] vertices = new Vector3[nSegments*2+2];
     Vector3[] normales = new Vector3[nSegments*2+2];
-    // Has room for 2*nSegments triangles, but only one triangle is written per pair of steps.
+    // Two triangles per segment: each step writes the first one of the segment it starts and
+    // the second one of the segment it ends.
     int[] triangles = new int[nSegments*6*1];
     
     for (int i=0; i<nSegments+1; i++) {   
@@ -121,9 +124,16 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
         normales[i*2+0] = Vector3.up;
         normales[i*2+1] = Vector3.up;
         
-        triangles[(i/2)*3+0] = i*2+1;
-        triangles[(i/2)*3+1] = i*2+0;
-        triangles[(i/2)*3+2] = i*2+3;
+        if (i < nSegments) {
+          triangles[i*6+0] = i*2+1;
+          triangles[i*6+1] = i*2+0;
+          triangles[i*6+2] = i*2+3;
+        }
+        if (i > 0) {
+          triangles[i*6-3] = i*2+0;
+          triangles[i*6-2] = i*2+1;
+          triangles[i*6-1] = i*2-2;
+        }
         
       } else {
         vertices[i*2]   = pos * (radius + thickness);
@@ -131,9 +141,14 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
         normales[i*2+0] = Vector3.up;
         normales[i*2+1] = Vector3.up;
         
-        triangles[(i/2)*3+0] = i*2+1;
-        triangles[(i/2)*3+1] = i*2+0;
-        triangles[(i/2)*3+2] = i*2-1;
+        if (i < nSegments) {
+          triangles[i*6+0] = i*2+0;
+          triangles[i*6+1] = i*2+1;
+          triangles[i*6+2] = i*2+2;
+        }
+        triangles[i*6-3] = i*2+1;
+        triangles[i*6-2] = i*2+0;
+        triangles[i*6-1] = i*2-1;
       }                 
     }    
     meshFilter.mesh.vertices = vertices;

@@ -103,6 +103,29 @@ public class HurdlesJavelinTests {
 	}
 
 	[Fact]
+	public void J1_TheFieldRingsAreWholeStripsAndTheRecordRingCanBeDrawnOnTheBuiltField() {
+		CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
+		Assert.Equal(36, GameObject.Find("lines_borders").transform.childCount);
+		JavelinThrowerFieldManager.manager.BuildRecordLine(60);
+		Host.Step();
+		List<MeshFilter> strips = new List<MeshFilter>();
+		foreach (MeshFilter filter in Object.FindObjectsOfType(typeof(MeshFilter)))
+			if (filter.name.StartsWith("cell_") || filter.name == "line_element")
+				strips.Add(filter);
+		Assert.Equal(4, strips.Count);
+		foreach (MeshFilter filter in strips) {
+			// a strip of n segments has 2n + 2 vertices and 2n triangles, all turned the same way
+			Vector3[] v = filter.mesh.vertices;
+			int[] t = filter.mesh.triangles;
+			Assert.Equal(3 * (v.Length - 2), t.Length);
+			for (int i = 0; i < t.Length; i += 3) {
+				Assert.True(t[i] != t[i + 1] && t[i + 1] != t[i + 2] && t[i] != t[i + 2] && t[i] < v.Length && t[i + 1] < v.Length && t[i + 2] < v.Length);
+				Assert.True(Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]).y < 0);
+			}
+		}
+	}
+
+	[Fact]
 	public void J1_ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
 		float distance = Throw();
 		Assert.InRange(distance, 30f, 90f);
