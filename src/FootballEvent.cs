@@ -49,8 +49,8 @@ public class FootballEvent : AthleticEvent {
         // Runs Action every 0.2 s.
         InvokeRepeating ("Action", 0, 0.2f);
 		
-        // The first CheckFPS waits the time since startup plus 5 s, then repeats every 5 s.
-        InvokeRepeating ("CheckFPS", Time.realtimeSinceStartup + 5, 5);
+        // The first CheckFPS comes after 5 s, then it repeats every 5 s.
+        InvokeRepeating ("CheckFPS", 5, 5);
 	}
 	
     private void Action () {

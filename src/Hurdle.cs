@@ -36,20 +36,18 @@ public class Hurdle : MonoBehaviour {
 
 		Vector3 currPos = go.transform.position;
 		float dt = 0.03f;
-		// t advances by dt / duration per step. With duration 1.5 and dt 0.03, the loop takes 50
-		// steps.
+		// t advances by the frame time over duration per step, so the tip-over lasts duration seconds.
 		float v = 1 / duration;
 		Quaternion currRot = go.transform.rotation;
 		Quaternion targetRot = this.transform.rotation;
 		Quaternion targetRotReverse = Quaternion.AngleAxis(180, Vector3.up) * targetRot;
-		for (float t = 0; t < 1; t = t + v * dt) {
+		for (float t = 0; t < 1; t = t + v * Time.deltaTime) {
 			go.transform.position = Vector3.Lerp(currPos, destination, t);
 			go.transform.rotation = Quaternion.Lerp(currRot, targetRot, t);
 			// The second rotation overwrites the first, so only the reversed target counts.
 			go.transform.rotation = Quaternion.Lerp(currRot, targetRotReverse, t);
 			go.transform.position = new Vector3(go.transform.position.x, go.transform.position.y, go.transform.position.z + Random.Range(0.5f, 2));
-			// Yielding a float waits one frame, not dt seconds, so the time depends on the frame
-			// rate.
+			// Yielding a float waits one frame.
 			yield return dt;
 		}
 		yield return null;

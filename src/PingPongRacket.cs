@@ -176,9 +176,6 @@ public class PingPongRacket : MonoBehaviour {
         isServing = false;
         isShooting = true;
 
-        if (PingPongSoundScapeManager.manager != null)
-            PingPongSoundScapeManager.manager.Shoot();
-
         if (hasServedAtLeastOnce && Time.time - timeLatestServe > 0.6f)
         {
             ball.SetTrail(PingPongBall.TRAIL.high);

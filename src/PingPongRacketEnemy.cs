@@ -31,6 +31,7 @@ public class PingPongRacketEnemy : MonoBehaviour
         // Stop first so a shot clip in progress cannot override the looping idle.
         animationPongiste.Stop();
         animationPongiste[clipAnimIdle].wrapMode = WrapMode.Loop;
+        animationPongiste.Play(clipAnimIdle);
     }
 
     void Start()

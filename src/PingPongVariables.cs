@@ -50,7 +50,7 @@ public class PingPongVariables : EventVariables
 				if(item.FieldType == typeof(float)) value = (float)item.GetValue(this);
 				else if (item.FieldType == typeof(int)) value = (int)item.GetValue(this);
 				else if (item.FieldType == typeof(bool)) value = (bool)item.GetValue(this);
-				else return;
+				else continue;
 				
 				// 1 - find the variable name 
 				int startIndex = VARIABLES.IndexOf(item.Name) + item.Name.Length;
