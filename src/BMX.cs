@@ -74,7 +74,7 @@ public class BMX : MonoBehaviour {
 		
 	}
 
-	void OnCollisionEnter (Collision collision)
+	void OnCollisionEnter2D (Collision2D collision)
 	{
 		// The collider needs a parent. The match relies on Unity naming instantiated copies
 		// "Name(Clone)".
@@ -92,7 +92,7 @@ public class BMX : MonoBehaviour {
 	{
 	}
 	
-	void OnCollisionExit (Collision collision)
+	void OnCollisionExit2D (Collision2D collision)
 	{
 		if( collision.transform.parent.name == "Landscape(Clone)" )
 		{

@@ -76,7 +76,7 @@ public class RageDude : MonoBehaviour {
 	/// Both targets need a GameOver method, because SendMessage by default logs an error when
 	/// nothing receives it.
 	/// </summary>
-	void OnCollisionEnter( Collision collision )
+	void OnCollisionEnter2D( Collision2D collision )
 	{
 
 		scoreCounter.SendMessage ("GameOver");

@@ -71,7 +71,8 @@ namespace UnityEngine {
 		public static void MouseUp(int button) { Input.Press(KeyCode.Mouse0 + button, false); }
 
 		// physics events
-		/// <summary>OnCollisionEnter(Collision) on every script of both objects, when both are active with their colliders enabled.</summary>
+		/// <summary>OnCollisionEnter(Collision) on every script of both objects, when both are active with their colliders enabled;
+		/// OnCollisionEnter2D(Collision2D) when one of them moves by a Rigidbody2D, as 2D physics reports it (the same for Exit).</summary>
 		public static void Collide(GameObject a, GameObject b) { if (Live(a) && Live(b)) Contact(a, b, "OnCollisionEnter"); }
 		public static void Separate(GameObject a, GameObject b) { Contact(a, b, "OnCollisionExit"); }
 		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none), when both are active with their colliders enabled.</summary>
@@ -90,6 +91,7 @@ namespace UnityEngine {
 		}
 		static void Deliver(GameObject self, GameObject other, string message, Vector3 point) {
 			if (self == null || other == null) return;
+			if (self.GetComponent<Rigidbody2D>() != null || other.GetComponent<Rigidbody2D>() != null) { Engine.SendAll(self, message + "2D", new Collision2D { gameObject = other }); return; }
 			var col = other.GetComponent<Collider>();
 			var c = new Collision {
 				gameObject = other, collider = col,

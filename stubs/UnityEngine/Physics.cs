@@ -153,4 +153,8 @@ namespace UnityEngine {
 		public Collider collider { get; set; }
 		public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
 	}
+	public class Collision2D {
+		public GameObject gameObject { get; set; }
+		public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }
+	}
 }
