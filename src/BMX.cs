@@ -36,9 +36,9 @@ public class BMX : MonoBehaviour {
 				} // END IF
 		else if(onGround == true)
 		{
-			// The coasting update has the same form, so it also tends to 1, at the
-			// coefDecRelMoveForce rate. Torque keeps applying on the ground without input.
-			relMoveForce = relMoveForce*coefDecRelMoveForce+(1-coefDecRelMoveForce);
+			// Coasting, relMoveForce decays as r = r·c with c coefDecRelMoveForce, so the
+			// pedal torque fades out on the ground without input.
+			relMoveForce = relMoveForce*coefDecRelMoveForce;
 			transform.parent.GetComponent<Rigidbody2D>().AddTorque (relMoveForce *maxMoveForce);
 			Debug.Log ("---");
 		}

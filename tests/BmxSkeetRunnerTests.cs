@@ -68,7 +68,7 @@ public class BmxSkeetRunnerTests {
 		rider.GetComponent<Rigidbody2D>().angularVelocity = 0;
 		Hold(KeyCode.RightArrow, 1);
 		Assert.True(Spin(bike) < 0);
-		Assert.True(Spin(rider) > 0);
+		Assert.Equal(0, Spin(rider));
 	}
 
 	[Fact]
