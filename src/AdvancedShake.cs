@@ -8,11 +8,21 @@ public class AdvancedShake : MonoBehaviour {
 	public float easing;
 	private float currentShakeGap;
 	private float timeSinceLastShake;
+	private Vector3[] restPoints;
+	private Vector3[] restIn;
 
 	// Use this for initialization
 	void Awake () 
 	{
 		rageSpline = GetComponent<RageSpline>();
+		// The points and in-handles as the spline is made; each shake jitters around them.
+		restPoints = new Vector3[rageSpline.PointCount];
+		restIn = new Vector3[rageSpline.PointCount];
+		for(int i=0; i<restPoints.Length; i++)
+		{
+			restPoints[i] = rageSpline.GetPoint (i);
+			restIn[i] = rageSpline.GetControlPoint (i).PointIn;
+		}
 	}
 	
 	// Update is called once per frame
@@ -28,10 +38,10 @@ public class AdvancedShake : MonoBehaviour {
 				timeSinceLastShake = 0;
 				for(int i=0; i<rageSpline.PointCount; i++)
 				{
-				   // Each jitter is relative to the current position, so shakes add up instead of
-				   // returning to the first shape. Every z takes point 0's z.
-				   rageSpline.SetPoint (i, new Vector3(Random.Range (rageSpline.GetPoint (i).x - easing, rageSpline.GetPoint (i).x + easing), Random.Range (rageSpline.GetPoint (i).y - easing, rageSpline.GetPoint (i).y + easing), rageSpline.GetPoint (0).z));
-				   rageSpline.SetControlPoint(i,new Vector3(Random.Range (rageSpline.GetControlPoint (i).PointIn.x - easing, rageSpline.GetControlPoint (i).PointIn.x + easing), Random.Range (rageSpline.GetControlPoint (i).PointIn.y - easing, rageSpline.GetControlPoint (i).PointIn.y + easing), rageSpline.GetPoint (0).z));
+				   // Each jitter is within easing of the first shape, so shakes do not add up.
+				   // Every z takes point 0's z.
+				   rageSpline.SetPoint (i, new Vector3(Random.Range (restPoints[i].x - easing, restPoints[i].x + easing), Random.Range (restPoints[i].y - easing, restPoints[i].y + easing), rageSpline.GetPoint (0).z));
+				   rageSpline.SetControlPoint(i,new Vector3(Random.Range (restIn[i].x - easing, restIn[i].x + easing), Random.Range (restIn[i].y - easing, restIn[i].y + easing), rageSpline.GetPoint (0).z));
 				}
 				}
 	}

@@ -179,6 +179,7 @@ public class BmxSkeetRunnerTests {
 		GUIText score = GameObject.Find("Score").GetComponent<GUIText>();
 		Assert.Equal(hero.transform.position.x.ToString("F1") + " m", score.text);
 		Assert.True(Camera.main.transform.position.x > 58);
+		Assert.Equal(-250, Camera.main.transform.position.z, 3);
 		Assert.Equal(Camera.main.transform.position.x / 2, GameObject.Find("Parallax1").transform.position.x, 3);
 		string frozen = score.text;
 		Host.Collide(hero, GameObject.Find("Rock"));
@@ -187,6 +188,12 @@ public class BmxSkeetRunnerTests {
 		Assert.Equal(frozen, score.text);
 		Assert.Equal(end, ground.GetPoint(11).x);
 		Assert.DoesNotContain(Host.log, line => line.StartsWith("error"));
+		// the wobbling splines keep their shape: the flag's in-handles and the grass points stay near where they were made
+		IRageSpline flag = GameObject.Find("Flag").GetComponent<RageSpline>(), grass = GameObject.Find("Grass").GetComponent<RageSpline>();
+		for (int i = 0; i < 4; i++) {
+			Assert.InRange(flag.GetControlPoint(i).PointIn.y, 0.79f, 1.21f);
+			Assert.InRange(grass.GetPoint(i).y, 4.89f, 5.11f);
+		}
 	}
 
 	[Fact]
