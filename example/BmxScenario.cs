@@ -1,6 +1,6 @@
 // BMX area of the start: the BMX scene (what its scene file holds) and the BMX scenario. The start stands in for the
 // physics engine: the track is flat at y 0, the start holds the rider on it, rolls it along by its spin, and
-// reports the bike leaving the track (OnCollisionExit) and landing on it (OnCollisionEnter) and crossing the finish.
+// reports the bike leaving the track (OnCollisionExit2D) and landing on it (OnCollisionEnter2D) and crossing the finish.
 using System;
 using UnityEngine;
 using static CoreScenario;
