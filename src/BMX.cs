@@ -36,9 +36,9 @@ public class BMX : MonoBehaviour {
 				} // END IF
 		else if(onGround == true)
 		{
-			// The coasting update has the same form, so it also tends to 1, at the
-			// coefDecRelMoveForce rate. Torque keeps applying on the ground without input.
-			relMoveForce = relMoveForce*coefDecRelMoveForce+(1-coefDecRelMoveForce);
+			// Coasting, relMoveForce decays as r = r·c with c coefDecRelMoveForce, so the
+			// pedal torque fades out on the ground without input.
+			relMoveForce = relMoveForce*coefDecRelMoveForce;
 			transform.parent.GetComponent<Rigidbody2D>().AddTorque (relMoveForce *maxMoveForce);
 			Debug.Log ("---");
 		}
@@ -74,7 +74,7 @@ public class BMX : MonoBehaviour {
 		
 	}
 
-	void OnCollisionEnter (Collision collision)
+	void OnCollisionEnter2D (Collision2D collision)
 	{
 		// The collider needs a parent. The match relies on Unity naming instantiated copies
 		// "Name(Clone)".
@@ -92,7 +92,7 @@ public class BMX : MonoBehaviour {
 	{
 	}
 	
-	void OnCollisionExit (Collision collision)
+	void OnCollisionExit2D (Collision2D collision)
 	{
 		if( collision.transform.parent.name == "Landscape(Clone)" )
 		{
