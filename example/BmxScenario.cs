@@ -1,6 +1,7 @@
 // BMX area of the start: the BMX scene (what its scene file holds) and the BMX scenario. The start stands in for the
 // physics engine: the track is flat at y 0, the start holds the rider on it, rolls it along by its spin, and
-// reports the bike leaving the track (OnCollisionExit2D) and landing on it (OnCollisionEnter2D) and crossing the finish.
+// reports the bike leaving the track (OnCollisionExit2D) and landing on it (OnCollisionEnter2D) and crossing the finish
+// (OnTriggerEnter2D).
 using System;
 using UnityEngine;
 using static CoreScenario;
@@ -16,12 +17,12 @@ public static class BmxScenario {
 		Rigidbody2D riderBody = riderGO.AddComponent<Rigidbody2D>();
 		riderBody.gravityScale = 0;
 		riderBody.inertia = 20;
-		riderGO.AddComponent<BoxCollider>();
+		riderGO.AddComponent<BoxCollider2D>();
 		bmxEvent.rider = riderGO.AddComponent<BMXRider>();
 		GameObject bikeGO = Child(riderGO, "Bike");
 		bikeGO.layer = 15;
 		bikeGO.AddComponent<Rigidbody2D>().gravityScale = 0;
-		bikeGO.AddComponent<BoxCollider>();
+		bikeGO.AddComponent<BoxCollider2D>();
 		BMX bmx = bikeGO.AddComponent<BMX>();
 		bmx.maxMoveForce = 100;
 		bmx.coefIncRelMoveForce = 0.9f;
@@ -48,7 +49,7 @@ public static class BmxScenario {
 		GameObject landscape = (GameObject)UnityEngine.Object.Instantiate(landscapePrefab);
 		GameObject arrivalGO = new GameObject("Arrival");
 		arrivalGO.transform.position = new Vector3(40, 0, 0);
-		arrivalGO.AddComponent<BoxCollider>().isTrigger = true;
+		arrivalGO.AddComponent<BoxCollider2D>().isTrigger = true;
 		arrivalGO.AddComponent<BMXArrival>();
 
 		bmxEvent.environment = new GameObject("Environment").AddComponent<BMXEnvironmentManager>();

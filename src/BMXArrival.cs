@@ -10,7 +10,7 @@ public class BMXArrival : MonoBehaviour {
 	
 	}
 
-	void OnTriggerEnter(Collider col) {
+	void OnTriggerEnter2D(Collider2D col) {
 		// The layer is compared by number, so moving the BMXBiker layer breaks arrival.
 		if(col.gameObject.layer == 15) // BMXBiker layer
 		{

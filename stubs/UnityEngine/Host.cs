@@ -75,13 +75,15 @@ namespace UnityEngine {
 		/// OnCollisionEnter2D(Collision2D) when one of them moves by a Rigidbody2D, as 2D physics reports it (the same for Exit).</summary>
 		public static void Collide(GameObject a, GameObject b) { if (Live(a) && Live(b)) Contact(a, b, "OnCollisionEnter"); }
 		public static void Separate(GameObject a, GameObject b) { Contact(a, b, "OnCollisionExit"); }
-		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none), when both are active with their colliders enabled.</summary>
+		/// <summary>OnTriggerEnter(Collider) on both with the other's collider (one is added when it has none), when both are active with their colliders enabled;
+		/// OnTriggerEnter2D(Collider2D) when one of them moves by a Rigidbody2D.</summary>
 		public static void Trigger(GameObject a, GameObject b) {
 			if (Live(a) && Live(b)) { Trig(a, b); Trig(b, a); }
 		}
 		static bool Live(GameObject g) { return g != null && g.activeInHierarchy && (g.GetComponent<Collider>() == null || g.GetComponent<Collider>().enabled); }
 		static void Trig(GameObject self, GameObject other) {
-			Engine.SendAll(self, "OnTriggerEnter", ColliderOf(other));
+			if (self.GetComponent<Rigidbody2D>() != null || other.GetComponent<Rigidbody2D>() != null) Engine.SendAll(self, "OnTriggerEnter2D", other.GetComponent<Collider2D>() ?? other.AddComponent<BoxCollider2D>());
+			else Engine.SendAll(self, "OnTriggerEnter", ColliderOf(other));
 		}
 		static Collider ColliderOf(GameObject g) { return g.GetComponent<Collider>() ?? g.AddComponent<BoxCollider>(); }
 		static void Contact(GameObject a, GameObject b, string message) {

@@ -140,9 +140,12 @@ namespace UnityEngine {
 	}
 	public class MeshCollider : Collider { }
 
-	public class BoxCollider2D : Behaviour { }
-	public class CircleCollider2D : Behaviour { }
-	public class PolygonCollider2D : Behaviour { }
+	public class Collider2D : Behaviour {
+		public bool isTrigger { get; set; }
+	}
+	public class BoxCollider2D : Collider2D { }
+	public class CircleCollider2D : Collider2D { }
+	public class PolygonCollider2D : Collider2D { }
 
 	public struct ContactPoint {
 		public Vector3 point { get; set; }
