@@ -82,9 +82,11 @@ namespace UnityEngine {
 		}
 		static bool Live(GameObject g) { return g != null && g.activeInHierarchy && (g.GetComponent<Collider>() == null || g.GetComponent<Collider>().enabled); }
 		static void Trig(GameObject self, GameObject other) {
-			if (self.GetComponent<Rigidbody2D>() != null || other.GetComponent<Rigidbody2D>() != null) Engine.SendAll(self, "OnTriggerEnter2D", other.GetComponent<Collider2D>() ?? other.AddComponent<BoxCollider2D>());
+			if (Is2D(self, other)) Engine.SendAll(self, "OnTriggerEnter2D", other.GetComponent<Collider2D>() ?? other.AddComponent<BoxCollider2D>());
 			else Engine.SendAll(self, "OnTriggerEnter", ColliderOf(other));
 		}
+		/// <summary>2D physics reports the contact when one of the two moves by a Rigidbody2D.</summary>
+		static bool Is2D(GameObject a, GameObject b) { return a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null; }
 		static Collider ColliderOf(GameObject g) { return g.GetComponent<Collider>() ?? g.AddComponent<BoxCollider>(); }
 		static void Contact(GameObject a, GameObject b, string message) {
 			var point = (a.transform.position + b.transform.position) * 0.5f;
@@ -93,7 +95,7 @@ namespace UnityEngine {
 		}
 		static void Deliver(GameObject self, GameObject other, string message, Vector3 point) {
 			if (self == null || other == null) return;
-			if (self.GetComponent<Rigidbody2D>() != null || other.GetComponent<Rigidbody2D>() != null) { Engine.SendAll(self, message + "2D", new Collision2D { gameObject = other }); return; }
+			if (Is2D(self, other)) { Engine.SendAll(self, message + "2D", new Collision2D { gameObject = other }); return; }
 			var col = other.GetComponent<Collider>();
 			var c = new Collision {
 				gameObject = other, collider = col,
