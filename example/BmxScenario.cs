@@ -128,7 +128,7 @@ public static class BmxScenario {
 			Rig().transform.position.x, Rig().transform.position.y, Rig().refOffsetPosY, AthleticEvent.manager.clock.time));
 	}
 
-	[Scenario("bmx", "B1 the BMX run: pedal, jump, land for a bonus, finish (passed once), result")]
+	[Scenario("bmx", "the BMX run: pedal, jump, land for a bonus, finish (passed once), result")]
 	public static void Run() {
 		Host.echo = false;
 		shown = 0;

@@ -277,7 +277,7 @@ public static class CoreScenario {
 				o.ptsIfObjectiveReached + " / first time " + o.ptsIfObjectiveReachedFirstTime + " / not reached " + o.ptsIfObjectiveNotReached);
 	}
 
-	[Scenario("catalogue", "C1 the events catalogue read from AthleticEventsSetup.xml, with media availability")]
+	[Scenario("catalogue", "the events catalogue read from AthleticEventsSetup.xml, with media availability")]
 	public static void Catalogue() {
 		Boot();
 		Console.WriteLine("catalogue: " + AthleticEventsSetup.manager.listEventSetups.Count + " events");
@@ -313,7 +313,7 @@ public static class CoreScenario {
 		Console.WriteLine("  result screen shows " + string.Join(", ", shown) + "; medal " + (Array.FindIndex(screen.medalsGO, m => m.activeSelf) + 1));
 	}
 
-	[Scenario("single", "C2 a single-event session, single [event] [level] (HammerThrow 2): event, result screen, session screen, replay")]
+	[Scenario("single", "a single-event session, single [event] [level] (HammerThrow 2): event, result screen, session screen, replay")]
 	public static void Single(string[] args) {
 		string eventName = args.Length > 0 ? args[0] : "HammerThrow";
 		Boot();
@@ -344,7 +344,7 @@ public static class CoreScenario {
 		}
 	}
 
-	[Scenario("challenge", "C3 a challenge session: three events drawn from those with media, each played on its scene; totals and victory")]
+	[Scenario("challenge", "a challenge session: three events drawn from those with media, each played on its scene; totals and victory")]
 	public static void Challenge() {
 		Host.echo = false;
 		Boot();
@@ -372,7 +372,7 @@ public static class CoreScenario {
 		Host.RunFor(3);
 	}
 
-	[Scenario("media-registry", "C4 the media registry and the event's start once media are ready")]
+	[Scenario("media-registry", "the media registry and the event's start once media are ready")]
 	public static void MediaRegistry() {
 		Host.echo = false;
 		Boot();
@@ -391,7 +391,7 @@ public static class CoreScenario {
 		Console.WriteLine("a scene that lists one media twice, on its first frame: " + Host.log.FindLast(l => l.StartsWith("error: ")).Split(" at ")[0]);
 	}
 
-	[Scenario("levelup", "C6 the level notification shown when a session starts, levelup [level] (2)")]
+	[Scenario("levelup", "the level notification shown when a session starts, levelup [level] (2)")]
 	public static void LevelUp(string[] args) {
 		Boot();
 		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), args.Length > 0 ? int.Parse(args[0]) : 2);
@@ -489,7 +489,7 @@ public static class CoreScenario {
 		return debugTexts;
 	}
 
-	[Scenario("media", "C5 the media download: config from the media server, bundles into MediaManager, error node, default config, unreachable server")]
+	[Scenario("media", "the media download: config from the media server, bundles into MediaManager, error node, default config, unreachable server")]
 	public static void MediaDownload() {
 		AthleticEventsSetup.STACK_NUMBER = 1;
 		AthleticEventsSetup.EVENT_NUMBER = 3;
@@ -524,7 +524,7 @@ public static class CoreScenario {
 		});
 	}
 
-	[Scenario("fps", "C7 the FPS counter, and the football event's CheckFPS invoked by name")]
+	[Scenario("fps", "the FPS counter, and the football event's CheckFPS invoked by name")]
 	public static void Fps() {
 		BuildFpsCounter();
 		float frameDeltaTime = Host.frameDeltaTime;
@@ -542,7 +542,7 @@ public static class CoreScenario {
 			Console.WriteLine(line);
 	}
 
-	[Scenario("mac", "C8 the MAC address display")]
+	[Scenario("mac", "the MAC address display")]
 	public static void Mac() {
 		Host.Build(() => new GameObject("MAC_Address").AddComponent<MAC_Address>().debug = true);
 		Host.Step();

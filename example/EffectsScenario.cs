@@ -1,4 +1,4 @@
-// Effects of the start (jobs U1-U6): small scenes holding what an event or menu scene file would for each effect
+// Effects of the start: small scenes holding what an event or menu scene file would for each effect
 // (flash spots, finger trail, tutorial tips, screen-anchored GUI, decor motion, fade, label and carousel), and what
 // the player sees of them over time.
 using System;
@@ -61,7 +61,7 @@ public static class EffectsScenario {
 		}
 	}
 
-	[Scenario("flash", "U1 flash spots: one flash per spot at start, then near the player, with one shared cooldown")]
+	[Scenario("flash", "flash spots: one flash per spot at start, then near the player, with one shared cooldown")]
 	public static void FlashSpots() {
 		Application.LoadLevel("FxFlash");
 		Dictionary<Flash, bool> seen = new Dictionary<Flash, bool>();
@@ -114,7 +114,7 @@ public static class EffectsScenario {
 			Console.WriteLine("    pair " + k / 2 + ": " + V(v[k]) + " " + V(v[k + 1]) + "  width " + Vector3.Distance(v[k], v[k + 1]).ToString("0.000"));
 	}
 
-	[Scenario("finger-trail", "U2 finger trail: dots that hide after their duration, then the continuous strip and its shortening")]
+	[Scenario("finger-trail", "finger trail: dots that hide after their duration, then the continuous strip and its shortening")]
 	public static void FingerTrailScenario() {
 		Application.LoadLevel("FxFingerDots");
 		Host.Step();
@@ -175,7 +175,7 @@ public static class EffectsScenario {
 		shake.speedRotShake = 3;
 	}
 
-	[Scenario("finger-tips", "U3 tutorial finger tips: circle, back and forth, lateral, slide that stops, shaken device")]
+	[Scenario("finger-tips", "tutorial finger tips: circle, back and forth, lateral, slide that stops, shaken device")]
 	public static void FingerTips() {
 		Host.SetScreen(960, 640);
 		Application.LoadLevel("FxTips");
@@ -209,7 +209,7 @@ public static class EffectsScenario {
 		new GameObject("Hud").AddComponent<SetCameraAsChild>().camera = cam;
 	}
 
-	[Scenario("gui-anchor", "U4 screen-anchored GUI: anchors with offsets, the background quad fitted to the view, the HUD under the camera")]
+	[Scenario("gui-anchor", "screen-anchored GUI: anchors with offsets, the background quad fitted to the view, the HUD under the camera")]
 	public static void GuiAnchor() {
 		Host.SetScreen(960, 640);
 		foreach (ScreenOrientation orientation in new[] { ScreenOrientation.LandscapeLeft, ScreenOrientation.Portrait }) {
@@ -236,7 +236,7 @@ public static class EffectsScenario {
 		At("Marker", 0, 3, 0).AddComponent<KeepAboveObject>().target = ball.transform;
 	}
 
-	[Scenario("decor", "U5 decor motion: a spinning object, an arrow that appears over the moving ball, a marker kept above it")]
+	[Scenario("decor", "decor motion: a spinning object, an arrow that appears over the moving ball, a marker kept above it")]
 	public static void Decor() {
 		Application.LoadLevel("FxDecor");
 		Transform ball = GameObject.Find("Ball").transform;
@@ -285,7 +285,7 @@ public static class EffectsScenario {
 			b.transform.Find("Sprite").localPosition.x + " scale " + b.transform.Find("Sprite").localScale.x.ToString("0.000"))));
 	}
 
-	[Scenario("fade-carousel", "U6 the highlight fade and growth, the label text, and the scrolling carousel")]
+	[Scenario("fade-carousel", "the highlight fade and growth, the label text, and the scrolling carousel")]
 	public static void FadeCarousel() {
 		Application.LoadLevel("FxFade");
 		for (int n = 0; n < 3; n++) {

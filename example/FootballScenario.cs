@@ -193,7 +193,7 @@ public static class FootballScenario {
 			+ ", points " + r.objectivePts + " + first time " + r.objectiveFirstTimePts + " + record " + r.recordBeatenPts + ", medal " + r.medal);
 	}
 
-	[Scenario("football", "F1 football juggling: a match won by reaching the objective, then a replay lost on time")]
+	[Scenario("football", "football juggling: a match won by reaching the objective, then a replay lost on time")]
 	public static void Run() {
 		CoreScenario.StartSingleEvent("FootballJuggling", 1);
 		Console.WriteLine("FootballJuggling level 1: objective " + GameManager.manager.listChainEvents[0].listObjectiveSetups[0].objective + " juggles in a row, match " + Event.matchDuration + " s, begun " + Event.beginEvent);

@@ -127,7 +127,7 @@ public static class HammerScenario {
 			+ ", medal " + r.medal);
 	}
 
-	[Scenario("hammer", "H1 hammer throw: spin, throw into the field, landing and result; then a throw outside the field")]
+	[Scenario("hammer", "hammer throw: spin, throw into the field, landing and result; then a throw outside the field")]
 	public static void Run() {
 		CoreScenario.StartSingleEvent("HammerThrow", 1);
 		Console.WriteLine("HammerThrow level 1: objective " + GameManager.manager.listChainEvents[0].listObjectiveSetups[0].objective + " m, field angle " + HammerThrowVariables.manager.fieldAngle + " deg");

@@ -168,7 +168,7 @@ public static class HurdlesScenario {
 		Host.Step();
 	}
 
-	[Scenario("hurdles", "R1 110 m hurdles: sprint, jumps, finish and time as the result; then a race with no jump at a hurdle")]
+	[Scenario("hurdles", "110 m hurdles: sprint, jumps, finish and time as the result; then a race with no jump at a hurdle")]
 	public static void Run() {
 		Host.echo = false;
 		CoreScenario.StartSingleEvent("Hurdles110m");

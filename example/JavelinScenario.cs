@@ -165,7 +165,7 @@ public static class JavelinScenario {
 		PrintResult();
 	}
 
-	[Scenario("javelin", "J1 javelin: start, tapped run-up, throw, aim by the gauge, flight, landing and result; the same throw a minute later; then a lost finger")]
+	[Scenario("javelin", "javelin: start, tapped run-up, throw, aim by the gauge, flight, landing and result; the same throw a minute later; then a lost finger")]
 	public static void Run() {
 		Host.echo = false;
 		CoreScenario.StartSingleEvent("JavelinThrow");

@@ -1,4 +1,4 @@
-// Menus of the start (jobs M1-M6): the Menu scene as its file would hold it (the main menu with its popup prefabs),
+// Menus of the start: the Menu scene as its file would hold it (the main menu with its popup prefabs),
 // a player's taps on its buttons, and what the screen then shows.
 using System;
 using System.Collections.Generic;
@@ -191,7 +191,7 @@ public static class MenuScenario {
 		}
 	}
 
-	[Scenario("menu", "M1 main-menu navigation: each button opens its popup once, Options -> Help, each Back closes")]
+	[Scenario("menu", "main-menu navigation: each button opens its popup once, Options -> Help, each Back closes")]
 	public static void Navigation() {
 		Application.LoadLevel("Menu");
 		Host.Step();
@@ -199,28 +199,28 @@ public static class MenuScenario {
 		TapAndShow("Play", "Play", "ModesBack", "Options", "Options", "OptionsHelp", "HelpBack", "OptionsBack", "Market", "MarketBack", "Stats", "StatsBack");
 	}
 
-	[Scenario("help", "M2 help pages: right and left, clamped at both ends, then Back")]
+	[Scenario("help", "help pages: right and left, clamped at both ends, then Back")]
 	public static void Help() {
 		Application.LoadLevel("Menu");
 		Host.Step();
 		TapAndShow("Options", "OptionsHelp", "HelpLeft", "HelpRight", "HelpRight", "HelpRight", "HelpLeft", "HelpBack");
 	}
 
-	[Scenario("market", "M3 market: the description of the item tapped, the credits button, Back")]
+	[Scenario("market", "market: the description of the item tapped, the credits button, Back")]
 	public static void Market() {
 		Application.LoadLevel("Menu");
 		Host.Step();
 		TapAndShow("Market", "Item3", "Item2", "MarketCredits", "BuyBack", "MarketBack");
 	}
 
-	[Scenario("stats", "M4 statistics tabs: one panel at a time, the halo on its button")]
+	[Scenario("stats", "statistics tabs: one panel at a time, the halo on its button")]
 	public static void Stats() {
 		Application.LoadLevel("Menu");
 		Host.Step();
 		TapAndShow("Stats", "StatsEvents", "StatsCountries", "StatsGeneral", "StatsBack");
 	}
 
-	[Scenario("buy-credits", "M5 buying credits from the market and from the pause menu: billing answers unpaid, the screen comes back")]
+	[Scenario("buy-credits", "buying credits from the market and from the pause menu: billing answers unpaid, the screen comes back")]
 	public static void BuyCredits() {
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		Host.SetScreen(960, 640);
@@ -244,7 +244,7 @@ public static class MenuScenario {
 		TapAndShow("BuyBack", "PauseBack");
 	}
 
-	[Scenario("menu-start", "M6 starting sessions from the menus: single event from the list, then a challenge")]
+	[Scenario("menu-start", "starting sessions from the menus: single event from the list, then a challenge")]
 	public static void StartFromMenu() {
 		CoreScenario.Boot();
 		Application.LoadLevel("Menu");

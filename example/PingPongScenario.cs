@@ -257,7 +257,7 @@ public static class PingPongScenario {
 		Print("  after the markers' pause");
 	}
 
-	[Scenario("pingpong", "P1 table tennis: serve on a pattern point, rally with effects, points and markers, a missed ball ends the match")]
+	[Scenario("pingpong", "table tennis: serve on a pattern point, rally with effects, points and markers, a missed ball ends the match")]
 	public static void Run() {
 		Host.echo = false;
 		CoreScenario.StartSingleEvent("PingPong");
@@ -317,7 +317,7 @@ public static class PingPongScenario {
 		Console.WriteLine("result screen: points won " + r.performance + ", objective " + r.objective + ", reached " + r.success + ", medal " + r.medal + ", record " + r.recordBeaten);
 	}
 
-	[Scenario("polevault", "P2 pole vault: the success trigger is set by the jumper, not by his pole")]
+	[Scenario("polevault", "pole vault: the success trigger is set by the jumper, not by his pole")]
 	public static void RunPoleVault() {
 		Host.echo = false;
 		CoreScenario.StartSingleEvent("PoleVault");

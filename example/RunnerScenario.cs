@@ -137,7 +137,7 @@ public static class RunnerScenario {
 		Show(what);
 	}
 
-	[Scenario("runner", "X1 rolling runner: keys, distance score, endless terrain, camera, parallax, spline wobble, crash")]
+	[Scenario("runner", "rolling runner: keys, distance score, endless terrain, camera, parallax, spline wobble, crash")]
 	public static void Run() {
 		Host.echo = false;
 		Application.LoadLevel("RollingRunner");

@@ -77,7 +77,7 @@ public static class SkeetGymScenario {
 		Console.WriteLine("result screen: performance " + r.performance + ", objective " + r.objective + ", reached " + r.success + ", medal " + r.medal + ", points " + r.objectivePts);
 	}
 
-	[Scenario("skeet", "K1 skeet: countdown, skeets thrown, taps shoot, the limited time ends throwing and shooting, result")]
+	[Scenario("skeet", "skeet: countdown, skeets thrown, taps shoot, the limited time ends throwing and shooting, result")]
 	public static void Skeet() {
 		CoreScenario.StartSingleEvent("Skeet");
 		SkeetShooter shooter = UnityEngine.Object.FindObjectOfType<SkeetShooter>();
@@ -125,7 +125,7 @@ public static class SkeetGymScenario {
 		PrintResult();
 	}
 
-	[Scenario("gym", "G1 gymnastics: the event starts with the media, its loop counters, and ends by limited time")]
+	[Scenario("gym", "gymnastics: the event starts with the media, its loop counters, and ends by limited time")]
 	public static void Gym() {
 		CoreScenario.StartSingleEvent("GroundGym");
 		Console.WriteLine("event " + AthleticEvent.manager.name + " started, begun " + AthleticEvent.manager.beginEvent);

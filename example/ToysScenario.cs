@@ -43,7 +43,7 @@ public static class ToysScenario {
 		}
 	}
 
-	[Scenario("toys", "X2 physics toys: follow the mouse, drifters, explosion at a click")]
+	[Scenario("toys", "physics toys: follow the mouse, drifters, explosion at a click")]
 	public static void Run() {
 		Application.LoadLevel("PhysicsToys");
 		Host.MouseMove(new Vector3(240, 140, 0));

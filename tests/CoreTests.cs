@@ -13,7 +13,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C1_CatalogueIsReadFromTheXml() {
+	public void CatalogueIsReadFromTheXml() {
 		CoreScenario.Boot();
 		List<AthleticEventsSetup.EventSetup> events = AthleticEventsSetup.manager.listEventSetups;
 		Assert.Equal(9, events.Count);
@@ -34,7 +34,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C2_SingleEventSessionGoesFromEventToResultToSessionAndReplays() {
+	public void SingleEventSessionGoesFromEventToResultToSessionAndReplays() {
 		CoreScenario.StartSingleEvent("HammerThrow", 2);
 		Assert.True(AthleticEvent.manager.beginEvent);
 		CoreScenario.PlayEvent();
@@ -80,7 +80,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C3_ChallengeChainsThreeEventsAndIsWonWithThreeVictories() {
+	public void ChallengeChainsThreeEventsAndIsWonWithThreeVictories() {
 		CoreScenario.Boot();
 		GameManager.manager.StartChallengeSession();
 		Assert.Empty(GameManager.manager.listChainEvents);
@@ -109,7 +109,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C4_MediaRegistryAndEventStartOnceMediaAreReady() {
+	public void MediaRegistryAndEventStartOnceMediaAreReady() {
 		CoreScenario.Boot();
 		GameManager.manager.StartSingleEventSession(Setup("JavelinThrow"), 1);
 		Assert.False(AthleticEvent.manager.beginEvent);
@@ -125,7 +125,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C6_LevelNotificationShowsTheLevelThenGoes() {
+	public void LevelNotificationShowsTheLevelThenGoes() {
 		CoreScenario.Boot();
 		GameManager.manager.StartSingleEventSession(Setup("GroundGym"), 4);
 		LevelNotification notification = UnityEngine.Object.FindObjectOfType<LevelNotification>();
@@ -142,7 +142,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C5_MediaDownloadRegistersTheBundlesPrefabs() {
+	public void MediaDownloadRegistersTheBundlesPrefabs() {
 		AthleticEventsSetup.STACK_NUMBER = 1;
 		using (CoreScenario.MediaServer server = new CoreScenario.MediaServer("ok")) {
 			CoreScenario.FetchMedia(server, false);
@@ -166,7 +166,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C7_FpsCounterMeasuresTheFrameRateAndCheckFpsReadsIt() {
+	public void FpsCounterMeasuresTheFrameRateAndCheckFpsReadsIt() {
 		float frameDeltaTime = Host.frameDeltaTime;
 		Host.frameDeltaTime = 1f / 60;
 		CoreScenario.BuildFpsCounter();
@@ -199,7 +199,7 @@ public class CoreTests {
 	}
 
 	[Fact]
-	public void C8_MacAddressIsShown() {
+	public void MacAddressIsShown() {
 		Host.Build(() => new GameObject("MAC_Address").AddComponent<MAC_Address>().debug = true);
 		Host.Step();
 		Assert.Contains(Host.log, l => Regex.IsMatch(l, "^gui: MAC : [0-9A-F]{12}$"));

@@ -14,7 +14,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_JugglingTheObjectiveInARowWinsTheMatchAndTimeOutLosesItWithTheBestStreak() {
+	public void JugglingTheObjectiveInARowWinsTheMatchAndTimeOutLosesItWithTheBestStreak() {
 		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		Assert.True(match.beginEvent);
 		FootballScenario.PlayMatch(100);
@@ -46,7 +46,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_TheFootFollowsTheFingerAndTiltsTowardIt() {
+	public void TheFootFollowsTheFingerAndTiltsTowardIt() {
 		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		FootballPlayer.manager.animationPlayer.gameObject.SendMessage("StartAnimAlmostEnded", new AnimationEvent());
 		Assert.Equal(FootballPlayer.STEP.run, FootballPlayer.manager.step);
@@ -63,7 +63,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_JugglesCountInARowAndASlowHitRestartsTheStreak() {
+	public void JugglesCountInARowAndASlowHitRestartsTheStreak() {
 		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		Hit(match);
 		Host.RunFor(1);
@@ -78,7 +78,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void F1_TheBonusEffectShowsAboveTwoAtMostOncePerSecond() {
+	public void TheBonusEffectShowsAboveTwoAtMostOncePerSecond() {
 		FootballEvent match = CoreScenario.StartSingleEvent<FootballEvent>("FootballJuggling");
 		for (int i = 0; i < 4; i++) {
 			Hit(match);
@@ -92,7 +92,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void H1_SpinThrowAndLandingGiveTheDistanceOnTheResultScreenAndNoneOutsideTheField() {
+	public void SpinThrowAndLandingGiveTheDistanceOnTheResultScreenAndNoneOutsideTheField() {
 		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		HammerScenario.SpinAndRelease(3, 0);
 		Assert.Equal(HammerThrower.STEP.throwing, thrower.step);
@@ -121,7 +121,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void H1_AThrowOnAFieldMarkedOnlyByTheFallbackGroundShowsTheMoleOnIt() {
+	public void AThrowOnAFieldMarkedOnlyByTheFallbackGroundShowsTheMoleOnIt() {
 		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		Transform mark = HurdlesManager.manager.transform.Find("xGround_100cm");
 		mark.name = "xGround_0cm";
@@ -133,7 +133,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void H1_InitOnTheAwakenedHammerAddsNoSecondHammerOrTrail() {
+	public void InitOnTheAwakenedHammerAddsNoSecondHammerOrTrail() {
 		HammerThrowerHammer hammer = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow").hammer;
 		int children = hammer.transform.childCount;
 		hammer.Init();
@@ -142,7 +142,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void H1_TurningTheFingerSpinsUpWithSweatAndHoldingStillSlowsDown() {
+	public void TurningTheFingerSpinsUpWithSweatAndHoldingStillSlowsDown() {
 		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		Camera camera = Camera.main;
 		Vector3 center = camera.WorldToScreenPoint(thrower.rotationPoint.position);
@@ -161,7 +161,7 @@ public class FootballHammerTests {
 	}
 
 	[Fact]
-	public void H1_LettingGoBeforeAFullTurnDoesNotThrow() {
+	public void LettingGoBeforeAFullTurnDoesNotThrow() {
 		HammerThrower thrower = CoreScenario.StartSingleEvent<HammerThrower>("HammerThrow");
 		Host.MouseDown(0);
 		Host.Step();

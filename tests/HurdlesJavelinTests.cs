@@ -10,7 +10,7 @@ public class HurdlesJavelinTests {
 	}
 
 	[Fact]
-	public void R1_RaceFromTheStartGivesTheTimeOnTheResultScreen() {
+	public void RaceFromTheStartGivesTheTimeOnTheResultScreen() {
 		Runner110Hurdles runner = CoreScenario.StartSingleEvent<Runner110Hurdles>("Hurdles110m");
 		Assert.Equal(10, HurdlesScenario.Hurdles().Count);
 		HurdlesScenario.Race(2.6f);
@@ -103,7 +103,7 @@ public class HurdlesJavelinTests {
 	}
 
 	[Fact]
-	public void J1_TheFieldRingsAreWholeStripsAndTheRecordRingCanBeDrawnOnTheBuiltField() {
+	public void TheFieldRingsAreWholeStripsAndTheRecordRingCanBeDrawnOnTheBuiltField() {
 		CoreScenario.StartSingleEvent<JavelinThrower>("JavelinThrow");
 		Assert.Equal(36, GameObject.Find("lines_borders").transform.childCount);
 		JavelinThrowerFieldManager.manager.BuildRecordLine(60);
@@ -126,7 +126,7 @@ public class HurdlesJavelinTests {
 	}
 
 	[Fact]
-	public void J1_ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
+	public void ThrowFromTheStartGivesTheDistanceOnTheResultScreen() {
 		float distance = Throw();
 		Assert.InRange(distance, 30f, 90f);
 		// the same throw a minute later lands at the same distance

@@ -20,7 +20,7 @@ public class PingPongPoleVaultTests {
 	}
 
 	[Fact]
-	public void P1_ServeRallyAndMissedBallEndTheMatchOnceOnTheResultScreen() {
+	public void ServeRallyAndMissedBallEndTheMatchOnceOnTheResultScreen() {
 		CoreScenario.StartSingleEvent("PingPong");
 		Assert.Equal(PingPongManager.STEP.service, M.step);
 		Assert.False(M.ball.gameObject.activeSelf);
@@ -50,7 +50,7 @@ public class PingPongPoleVaultTests {
 	}
 
 	[Fact]
-	public void P2_OnlyTheJumperSetsTheSuccessFlag() {
+	public void OnlyTheJumperSetsTheSuccessFlag() {
 		CoreScenario.StartSingleEvent("PoleVault");
 		PoleVaultSuccessCollider success = PoleVaultSuccessCollider.manager;
 		PingPongScenario.VaultTop(() => Assert.False(success.jumperEnteredCollider));

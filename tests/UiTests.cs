@@ -25,7 +25,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void M1_EachButtonOpensItsPopupOnceAndBackClosesIt() {
+	public void EachButtonOpensItsPopupOnceAndBackClosesIt() {
 		Menu("Play", "Play");
 		Assert.Single(All<MenuGameModes>());
 		MenuScenario.Tap("ModesBack");
@@ -42,7 +42,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void M2_HelpPagesTurnAndStopAtBothEnds() {
+	public void HelpPagesTurnAndStopAtBothEnds() {
 		Menu("Options", "OptionsHelp", "HelpLeft");
 		Assert.Equal(new[] { "HelpPage1(Clone)" }, Named("HelpPage"));
 		MenuScenario.Tap("HelpRight");
@@ -54,7 +54,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void M3_MarketShowsTheDescriptionOfTheItemTapped() {
+	public void MarketShowsTheDescriptionOfTheItemTapped() {
 		Menu("Market");
 		Assert.Equal(MenuMarket.manager.listInApppItems, All<ProxyButton>().Select(p => p.parameter));
 		Assert.Equal("DescriptionPack1(Clone)", MenuMarket.manager.itemDescriptionsGO.name);
@@ -66,7 +66,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void M4_StatisticsShowOnePanelWithTheHaloOnItsButton() {
+	public void StatisticsShowOnePanelWithTheHaloOnItsButton() {
 		Menu("Stats", "StatsEvents");
 		MenuStatistiques stats = All<MenuStatistiques>()[0];
 		Assert.Equal(new[] { "StatsEventsPanel(Clone)" }, Named("Stats").Where(n => n.EndsWith("Panel(Clone)")).ToArray());
@@ -77,7 +77,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void M5_BuyingCreditsIsRefusedAndTheScreenComesBack() {
+	public void BuyingCreditsIsRefusedAndTheScreenComesBack() {
 		Menu("Market", "MarketCredits");
 		MenuScenario.Tap("Credits3", 1);
 		MenuScenario.Tap("Credits1", 0);
@@ -99,7 +99,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void M6_SessionsStartFromTheMenus() {
+	public void SessionsStartFromTheMenus() {
 		CoreScenario.Boot();
 		Menu("Play", "Mode_singleEvent");
 		Assert.Equal(new[] { 5, 4 }, new[] { "ListTop", "ListBottom" }.Select(n => GameObject.Find(n).transform.childCount));
@@ -117,7 +117,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void U1_FlashesAtStartThenNearThePlayerWithOneCooldown() {
+	public void FlashesAtStartThenNearThePlayerWithOneCooldown() {
 		Application.LoadLevel("FxFlash");
 		Host.Step();
 		Assert.Equal(2, All<Flash>().Length);
@@ -134,7 +134,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void U2_FingerTrailDotsHideAndTheStripFollowsTheFinger() {
+	public void FingerTrailDotsHideAndTheStripFollowsTheFinger() {
 		Application.LoadLevel("FxFingerDots");
 		Host.Step();
 		for (int i = 0; i < 5; i++)
@@ -157,7 +157,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void U3_FingerTipsMoveAndTheSlideStops() {
+	public void FingerTipsMoveAndTheSlideStops() {
 		Application.LoadLevel("FxTips");
 		Host.RunFor(1.1f);
 		// the circling finger has turned speed * time = 1.1 pi on its radius
@@ -170,7 +170,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void U4_GuiIsAnchoredAndTheBackgroundFitsTheTurnedScreen() {
+	public void GuiIsAnchoredAndTheBackgroundFitsTheTurnedScreen() {
 		Host.SetScreen(960, 640);
 		Application.LoadLevel("FxGuiAnchor");
 		GameObject.Find("Background").GetComponent<RescaleQuadToFitScreenSize>().SetScreenOrientation(ScreenOrientation.Portrait);
@@ -181,7 +181,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void U5_DecorSpinsTheArrowAppearsAndFollows() {
+	public void DecorSpinsTheArrowAppearsAndFollows() {
 		Application.LoadLevel("FxDecor");
 		Transform ball = GameObject.Find("Ball").transform;
 		Host.RunFor(0.9f);
@@ -194,7 +194,7 @@ public class UiTests {
 	}
 
 	[Fact]
-	public void U6_FadeGrowLabelAndCarousel() {
+	public void FadeGrowLabelAndCarousel() {
 		Application.LoadLevel("FxFade");
 		Host.RunFor(1.1f);
 		Assert.Equal(new[] { 0.3f, 0f, 0f }, new[] { "Highlight", "Icon1", "Icon2" }.Select(n => GameObject.Find(n).GetComponent<PackedSprite>().color.a));
