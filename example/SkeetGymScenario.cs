@@ -131,13 +131,13 @@ public static class SkeetGymScenario {
 		Console.WriteLine("event " + AthleticEvent.manager.name + " started, begun " + AthleticEvent.manager.beginEvent);
 		GameObject body = GameObject.Find("Gymnast/Body");
 		foreach (Transform part in GameObject.Find("Gymnast").transform)
-			Console.WriteLine("  " + part.name + " loop counter: " + (part.GetComponent<GymnastLoopCountery>() != null));
+			Console.WriteLine("  " + part.name + " loop counter: " + (part.GetComponent<GymnastLoopCounter>() != null));
 		Host.echo = false;
 		for (int i = 0; i < 45; i++) {
 			body.transform.Rotate(0, 0, 10);
 			Host.Step();
 		}
-		Console.WriteLine("the body turned 450 degrees: loops " + body.GetComponent<GymnastLoopCountery>().nLoops);
+		Console.WriteLine("the body turned 450 degrees: loops " + body.GetComponent<GymnastLoopCounter>().nLoops);
 		End();
 	}
 }

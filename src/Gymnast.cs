@@ -11,9 +11,9 @@ public class Gymnast : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Adds a GymnastLoopCountery to each direct child.
+		// Adds a GymnastLoopCounter to each direct child.
 		foreach(Transform tr in transform) {
-			tr.gameObject.AddComponent<GymnastLoopCountery>();
+			tr.gameObject.AddComponent<GymnastLoopCounter>();
 		}
 	}
 	

@@ -117,12 +117,12 @@ public class BmxSkeetRunnerTests {
 		CoreScenario.StartSingleEvent("GroundGym");
 		Assert.True(AthleticEvent.manager.beginEvent);
 		GameObject body = GameObject.Find("Gymnast/Body");
-		Assert.NotNull(GameObject.Find("Gymnast/ArmLeft").GetComponent<GymnastLoopCountery>());
+		Assert.NotNull(GameObject.Find("Gymnast/ArmLeft").GetComponent<GymnastLoopCounter>());
 		for (int i = 0; i < 40; i++) {
 			body.transform.Rotate(0, 0, -10);
 			Host.Step();
 		}
-		Assert.Equal(1, body.GetComponent<GymnastLoopCountery>().nLoops);
+		Assert.Equal(1, body.GetComponent<GymnastLoopCounter>().nLoops);
 		Assert.True(Host.RunUntil(() => CoreScenario.ResultScreen() != null, 2000));
 		Assert.Equal(45, Time.timeSinceLevelLoad, 0);
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Counts the full turns (loops) its object makes around z.
 /// </summary>
-public class GymnastLoopCountery : MonoBehaviour {
+public class GymnastLoopCounter : MonoBehaviour {
 	public int nLoops;
 	float lastAngle;
 	float turned;
