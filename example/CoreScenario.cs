@@ -384,7 +384,7 @@ public static class CoreScenario {
 		Console.WriteLine("LoadMediaManager enabled: " + UnityEngine.Object.FindObjectOfType<LoadMediaManager>().enabled);
 		Console.WriteLine("event begun: " + AthleticEvent.manager.beginEvent);
 		Host.Build(() => GlobalMedia(Host.Prefab("prop_sparks")));
-		Console.WriteLine("GFXManager.AddPropAt(\"prop_sparks\") from GlobalMediaManager: " + GFXManager.manager.AddPropAt("prop_sparks", GFXManager.RAYER.gfx3D, Vector3.zero, Quaternion.identity).name);
+		Console.WriteLine("GFXManager.AddPropAt(\"prop_sparks\") from GlobalMediaManager: " + GFXManager.manager.AddPropAt("prop_sparks", GFXManager.LAYER.gfx3D, Vector3.zero, Quaternion.identity).name);
 		GameObject twice = Host.Prefab("prop_twice");
 		Host.Build(() => Media(twice, twice));
 		Host.Step();

@@ -57,7 +57,7 @@ public class FingerTrail : MonoBehaviour {
 		// if we add a new point, we must spline the last one added
 		if (type == TYPE.dots) { 
 			{
-				GFXManager.manager.AddAnimElAt(dotsPrefabName, true, GFXManager.RAYER.gfx3D, pt, 0.3f, null, true);
+				GFXManager.manager.AddAnimElAt(dotsPrefabName, true, GFXManager.LAYER.gfx3D, pt, 0.3f, null, true);
 			}
 		}
 		else {

@@ -82,7 +82,7 @@ public class FootballEvent : AthleticEvent {
 	private IEnumerator Coroutine_InstantiateBooster() {
 		GFXManager.manager.AddPropAt(
 			"prop_sparks",
-			RAYER.gfx3D,
+			LAYER.gfx3D,
 			new Vector3(-4.2f, 16.37f, 0),
 			Quaternion.identity);
 		

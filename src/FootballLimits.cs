@@ -19,7 +19,7 @@ public class FootballLimits : MonoBehaviour {
 				posTrail = limitLeft.localPosition + Vector3.up * 0.2f;
 			}
 			GameObject listTrailsPerspectiveGO =  GFXManager.manager.AddPropAt("trail_ball_limit",
-										RAYER.gfx3D,
+										LAYER.gfx3D,
 										posTrail,
 										Quaternion.identity,
 										null,

@@ -96,7 +96,7 @@ public class FootballPlayer : MonoBehaviour {
 	private IEnumerator Coroutine_InstantiateGFX() {
 		GameObject op = null;
 		while (op == null) {
-			op = GFXManager.manager.AddPropAt("OutcomePlayerFootball", RAYER.button, Vector3.zero, Quaternion.identity);
+			op = GFXManager.manager.AddPropAt("OutcomePlayerFootball", LAYER.button, Vector3.zero, Quaternion.identity);
 			yield return null;
 		}
 		op.transform.parent = this.transform;

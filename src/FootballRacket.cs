@@ -32,9 +32,9 @@ public class FootballRacket : MonoBehaviour {
 		
         transform.localEulerAngles = new Vector3(0, 0, -FootballVariables.manager.maxRacketAngle);
 
-		GameObject op1 = GFXManager.manager.AddPropAt("Outcome1Balls", RAYER.gfx3D, new Vector3(-0.391f, -6.316f, 0), Quaternion.identity, null, true);
+		GameObject op1 = GFXManager.manager.AddPropAt("Outcome1Balls", LAYER.gfx3D, new Vector3(-0.391f, -6.316f, 0), Quaternion.identity, null, true);
 		op1.transform.parent = this.transform;
-		GameObject op2 = GFXManager.manager.AddPropAt("Outcome2Balls", RAYER.gfx3D, new Vector3(-0.391f, -6.066f, 0), Quaternion.identity, null, true);
+		GameObject op2 = GFXManager.manager.AddPropAt("Outcome2Balls", LAYER.gfx3D, new Vector3(-0.391f, -6.066f, 0), Quaternion.identity, null, true);
 		op2.transform.parent = this.transform;
 	}
 
@@ -81,16 +81,16 @@ public class FootballRacket : MonoBehaviour {
 			GFXManager manager = GFXManager.manager;
 			//objects colliding parent or not parent
 			if (col.collider.transform.parent != null)
-				manager.AddAnimElAt("AnimElFaucilleJaune",true, RAYER.gfx3D, ((ContactPoint) col.contacts[0]).point, 0, 1 + score * 0.5f,
+				manager.AddAnimElAt("AnimElFaucilleJaune",true, LAYER.gfx3D, ((ContactPoint) col.contacts[0]).point, 0, 1 + score * 0.5f,
 				                     manager.transform.Find("GFX_FX_VFX/gfxJustCool/racket"));
 			else
-				manager.AddAnimElAt("AnimElFaucilleJaune",	true, RAYER.gfx3D, ((ContactPoint) col.contacts[0]).point, 0, 1 + score * 0.5f,
+				manager.AddAnimElAt("AnimElFaucilleJaune",	true, LAYER.gfx3D, ((ContactPoint) col.contacts[0]).point, 0, 1 + score * 0.5f,
 				                     null);
 			
 			// The bonus effect shows at most once per second while the streak is above 2.
 			if (score > 2) {
 				if (bonusTimeHasBeenDisplayed == false) {
-					manager.AddAnimElAt("AnimElBonus", true, RAYER.gfx3D,
+					manager.AddAnimElAt("AnimElBonus", true, LAYER.gfx3D,
 					                     this.gameObject.transform.Find("propRacket").Find("outcomePoint").position, 0, 1,
 					                     this.transform.Find("propRacket").Find("outcomePoint"));
 					

@@ -1,10 +1,10 @@
-global using RAYER = GFXManager.RAYER;
+global using LAYER = GFXManager.LAYER;
 global using PARENT = GFXManager.PARENT;
 using UnityEngine;
 
 /// <summary>
 /// Spawns props, animated elements, trails and flashes from the prefabs GlobalMediaManager holds by name,
-/// each on the layer its RAYER names. While a prefab is not there it gives null, and the callers ask again.
+/// each on the layer its LAYER names. While a prefab is not there it gives null, and the callers ask again.
 /// </summary>
 public class GFXManager : MonoBehaviour {
 	public static GFXManager manager;
@@ -12,7 +12,7 @@ public class GFXManager : MonoBehaviour {
 	/// <summary>
 	/// Render layers; the value is the layer number.
 	/// </summary>
-	public enum RAYER {
+	public enum LAYER {
 		gfx3D = 8,
 		button = 9
 	}
@@ -46,11 +46,11 @@ public class GFXManager : MonoBehaviour {
 		return go;
 	}
 
-	public GameObject AddPropAt(string prefabName, RAYER layer, Vector3 pos, Quaternion rot, Transform parent = null, bool local = false) {
+	public GameObject AddPropAt(string prefabName, LAYER layer, Vector3 pos, Quaternion rot, Transform parent = null, bool local = false) {
 		return Add(prefabName, (int)layer, pos, rot, parent, local);
 	}
 
-	public GameObject AddPropAt(string prefabName, RAYER layer, Vector3 pos, Quaternion rot, Vector3 scale, Transform parent, bool local) {
+	public GameObject AddPropAt(string prefabName, LAYER layer, Vector3 pos, Quaternion rot, Vector3 scale, Transform parent, bool local) {
 		GameObject go = Add(prefabName, (int)layer, pos, rot, parent, local);
 		if (go != null)
 			go.transform.localScale = scale;
@@ -67,18 +67,18 @@ public class GFXManager : MonoBehaviour {
 	/// <summary>
 	/// An animated element, scaled by scale. b and f are not read.
 	/// </summary>
-	public GameObject AddAnimElAt(string prefabName, bool b, RAYER layer, Vector3 pos, float f, float scale, Transform parent) {
+	public GameObject AddAnimElAt(string prefabName, bool b, LAYER layer, Vector3 pos, float f, float scale, Transform parent) {
 		return AddPropAt(prefabName, layer, pos, Quaternion.identity, scale * Vector3.one, parent, false);
 	}
 
-	public GameObject AddAnimElAt(string prefabName, bool b, RAYER layer, Vector3 pos, float f, Transform parent, bool local) {
+	public GameObject AddAnimElAt(string prefabName, bool b, LAYER layer, Vector3 pos, float f, Transform parent, bool local) {
 		return Add(prefabName, (int)layer, pos, Quaternion.identity, parent, local);
 	}
 
 	/// <summary>
 	/// A trail that follows parent, placed at its origin.
 	/// </summary>
-	public GameObject AddTrailAt(string prefabName, RAYER layer, Transform parent, bool local) {
+	public GameObject AddTrailAt(string prefabName, LAYER layer, Transform parent, bool local) {
 		return Add(prefabName, (int)layer, Vector3.zero, Quaternion.identity, parent, local);
 	}
 
@@ -86,6 +86,6 @@ public class GFXManager : MonoBehaviour {
 	/// A flash (the "Flash" prefab) at pos.
 	/// </summary>
 	public GameObject AddFlashAt(Vector3 pos) {
-		return Add("Flash", (int)RAYER.gfx3D, pos, Quaternion.identity, null, false);
+		return Add("Flash", (int)LAYER.gfx3D, pos, Quaternion.identity, null, false);
 	}
 }

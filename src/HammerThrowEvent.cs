@@ -55,7 +55,7 @@ public class HammerThrowEvent : AthleticEvent {
 	internal override void InstantiateBooster() {
 		GFXManager.manager.AddPropAt(
 			"prop_sparks",
-			RAYER.gfx3D,
+			LAYER.gfx3D,
 			new Vector3(3.53f, 13.97f, -33.5f),
 			Quaternion.identity);
 	}

@@ -173,7 +173,7 @@ public class HammerThrower : MonoBehaviour {
 	private IEnumerator Coroutine_InstantiateGFX() {
 		GameObject op = null;
 		while (op == null) {
-			op = GFXManager.manager.AddPropAt("OutcomeThrower", RAYER.button, Vector3.zero, Quaternion.identity);
+			op = GFXManager.manager.AddPropAt("OutcomeThrower", LAYER.button, Vector3.zero, Quaternion.identity);
 			yield return null;
 		}
 		op.transform.parent = this.transform;

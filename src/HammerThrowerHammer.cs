@@ -85,7 +85,7 @@ public class HammerThrowerHammer : MonoBehaviour {
 		while (op == null) {
 			op = GFXManager.manager.AddPropAt(
 				"hammer",
-				RAYER.gfx3D,
+				LAYER.gfx3D,
 				new Vector3(0f, -4.98f, 3.19f),
 				Quaternion.identity,
 				Vector3.one,
@@ -101,7 +101,7 @@ public class HammerThrowerHammer : MonoBehaviour {
 
 		op = null;
 		while (op == null) {
-			op = GFXManager.manager.AddTrailAt("TrailFootball", RAYER.gfx3D, this.transform, true);
+			op = GFXManager.manager.AddTrailAt("TrailFootball", LAYER.gfx3D, this.transform, true);
 			yield return null;
 		}
 		
@@ -146,7 +146,7 @@ public class HammerThrowerHammer : MonoBehaviour {
 	
 	void InstantiateDeflatedFrog() {
 		GFXManager.manager.AddPropAt("DeflatedFrogHurdles",
-						   			 RAYER.gfx3D,
+						   			 LAYER.gfx3D,
 						   			 0.98f * gameObject.transform.position,
 						   			 Quaternion.identity);
 	}

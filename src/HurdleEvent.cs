@@ -68,7 +68,7 @@ public class HurdleEvent : AthleticEvent {
         Vector3 offset = new Vector3(1, 1, -0.5f);
         GFXManager.manager.AddPropAt(
 			"prop_sparks",
-			RAYER.gfx3D,
+			LAYER.gfx3D,
 			runner.transform.position + offset,
 			Quaternion.identity);
 	}

@@ -19,7 +19,7 @@ public class HurdlesManager : MonoBehaviour {
 			GameObject go;
 			
 			go = GFXManager.manager.AddPropAt("hurdle",
-								   RAYER.gfx3D,
+								   LAYER.gfx3D,
 								   new Vector3(0, 0, hurdleDistance),
 								   Quaternion.identity);
 
