@@ -44,11 +44,11 @@ public static class FootballScenario {
 
 		GameObject eventGO = new GameObject("FootballEvent");
 		FootballEvent footballEvent = eventGO.AddComponent<FootballEvent>();
-		PerspectiveTrauchManager perspective = eventGO.AddComponent<PerspectiveTrauchManager>();
+		PerspectiveManager perspective = eventGO.AddComponent<PerspectiveManager>();
 		perspective.durationFlying = 0.5f;
 		perspective.bottomPosY = -7;
 		perspective.scoreHigh = 5;
-		footballEvent.perspectiveTrauchManager = perspective;
+		footballEvent.perspectiveManager = perspective;
 		footballEvent.matchDuration = 60;
 
 		GameObject game = new GameObject("Game");
@@ -164,9 +164,9 @@ public static class FootballScenario {
 			string t = "  t " + Time.time.ToString("F1") + " s: ";
 			if (contact == "foot")
 				Console.WriteLine(t + "juggle " + ++juggles + ", streak " + Event.racket.score + ", best " + Event.racket.maxScore
-					+ ", perspective " + Event.perspectiveTrauchManager.step + ", bonus effects so far " + CountClones("AnimElBonus"));
+					+ ", perspective " + Event.perspectiveManager.step + ", bonus effects so far " + CountClones("AnimElBonus"));
 			if (contact == "ground" && !onGround)
-				Console.WriteLine(t + "the ball bounces on the ground, perspective " + Event.perspectiveTrauchManager.step);
+				Console.WriteLine(t + "the ball bounces on the ground, perspective " + Event.perspectiveManager.step);
 			onGround |= contact == "ground";
 			if (Event.ball.transform.position.y - y > 5) {
 				Console.WriteLine(t + "the ball is put back at x " + Event.ball.transform.position.x.ToString("F2"));

@@ -52,7 +52,7 @@ public partial class FootballBall : MonoBehaviour {
 		Hide();
 		
 		if (transform.parent.name.Contains("flying"))
-			Invoke("Show", FootballEvent.manager.perspectiveTrauchManager.durationFlying + 0.1f);
+			Invoke("Show", FootballEvent.manager.perspectiveManager.durationFlying + 0.1f);
 		else
 			Show();
 	}

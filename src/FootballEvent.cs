@@ -11,7 +11,7 @@ public class FootballEvent : AthleticEvent {
 	public FootballBall ball;
 	private int nPix;
 	public static new FootballEvent manager { get { return AthleticEvent.manager as FootballEvent; } }
-	public PerspectiveTrauchManager perspectiveTrauchManager;
+	public PerspectiveManager perspectiveManager;
 	public float matchDuration;
 	[HideInInspector] public bool ballIsFlying;
 	public List<FootballLimits> listLimits;
@@ -62,7 +62,7 @@ public class FootballEvent : AthleticEvent {
 			if (racket.maxScore >= objective && !eventFinished && !timeOut)
 				ActionIsOver();
 
-			FootballEvent.manager.perspectiveTrauchManager.Manage (ball.transform.position, racket.score);
+			FootballEvent.manager.perspectiveManager.Manage (ball.transform.position, racket.score);
 		}
         nPix = 0;
     }
@@ -150,7 +150,7 @@ public class FootballEvent : AthleticEvent {
 			if (Time.timeScale > 0) {
 				if (beginEvent) {
 					// The clock does not run while the perspective step is ATBOTTOM.
-					if (FootballEvent.manager.perspectiveTrauchManager.step != PerspectiveTrauchManager.STEP.ATBOTTOM)
+					if (FootballEvent.manager.perspectiveManager.step != PerspectiveManager.STEP.ATBOTTOM)
 						clock.IncTime(Time.deltaTime);
 				}
 			}

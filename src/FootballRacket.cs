@@ -69,7 +69,7 @@ public class FootballRacket : MonoBehaviour {
 	void OnCollisionEnter (Collision col) {
 		if (col.collider.tag == "Ball") {
 			// Perspective and sound use the score before this hit is counted.
-			FootballEvent.manager.perspectiveTrauchManager.SetStepFromScore(score);
+			FootballEvent.manager.perspectiveManager.SetStepFromScore(score);
 
 			if (Time.timeScale > 0)
 				SoundEffectsManager.manager.BounceOnRacket(score);

@@ -36,7 +36,7 @@ public class FootballHammerTests {
 		Assert.Equal(4f, result.performance);
 		Assert.False(result.success || result.recordBeaten);
 		Assert.InRange(Time.time - start, 59.5f, 61.5f);
-		Assert.Equal(PerspectiveTrauchManager.STEP.ATBOTTOM, match.perspectiveTrauchManager.step);
+		Assert.Equal(PerspectiveManager.STEP.ATBOTTOM, match.perspectiveManager.step);
 		Assert.True(match.ball.GetComponent<Rigidbody>().isKinematic);
 		Assert.True(match.listLimits[0].GetComponent<Animation>().IsPlaying("alert"));
 		Assert.True(FootballPlayer.manager.animationPlayer.IsPlaying("failure"));

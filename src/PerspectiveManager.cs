@@ -5,7 +5,7 @@ using System.Collections;
 /// Chooses the perspective step from the streak and the ball's height. A change of step is a flight
 /// that lasts durationFlying, during which FootballEvent.ballIsFlying is true.
 /// </summary>
-public class PerspectiveTrauchManager : MonoBehaviour {
+public class PerspectiveManager : MonoBehaviour {
 	public float durationFlying;
 	public float bottomPosY;
 	public int scoreHigh;
