@@ -66,7 +66,7 @@ public static class BmxScenario {
 		}
 		bonusGO.AddComponent<ExplosionObjects>();
 		bonusGO.SetActive(false);
-		new GameObject("EventRunFenrira").AddComponent<EventRunFenrira>().bonusGO = bonusGO;
+		new GameObject("EventRunManager").AddComponent<EventRunManager>().bonusGO = bonusGO;
 		Media();
 	}
 

@@ -84,7 +84,7 @@ public class BMX : MonoBehaviour {
 			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
 			camScript.BMXIsGrounded();
 			onGround = true;
-						EventRunFenrira.manager.PlayerIsGroundedByAir();
+						EventRunManager.manager.PlayerIsGroundedByAir();
 		} // END IF
 	}
 	

@@ -18,7 +18,7 @@ public class BMXArrival : MonoBehaviour {
 			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
 			// Disabling the follow script leaves the camera where it was at arrival.
 			camScript.enabled = false;
-			EventRunFenrira.manager.PlayerIsThere();
+			EventRunManager.manager.PlayerIsThere();
 		}
 	}
 }

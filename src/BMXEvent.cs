@@ -15,8 +15,8 @@ public class BMXEvent : AthleticEvent {
 	internal void IncreaseBonus()
 	{
 		bonus=Mathf.Min(bonus+0.1f, 0.3f); // 10% premier plateau, 20% 2e plateau, 30%
-		// This needs EventRunFenrira.manager.bonusGO to carry an ExplosionObjects.
-		EventRunFenrira.manager.bonusGO.GetComponent<ExplosionObjects>().Explode();
+		// This needs EventRunManager.manager.bonusGO to carry an ExplosionObjects.
+		EventRunManager.manager.bonusGO.GetComponent<ExplosionObjects>().Explode();
 	}
 	
 	internal override void InitEvent(bool startChrono)

@@ -23,7 +23,7 @@ public class BmxSkeetRunnerTests {
 	public void BmxRunEndsOnceWithTheTimeLessTheBonusOnTheResultScreen() {
 		BmxScenario.airborne = false;
 		CoreScenario.StartSingleEvent("BMX");
-		GameObject bonus = EventRunFenrira.manager.bonusGO;
+		GameObject bonus = EventRunManager.manager.bonusGO;
 		Host.Collide(BmxScenario.Bike(), BmxScenario.Ground());
 		Assert.False(bonus.activeSelf);
 		Host.KeyDown(KeyCode.LeftArrow);

@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Referee of the BMX run: the bike reports its landings and the finish reports the arrival here.
 /// </summary>
-public class EventRunFenrira : MonoBehaviour {
-	public static EventRunFenrira manager;
+public class EventRunManager : MonoBehaviour {
+	public static EventRunManager manager;
 	public GameObject bonusGO;
 	int nLandings;
 
