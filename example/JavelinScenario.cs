@@ -108,7 +108,7 @@ public static class JavelinScenario {
 
 	/// <summary>The gauge's marker; its height (times 5) is the gauge velocity that sets the angle.</summary>
 	public static Transform GaugeMarker() {
-		return AthleticEvent.manager.gaugeLayout.IN_OUT_CENTER_ccgnOBJ.transform.Find("Purple");
+		return AthleticEvent.manager.gaugeLayout.gaugeGO.transform.Find("Purple");
 	}
 
 	/// <summary>Finger 0 down to start and held; then finger 1 taps tapsPerSecond until the run is over.</summary>

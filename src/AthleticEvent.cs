@@ -264,14 +264,14 @@ public abstract class AthleticEvent : MonoBehaviour {
 	internal void ComputeGaugeLayout(string screenMedia, string gaugeName, bool flag1, bool flag2, int nSteps, float startRatio, float maxRatio, Color fillColor, Color backColor, bool flag3) {
 		GameObject screenGO = (GameObject)Instantiate(MediaManager.manager.GetMedia(screenMedia));
 		gaugeLayout = new GaugeLayout();
-		gaugeLayout.IN_OUT_CENTER_ccgnOBJ = screenGO.FindInChildren(gaugeName);
+		gaugeLayout.gaugeGO = screenGO.FindInChildren(gaugeName);
 	}
 
 	/// <summary>
 	/// Writes the score on the gauge's label.
 	/// </summary>
 	public void SetupScoreToDisplayGauge(float score) {
-		gaugeLayout.IN_OUT_CENTER_ccgnOBJ.GetComponentInChildren<TextMesh>().text = Mathf.FloorToInt(score).ToString();
+		gaugeLayout.gaugeGO.GetComponentInChildren<TextMesh>().text = Mathf.FloorToInt(score).ToString();
 	}
 
 	/// <summary>

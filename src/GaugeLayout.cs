@@ -4,5 +4,5 @@ using UnityEngine;
 /// A gauge of the HUD screen: its object, holding the "Purple" marker.
 /// </summary>
 public class GaugeLayout {
-	public GameObject IN_OUT_CENTER_ccgnOBJ;
+	public GameObject gaugeGO;
 }

@@ -330,7 +330,7 @@ public partial class JavelinThrower : MonoBehaviour {
         
         
         // The gauge marker's local y, times 5, acts as the swipe velocity.
-        velocity = 5*AthleticEvent.manager.gaugeLayout.IN_OUT_CENTER_ccgnOBJ.transform.FindInChildren("Purple").transform.localPosition.y;
+        velocity = 5*AthleticEvent.manager.gaugeLayout.gaugeGO.transform.FindInChildren("Purple").transform.localPosition.y;
         if ( Mathf.Abs(velocity) > Mathf.Abs(JavelinVariables.manager.jumpMin_pxPerSec) ) {
           if (Mathf.Abs(velocity) < Mathf.Abs(JavelinVariables.manager.jumpMax_pxPerSec)) {
             // The angle is interpolated from minJavelinAngle to maxJavelinAngle as |velocity| goes
