@@ -72,12 +72,12 @@ public static class MenuScenario {
 	static GameObject MarketPrefab() {
 		GameObject popup = Host.Prefab("MenuMarket");
 		MenuMarket market = popup.AddComponent<MenuMarket>();
-		market.listInApppItems = new List<MenuMarket.InAppItemButton>();
+		market.listInAppItems = new List<MenuMarket.InAppItemButton>();
 		for (int i = 1; i <= 3; i++) {
 			MenuMarket.InAppItemButton item = new MenuMarket.InAppItemButton();
 			item.inApp = "pack" + i;
 			item.descriptionPrefab = Host.Prefab("DescriptionPack" + i);
-			market.listInApppItems.Add(item);
+			market.listInAppItems.Add(item);
 			Proxy(Child(popup, "Item" + i), "InAppItemButtonHasBeenHit", popup.transform);
 		}
 		market.itemDescriptionsEmptyGO = Child(popup, "ItemDescriptions");

@@ -7,7 +7,7 @@ public class AdvancedShake : MonoBehaviour {
 	public float maxFrameGap;
 	public float easing;
 	private float currentShakeGap;
-	private float timeSinceLastShake;
+	private float framesSinceLastShake;
 	private Vector3[] restPoints;
 	private Vector3[] restIn;
 
@@ -29,13 +29,13 @@ public class AdvancedShake : MonoBehaviour {
 	void Update () 
 	{
 		// This counts frames, not seconds, so the shake rate depends on frame rate.
-		timeSinceLastShake+=1f;
-		if (timeSinceLastShake >= currentShakeGap)
+		framesSinceLastShake+=1f;
+		if (framesSinceLastShake >= currentShakeGap)
 				{
 				// The next shake waits a random number of frames between minFrameGap and
 				// maxFrameGap.
 				currentShakeGap = Random.Range(minFrameGap,maxFrameGap);
-				timeSinceLastShake = 0;
+				framesSinceLastShake = 0;
 				for(int i=0; i<rageSpline.PointCount; i++)
 				{
 				   // Each jitter is within easing of the first shape, so shakes do not add up.

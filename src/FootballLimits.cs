@@ -18,13 +18,13 @@ public class FootballLimits : MonoBehaviour {
 			if (i == 0) {
 				posTrail = limitLeft.localPosition + Vector3.up * 0.2f;
 			}
-			GameObject listTrailsPerspectiveGO =  GFXManager.manager.AddPropAt("trail_ball_limit",
+			GameObject trailGO =  GFXManager.manager.AddPropAt("trail_ball_limit",
 										LAYER.gfx3D,
 										posTrail,
 										Quaternion.identity,
 										null,
 										true);
-			FootballEvent.manager.listTrailsLimitsGO.Add(listTrailsPerspectiveGO);
+			FootballEvent.manager.listTrailsLimitsGO.Add(trailGO);
 		}
 	}
 }

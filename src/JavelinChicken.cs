@@ -47,8 +47,8 @@ public class JavelinChicken : MonoBehaviour {
   public void InstantiateGFX() {
     Debug.Log("--- InstantiateGFX for JavelinChicken");
     // Only the "Chicken" child is moved under this transform.
-    GameObject do_clone1 = (GameObject)Instantiate(MediaManager.manager.GetMedia(JavelinVariables.manager.GetMediaName("Prefab", "Chicken")));
-    GameObject chickenGO = do_clone1.FindInChildren("Chicken");    
+    GameObject chickenCloneGO = (GameObject)Instantiate(MediaManager.manager.GetMedia(JavelinVariables.manager.GetMediaName("Prefab", "Chicken")));
+    GameObject chickenGO = chickenCloneGO.FindInChildren("Chicken");    
     
     // the thrower is child of anonther GO to be able to determine an arbitrary automatic rotation axis
     chickenGO.transform.parent = transform;

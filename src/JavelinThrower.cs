@@ -358,8 +358,8 @@ public partial class JavelinThrower : MonoBehaviour {
   
   public void InstantiateGFX() {
     
-    GameObject do_clone1 = (GameObject)Instantiate(MediaManager.manager.GetMedia(JavelinVariables.manager.GetMediaName("Prefab", "Thrower")));
-    GameObject throwerGO = do_clone1.FindInChildren("Thrower");
+    GameObject throwerCloneGO = (GameObject)Instantiate(MediaManager.manager.GetMedia(JavelinVariables.manager.GetMediaName("Prefab", "Thrower")));
+    GameObject throwerGO = throwerCloneGO.FindInChildren("Thrower");
     // the thrower is child of anonther GO to be able to determine an arbitrary automatic rotation axis
     throwerGO.transform.parent = transform;
     // Sits 0.75 units to the side and turned -270 degrees about y to face down the runway.

@@ -12,11 +12,11 @@ public class MenuMarket : AnimatedPopup {
     public GameObject descriptionPrefab;
   }
   
-  public List<InAppItemButton> listInApppItems;
+  public List<InAppItemButton> listInAppItems;
   /// <summary>
   /// Each inApp id is a dictionary key, so it can appear only once in the list.
   /// </summary>
-  Dictionary<string, InAppItemButton> dicoInApppItems;
+  Dictionary<string, InAppItemButton> dicoInAppItems;
   InAppItemButton currInAppItemButton;
   
   public static MenuMarket manager = null;
@@ -34,9 +34,9 @@ public class MenuMarket : AnimatedPopup {
   public override void Awake () {
     base.Awake();
     manager = this;
-    dicoInApppItems = new Dictionary<string, InAppItemButton>();
-    foreach (InAppItemButton inAppItemButton in listInApppItems)
-      dicoInApppItems.Add(inAppItemButton.inApp, inAppItemButton);
+    dicoInAppItems = new Dictionary<string, InAppItemButton>();
+    foreach (InAppItemButton inAppItemButton in listInAppItems)
+      dicoInAppItems.Add(inAppItemButton.inApp, inAppItemButton);
   }
   
   public void SetCredits() {
@@ -45,8 +45,8 @@ public class MenuMarket : AnimatedPopup {
   void Start () {
     ProxyButton[] proxyButtons = GetComponentsInChildren<ProxyButton>();
     for (int i = 0; i < proxyButtons.Length; i++)
-      proxyButtons[i].parameter = listInApppItems[i];
-    InAppItemButtonHasBeenHit(listInApppItems[0]);
+      proxyButtons[i].parameter = listInAppItems[i];
+    InAppItemButtonHasBeenHit(listInAppItems[0]);
   }
   
   void Update () {

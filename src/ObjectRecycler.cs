@@ -28,6 +28,6 @@ public class ObjectRecycler : MonoBehaviour {
   public void FreeAllObjects() {
   }
   
-  public void FreeObject(GameObject objectTorFree) {
+  public void FreeObject(GameObject objectToFree) {
   }
 }

@@ -28,15 +28,15 @@ public class PatternManager : MonoBehaviour
 		string[] order = patternsOrder.text.Split('\n');
 		
 		PlayerManager.manager.InitSession();
-		GameModesManager.GAME_MODES initGameMode = (GameModesManager.GAME_MODES) PlayerManager.manager.sessionLevel;
+		GameModesManager.GAME_MODES sessionLevel = (GameModesManager.GAME_MODES) PlayerManager.manager.sessionLevel;
 
 		// Levels past four reuse level four's patterns, so the pattern index never exceeds the
 		// three-per-level block of the last level.
-		if( initGameMode > GameModesManager.GAME_MODES.four )
-			initGameMode = GameModesManager.GAME_MODES.four;
+		if( sessionLevel > GameModesManager.GAME_MODES.four )
+			sessionLevel = GameModesManager.GAME_MODES.four;
 			
 		// Three patterns per level: level 2 with a roll of 1 picks order line 7.
-		indexPattern = Utils.GetIntegerInRange(0,3) + (int)initGameMode*3;
+		indexPattern = Utils.GetIntegerInRange(0,3) + (int)sessionLevel*3;
 		// The order file is 1-based, hence the minus one; a value of 0 or above xmlPatterns.Length
 		// throws.
 		pattern = Utils.ReadXML(xmlPatterns[int.Parse(order[indexPattern]) - 1].text);

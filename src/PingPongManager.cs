@@ -319,8 +319,8 @@ public class PingPongManager : MonoBehaviour
 		{
 			// The clamp keeps the roll in 1/3.5 to 1/3, and the lerp grows it from 60% to full
 			// size over 20 exchanges, e.g. exchange 10 gives 0.8 times the roll.
-			float coef35 = Mathf.Clamp(Random.Range(1/3.5f, 1/3f), 1/3.5f, 1/3f) * Mathf.Lerp(0.6f, 1f, nExchanges/20.0f);
-			Vector3 newScale = new Vector3(coef35, coef35, coef35);
+			float scale = Mathf.Clamp(Random.Range(1/3.5f, 1/3f), 1/3.5f, 1/3f) * Mathf.Lerp(0.6f, 1f, nExchanges/20.0f);
+			Vector3 newScale = new Vector3(scale, scale, scale);
 			goScale.transform.localScale = newScale;
 			// Ten frames of random jitter, then all rally effects are turned off.
 			yield return 0;

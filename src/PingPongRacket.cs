@@ -40,7 +40,7 @@ public class PingPongRacket : MonoBehaviour {
 	
 	public BoxCollider boxCollider;
 	
-	float timeLatestServe;
+	float timeLatestHit;
 	bool hasServedAtLeastOnce = false;
 	
 	void Start () {
@@ -87,9 +87,9 @@ public class PingPongRacket : MonoBehaviour {
         isServing = false;
         isShooting = false;
 
-        // The trail only shows when the previous hit is more than 0.6 s old; timeLatestServe of -1
+        // The trail only shows when the previous hit is more than 0.6 s old; timeLatestHit of -1
         // after a first serve always passes this time test.
-        if (hasServedAtLeastOnce && Time.time - timeLatestServe > 0.6f)
+        if (hasServedAtLeastOnce && Time.time - timeLatestHit > 0.6f)
         {
             ball.SetTrail(PingPongBall.TRAIL.low);
         }
@@ -117,13 +117,13 @@ public class PingPongRacket : MonoBehaviour {
         {
             if (PingPongSoundScapeManager.manager != null)
                 PingPongSoundScapeManager.manager.Serve();
-            timeLatestServe = -1.0f;
+            timeLatestHit = -1.0f;
         }
         else
         {
             if (PingPongSoundScapeManager.manager != null)
                 PingPongSoundScapeManager.manager.Shoot();
-			timeLatestServe = Time.time;
+			timeLatestHit = Time.time;
         }
         hasServedAtLeastOnce = true;
     }
@@ -176,7 +176,7 @@ public class PingPongRacket : MonoBehaviour {
         isServing = false;
         isShooting = true;
 
-        if (hasServedAtLeastOnce && Time.time - timeLatestServe > 0.6f)
+        if (hasServedAtLeastOnce && Time.time - timeLatestHit > 0.6f)
         {
             ball.SetTrail(PingPongBall.TRAIL.high);
         }
@@ -229,13 +229,13 @@ public class PingPongRacket : MonoBehaviour {
         {
             if (PingPongSoundScapeManager.manager != null)
                 PingPongSoundScapeManager.manager.Serve();
-            timeLatestServe = -1.0f;
+            timeLatestHit = -1.0f;
         }
         else
         {
             if (PingPongSoundScapeManager.manager != null)
                 PingPongSoundScapeManager.manager.Shoot();
-			timeLatestServe = Time.time;
+			timeLatestHit = Time.time;
         }
     }
 	#endregion

@@ -72,10 +72,10 @@ public class PingPongVariables : EventVariables
 					// is kept as the comment.
 					string comment = VARIABLES.Substring(startIndex, varVsLocalVarIndex - startIndex);
 					
-					int commetStartIndex = comment.IndexOf("//");
-					if(commetStartIndex != -1)
+					int commentStartIndex = comment.IndexOf("//");
+					if(commentStartIndex != -1)
 					{
-						comment = comment.Substring(commetStartIndex + 3);
+						comment = comment.Substring(commentStartIndex + 3);
 					}
 					else
 						comment = "";
@@ -83,7 +83,7 @@ public class PingPongVariables : EventVariables
 					// Removes the old text between the name and the separator, then inserts the
 					// inspector value three characters later, right after the separator.
 					VARIABLES = VARIABLES.Remove(startIndex, varVsLocalVarIndex - startIndex);
-					int newStartIndex = startIndex + 3;
+					int newStartIndex = startIndex + varVsLocalVarLength;
 					VARIABLES = VARIABLES.Insert(newStartIndex, " "+value.ToString());
 					
 					if(comment.Length > 0)

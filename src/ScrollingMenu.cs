@@ -25,11 +25,11 @@ public class ScrollingMenu : MonoBehaviour {
 			obj.transform.parent = transform;
 			
 			// position
-			PackedSprite anotherSprite = obj.GetComponentInChildren(typeof(PackedSprite)) as PackedSprite;
-			listInitWidths.Add(anotherSprite.width);
+			PackedSprite buttonSprite = obj.GetComponentInChildren(typeof(PackedSprite)) as PackedSprite;
+			listInitWidths.Add(buttonSprite.width);
 			
 			// Buttons are spaced by their width plus 20 units.
-			anotherSprite.gameObject.transform.localPosition += i * (anotherSprite.width + 20.0f) * Vector3.right;
+			buttonSprite.gameObject.transform.localPosition += i * (buttonSprite.width + 20.0f) * Vector3.right;
 			
 			// associate
 			UIButtonMessage buttonMessage = obj.GetComponentInChildren(typeof(UIButtonMessage)) as UIButtonMessage;

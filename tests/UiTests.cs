@@ -56,7 +56,7 @@ public class UiTests {
 	[Fact]
 	public void MarketShowsTheDescriptionOfTheItemTapped() {
 		Menu("Market");
-		Assert.Equal(MenuMarket.manager.listInApppItems, All<ProxyButton>().Select(p => p.parameter));
+		Assert.Equal(MenuMarket.manager.listInAppItems, All<ProxyButton>().Select(p => p.parameter));
 		Assert.Equal("DescriptionPack1(Clone)", MenuMarket.manager.itemDescriptionsGO.name);
 		MenuScenario.Tap("Item3");
 		Assert.Equal(new[] { "DescriptionPack3(Clone)" }, Named("DescriptionPack"));
