@@ -31,7 +31,7 @@ public partial class FootballBall : MonoBehaviour {
 		// a factor of 1, Random.value 0.75 gives x = 1.
 		float x = FootballVariables.manager.ballStartPosXAmp * tk2dViewportManager.GetMultResCoef().x * (-1 + 2 * Random.value);
 		this.transform.localPosition = new Vector3(x,
-		                                         (float) FootballVariables.manager.ballStartPosY,
+		                                         FootballVariables.manager.ballStartPosY,
 		                                         0);
 		this.transform.localEulerAngles = new Vector3(-40, 0, 0);
 	}

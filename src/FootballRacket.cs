@@ -81,10 +81,10 @@ public class FootballRacket : MonoBehaviour {
 			GFXManager manager = GFXManager.manager;
 			//objects colliding parent or not parent
 			if (col.collider.transform.parent != null)
-				manager.AddAnimElAt("AnimElFaucilleJaune",true, LAYER.gfx3D, ((ContactPoint) col.contacts[0]).point, 0, 1 + score * 0.5f,
+				manager.AddAnimElAt("AnimElFaucilleJaune",true, LAYER.gfx3D, col.contacts[0].point, 0, 1 + score * 0.5f,
 				                     manager.transform.Find("GFX_FX_VFX/gfxJustCool/racket"));
 			else
-				manager.AddAnimElAt("AnimElFaucilleJaune",	true, LAYER.gfx3D, ((ContactPoint) col.contacts[0]).point, 0, 1 + score * 0.5f,
+				manager.AddAnimElAt("AnimElFaucilleJaune",	true, LAYER.gfx3D, col.contacts[0].point, 0, 1 + score * 0.5f,
 				                     null);
 			
 			// The bonus effect shows at most once per second while the streak is above 2.

@@ -137,10 +137,10 @@ namespace MD5 {
      II(ref b[0], c[0], d[0], a[0], x[9], S44, 0xeb86d391L); // 64
      
      // The unsigned long additions are not reduced to 32 bits.
-     lngState[0] += (ulong)a[0];
-     lngState[1] += (ulong)b[0];
-     lngState[2] += (ulong)c[0];
-     lngState[3] += (ulong)d[0];
+     lngState[0] += a[0];
+     lngState[1] += b[0];
+     lngState[2] += c[0];
+     lngState[3] += d[0];
      
      // zero out the state
      a[0]=0;
@@ -160,7 +160,7 @@ namespace MD5 {
      ulong lngIndex=((lngByteCount >> 3) & 0x3F);
      
      // The count is kept in bits: len<<3 is added to it.
-     lngByteCount=(ulong)(lngByteCount+(lngLen << 3));
+     lngByteCount=lngByteCount+(lngLen << 3);
     
      ulong lngPartLen=64 - lngIndex;
      ulong i=0;
@@ -188,7 +188,7 @@ namespace MD5 {
     
      encode(bits,lngByteCount,8);
     
-     lngIndex=(ulong)((lngByteCount >> 3) & 0x3f);
+     lngIndex=((lngByteCount >> 3) & 0x3f);
      // Pads up to 56 bytes mod 64, leaving room for the 8-byte length; with 60 bytes buffered it
      // pads 60.
      lngPadLen=(lngIndex < 56) ? (56 - lngIndex) : 120 - lngIndex;
