@@ -81,8 +81,7 @@ public class BMX : MonoBehaviour {
 		if( collision.transform.parent.name == "Landscape(Clone)" )
 		{
 			// The main camera must be a child of an object carrying BMXCameraFollow.
-			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
-			camScript.BMXIsGrounded();
+			Camera.main.transform.parent.GetComponent<BMXCameraFollow>().BMXIsGrounded();
 			onGround = true;
 						EventRunManager.manager.PlayerIsGroundedByAir();
 		} // END IF

@@ -15,9 +15,8 @@ public class BMXArrival : MonoBehaviour {
 		if(col.gameObject.layer == 15) // BMXBiker layer
 		{
 			print ("Player has arrived");
-			BMXCameraFollow camScript = Camera.main.transform.parent.GetComponent<BMXCameraFollow>();
 			// Disabling the follow script leaves the camera where it was at arrival.
-			camScript.enabled = false;
+			Camera.main.transform.parent.GetComponent<BMXCameraFollow>().enabled = false;
 			EventRunManager.manager.PlayerIsThere();
 		}
 	}

@@ -90,8 +90,7 @@ public class EventResultsScreen : MonoBehaviour {
 		// animates the title and waits one swing. Only the title group's inner loop is left early.
 		foreach (GUIAnimationEvent guiAnimationEvent in listGUIAnims) {
 			foreach (Transform transf in guiAnimationEvent.transforms) {
-				GameObject goToAnimate = transf.parent.gameObject;
-				goToAnimate.SetActive(true);
+				transf.parent.gameObject.SetActive(true);
 				if (transf.name == "ScreenTitle") {
 					SoundEffectsManager.manager.PlaySound(SoundEffectsManager.manager.winLevel);
 					transf.GetComponent<FacebookExternalIcon>().LaunchAnimationAt();

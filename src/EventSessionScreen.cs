@@ -165,14 +165,12 @@ public class EventSessionScreen : MonoBehaviour {
 				Vector3 localScale = transf.localScale;
 				transf.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 				transf.GetComponent<FacebookExternalIcon>().targetLocalScale = localScale;
-				FacebookExternalIcon fbEI = transf.GetComponent<FacebookExternalIcon>();
-				fbEI.LaunchAnimationAt();
+				transf.GetComponent<FacebookExternalIcon>().LaunchAnimationAt();
 			}
 		}
 		foreach (GUIAnimationEvent guiAnimationEvent in listGUIAnims) {
 			foreach (Transform transf in guiAnimationEvent.transforms) {
 				FacebookExternalIcon fbEI = transf.GetComponent<FacebookExternalIcon>();
-				GameObject goToAnimate = transf.parent.gameObject;
 				if (fbEI.transform.parent.name != "ScreenTitle") {
 					Vector3 localScale = fbEI.GetComponent<Camera>().orthographicSize  * Vector3.one;
 					Debug.Log("1 localScale = " + localScale);

@@ -19,9 +19,8 @@ public class FollowTheMouse : MonoBehaviour
 	void Update () 
 	{
 		// Move toward the mouse, but no closer than 3.
-		Vector3 mousePos3d = Input.mousePosition;
 		// mousePosition has z 0, so the point is taken at zero distance from the camera.
-		Vector3 mouseInWorldCoords = Camera.main.ScreenToWorldPoint(mousePos3d);
+		Vector3 mouseInWorldCoords = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			
 		Vector3 toTarget = mouseInWorldCoords - gameObject.transform.localPosition;
 		Vector3 desiredVelocity = (mouseInWorldCoords - gameObject.transform.localPosition);

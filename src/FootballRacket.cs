@@ -46,12 +46,10 @@ public class FootballRacket : MonoBehaviour {
 	}
 	
 	private void SetScore() {
-		bool bonusScore = false;
 		// A hit within minTimeBetweenTwoJuggles of the last one adds to the streak. A slower one
 		// restarts it at 1.
 		if (Time.time - lastTimeRacketHitBall < FootballVariables.manager.minTimeBetweenTwoJuggles) {
 			score++;
-			bonusScore = true;
 		}
 		else {
 			score = 1;

@@ -96,7 +96,6 @@ public class HammerThrowerHammer : MonoBehaviour {
 		}
 		hammerGfxGO = op;
 		
-		GameObject boosterGFX = op.GetComponent<FX_Hammer>().boosterGFX;
 		op.GetComponent<FX_Hammer>().boosterGFX.SetActive(false);
 
 		op = null;

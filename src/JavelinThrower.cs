@@ -366,10 +366,6 @@ public partial class JavelinThrower : MonoBehaviour {
     throwerGO.transform.localPosition = new Vector3(0.75f, 0, 0);
     throwerGO.transform.eulerAngles = new Vector3(throwerGO.transform.eulerAngles.x, -270, throwerGO.transform.eulerAngles.z);
     
-    AnimationClip lAnimClipTmp = null;
-    foreach (AnimationState anim in throwerGO.GetComponent<Animation>()) {
-      lAnimClipTmp = anim.clip;
-    }
     animationThrower = throwerGO.GetComponent<Animation>();
     // Freezes the "All" clip; this throws if the prefab has no clip with that name.
     animationThrower["All"].speed = 0;

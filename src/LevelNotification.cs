@@ -27,9 +27,7 @@ public class LevelNotification : MonoBehaviour {
     Vector3 to_scale = Vector3.one;
     // medals
     GameObject currMedalGO = medalsGO[level-1];
-    Transform lChildTransform;
-    lChildTransform = currMedalGO.transform.Find("Sprite_Stars");
-    lChildTransform.particleEmitter.emit = false;
+    currMedalGO.transform.Find("Sprite_Stars").particleEmitter.emit = false;
   
     // Scales the background from 0.01 up to 1 over durationAnimateIn seconds. t is updated after
     // the scale is applied, so the final size is set once the loop ends.
@@ -46,8 +44,7 @@ public class LevelNotification : MonoBehaviour {
     // Raises the medal by a fifth of the gap between the target height and the actual height, plus
     // 0.5.
     currMedalGO.transform.localPosition += new Vector3(0, (backgroundTargetHeight - background.renderer.bounds.size.y)/5 + 0.5f, 0);
-    lChildTransform = currMedalGO.transform.Find("Sprite_Stars");
-    lChildTransform.particleEmitter.emit = true;
+    currMedalGO.transform.Find("Sprite_Stars").particleEmitter.emit = true;
     
     yield return new WaitForSeconds(durationAnimateStay);
     

@@ -160,8 +160,7 @@ public class MediaAssetBundleManagement : MonoBehaviour {
       debugStr = wwwMediaFile.text;
       assetBundle = wwwMediaFile.assetBundle;
       
-      string dataPath = Application.dataPath;
-      debugStr = " ; dataPath = " + dataPath;
+      debugStr = " ; dataPath = " + Application.dataPath;
         
       
       debugStr = "------ wwwMediaFile.assetBundle.name = " + assetBundle.name; 

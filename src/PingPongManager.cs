@@ -320,8 +320,7 @@ public class PingPongManager : MonoBehaviour
 			// The clamp keeps the roll in 1/3.5 to 1/3, and the lerp grows it from 60% to full
 			// size over 20 exchanges, e.g. exchange 10 gives 0.8 times the roll.
 			float scale = Mathf.Clamp(Random.Range(1/3.5f, 1/3f), 1/3.5f, 1/3f) * Mathf.Lerp(0.6f, 1f, nExchanges/20.0f);
-			Vector3 newScale = new Vector3(scale, scale, scale);
-			goScale.transform.localScale = newScale;
+			goScale.transform.localScale = new Vector3(scale, scale, scale);
 			// Ten frames of random jitter, then all rally effects are turned off.
 			yield return 0;
 		}

@@ -12,8 +12,7 @@ public class SkeetEvent : AthleticEvent {
 		
 		// lock every skeet shooter
 		foreach(GameObject skeetShooterGO in skeetShooterList) {
-			SkeetShooter skeetShooter = skeetShooterGO.GetComponent(typeof(SkeetShooter)) as SkeetShooter;
-			skeetShooter.enabled = false;
+			(skeetShooterGO.GetComponent(typeof(SkeetShooter)) as SkeetShooter).enabled = false;
 		}
 	}
 	
