@@ -160,12 +160,10 @@ public class JavelinThrowerFieldManager : MonoBehaviour {
   
   void BuildBaseElements() {
     GameObject cellGO;
-    GameObject recordcellGO;
 
     listBaseElements = new List<GameObject>();
 
     Debug.Log("************ BuildBaseElements");
-    int iBaseElement = 0;
     for (int i = 0; i<nCircles; i++) {       
       cellGO = (new GameObject());
       MeshRenderer cellRender = (MeshRenderer)cellGO.AddComponent("MeshRenderer");         
